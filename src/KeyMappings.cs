@@ -80,6 +80,7 @@ public static class KeyMappings
 
     public static void Reset()
     {
+        RestoreDefaultKeys();
     }
 
     /// <summary>
