@@ -163,11 +163,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 			var target = new Vector2 (GameTuning.HighWeights [i], GameTuning.HighWeights [i]);
 			Destructible moverTemplate = null;
 			InitObjectPoolStructSpace (40 + i, moverPoolSize, () => {
-				moverTemplate = new EnemyMover (contentManager, (EnemyMover.MoverKind)i, levelSource, 0d, 0f, Vector2.Zero, target);
+				moverTemplate = new EnemyMover (contentManager, (DynamicBlockVariant)i, levelSource, 0d, 0f, Vector2.Zero, target);
 				moverTemplate.Layer = 19;
 				return moverTemplate;
 			}, () => {
-				BouncingPlatform mover = new EnemyMover (contentManager, moverTemplate.PictureTex, moverTemplate.CollisionTex, moverTemplate.CollisionColorArray, levelSource, 0d, 0f, Vector2.Zero, target, (EnemyMover.MoverKind)i);
+				BouncingPlatform mover = new EnemyMover (contentManager, moverTemplate.PictureTex, moverTemplate.CollisionTex, moverTemplate.CollisionColorArray, levelSource, 0d, 0f, Vector2.Zero, target, (DynamicBlockVariant)i);
 				mover.Layer = 19;
 				return mover;
 			});

@@ -10,7 +10,6 @@ public interface IPlayerStats : IMenuProvider, ILookupProvider, Base.IBinaryWrit
     float GetHealth();
     float GetEnergy();
     float GetGold();
-    float GetDefense();
     float GetTimer();
     float GetSpeed();
     float GetDamage();

@@ -12,13 +12,13 @@ public sealed partial class ItemActor : Movable, ISelectionProvider
     /// The type picks an entry from DefaultTextureNames for the base. That array has one element,
     /// so only a type value of 0 stays in range.
     /// </summary>
-    public ItemActor(ContentManager monsterContentManager, dv type)
+    public ItemActor(ContentManager monsterContentManager, ItemKind type)
         : base(monsterContentManager, GetDefaultTextureNames()[(int) type])
     {
         this.LoadAnimation(monsterContentManager);
     }
 
-    public ItemActor(ContentManager monsterContentManager, Texture2D sprites, dv type)
+    public ItemActor(ContentManager monsterContentManager, Texture2D sprites, ItemKind type)
         : base(monsterContentManager, sprites)
     {
 		this.LoadAnimation(monsterContentManager);

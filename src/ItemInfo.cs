@@ -162,7 +162,7 @@ public struct ItemInfo : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
         m_NetID = id;
     }
 
-    public int GetNetID()
+    public int GetMode()
     {
         return m_NetID;
     }

@@ -169,7 +169,7 @@ public struct ObjectData : IMenuProvider, IBinaryWritable, IDescriptible, IDescr
         m_NetID = id;
     }
 
-    public int GetNetID()
+    public int GetMode()
     {
         return m_NetID;
     }

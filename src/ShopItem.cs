@@ -157,7 +157,7 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		m_currentSelectionIndex = index;
 	}
 
-	public int GetSelectionIndex()
+	public int GetMode()
 	{
 		return m_currentSelectionIndex;
 	}
@@ -206,7 +206,7 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		{
 			GardenLevel level = ((Gardener)hero).GetCurrentScene();
 			ItemContainer spawner = level.GetLeftSpawner();
-			spawner.RemoveCharmByGlobalIndex(((ShopItem)descr).GetSelectionIndex());
+			spawner.RemoveCharmByGlobalIndex(((ShopItem)descr).GetMode());
 			MusicPlayer.Audio.PlaySoundEffect(45);
 		}
 		else
@@ -223,7 +223,7 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		if (spawner.TryAddCharm((ShopItem)descr))
 		{
 			ItemContainer inventory = ((Gardener)hero).GetInventory();
-			inventory.RemoveCharmByGlobalIndex(((ShopItem)descr).GetSelectionIndex());
+			inventory.RemoveCharmByGlobalIndex(((ShopItem)descr).GetMode());
 			MusicPlayer.Audio.PlaySoundEffect(45);
 		}
 		else
@@ -238,14 +238,14 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		// Selling pays the unscaled effect, while consuming gives the rate-scaled total.
 		h.SetCoins(h.GetCoins() + tree.GetCurrentAuxEffect());
 		ItemContainer inventory = h.GetInventory();
-		inventory.RemoveCharmByGlobalIndex(tree.GetSelectionIndex());
+		inventory.RemoveCharmByGlobalIndex(tree.GetMode());
 	}
 	private static void Consume(PlayerIndex? index, IDescriptible descr, HeroBase hero)
 	{
 		ShopItem tree = (ShopItem)descr;
 		Gardener h = (Gardener)hero;
 		ItemContainer inventory = h.GetInventory();
-		inventory.RemoveCharmByGlobalIndex(tree.GetSelectionIndex());
+		inventory.RemoveCharmByGlobalIndex(tree.GetMode());
 		h.SetEnergy(h.GetEnergy() + tree.GetTotalValue());
 		MusicPlayer.Audio.PlaySoundEffect(63);
 		h.SetCounterR(h.GetCounterR() + 1);
@@ -256,7 +256,7 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		Gardener h = (Gardener)hero;
 		ItemContainer inventory = h.GetInventory();
 		// The item is removed before the add is tried, so if the add fails it is not put back.
-		inventory.RemoveCharmByGlobalIndex(tree.GetSelectionIndex());
+		inventory.RemoveCharmByGlobalIndex(tree.GetMode());
 		if (h.GetTileInventory().TryAddCharm(tree))
 		{
 			MusicPlayer.Audio.PlaySoundEffect(68);

@@ -137,9 +137,9 @@ public sealed class SpawnManager2 : ObjectManager
         this.m_pending.Add(info);
     }
 
-    public override void OnObjectAdded(HazardCollider hazard)
+    public override void ActivateObject(HazardCollider hazard)
     {
-        base.OnObjectAdded(hazard);
+        base.ActivateObject(hazard);
         this.GetLevel().AddCollider(hazard);
     }
 

@@ -252,7 +252,7 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
     {
         m_menuId = id;
     }
-    public int GetMenuId()
+    public int GetMode()
     {
         return m_menuId;
     }
@@ -304,7 +304,7 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
             ItemContainer storage = level.GetLeftSpawner();
             // Removal is by the menu id set through SetMode, which must still match the item's
             // slot in storage.
-            storage.RemoveArmorByGlobalIndex( ( ( ShopItem2 )o ).GetMenuId() );
+            storage.RemoveArmorByGlobalIndex( ( ( ShopItem2 )o ).GetMode() );
             MusicPlayer.Audio.PlaySoundEffect( 45 );
             return;
         }
@@ -322,7 +322,7 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
         if ( storage.TryAddArmor( ( ShopItem2 )o ) )
         {
             ItemContainer inventory = ( ( Gardener )hero ).GetInventory();
-            inventory.RemoveArmorByGlobalIndex( ( ( ShopItem2 )o ).GetMenuId() );
+            inventory.RemoveArmorByGlobalIndex( ( ( ShopItem2 )o ).GetMode() );
             MusicPlayer.Audio.PlaySoundEffect( 45 );
             return;
         }
@@ -339,7 +339,7 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
         Gardener gardener = ( Gardener )hero;
         gardener.SetCoins( gardener.GetCoins() + item.GetDefinitivePrice() );
         ItemContainer inventory = ( ( Gardener )hero ).GetInventory();
-        inventory.RemoveArmorByGlobalIndex( item.GetMenuId() );
+        inventory.RemoveArmorByGlobalIndex( item.GetMode() );
     }
 
     /// <summary>
@@ -350,7 +350,7 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
     {
         ShopItem2 item = ( ShopItem2 )o;
         ItemContainer inventory = ( ( Gardener )hero ).GetInventory();
-        inventory.RemoveArmorByGlobalIndex( item.GetMenuId() );
+        inventory.RemoveArmorByGlobalIndex( item.GetMode() );
         if ( ( ( Gardener )hero ).GetTileInventory().TryAddArmor( item ) )
         {
             MusicPlayer.Audio.PlaySoundEffect( 68 );

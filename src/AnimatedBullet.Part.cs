@@ -1,0 +1,8 @@
+public sealed partial class AnimatedBullet
+{
+    public enum BulletVariant
+    {
+        Primary,
+        Secondary
+    }
+}

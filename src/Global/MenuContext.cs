@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Base;
+using PlatformBase;
+using PlatformanceBase;
+using PlatformBaseDataTypes;
+using Controls;
+using Highscores2;
+
+public enum MenuContext
+{
+    Ability,
+    Crystal_0_Raw,
+    Extra,
+    Ground,
+    Inventory,
+    Main,
+    Other,
+    Page,
+    Pre,
+    Preview,
+    Safe,
+    Save,
+    Shop,
+    Storage,
+    Woman,
+    openSave,
+}

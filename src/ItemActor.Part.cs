@@ -1,0 +1,7 @@
+public sealed partial class ItemActor
+{
+    public enum ItemKind
+    {
+        Default
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Base;
+using PlatformanceBase;
+using PlatformBaseDataTypes;
+using Controls;
+using Highscores2;
+
+namespace PlatformBase
+{
+    public class SimpleCollisionActor : Movable
+    {
+        public SimpleCollisionActor(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, ClusterSet p4, Collider p5) { }
+        public SimpleCollisionActor(ContentManager p0, string p1, string p2, ClusterSet p3, Collider p4) { }
+        public virtual Color[] CollisionColorArray { get; set; }
+        public virtual Texture2D CollisionTex { get; set; }
+        public virtual ContactTrigger CurrentContactTrigger { get; set; }
+        public virtual object GetBody() { return default(object); }
+        public virtual TreasureChestActor GetPortal() { return default(TreasureChestActor); }
+        public virtual bool HandleContact(Collider contactCollider, ref CollisionStruct collisionInformation) { return default(bool); }
+        public virtual Point Offset { get; set; }
+        public virtual void SetPosition(Point p0) { }
+        public static List<int> asz { get; set; }
+        public virtual int dwj() { return default(int); }
+    }
+}

@@ -1,0 +1,8 @@
+public sealed partial class PlatformObstacle
+{
+    public enum ObstacleKind
+    {
+        Primary,
+        Secondary
+    }
+}

@@ -1,0 +1,8 @@
+public sealed partial class SpawnerActor
+{
+    public enum ActorKind
+    {
+        Horse,
+        Doctor
+    }
+}

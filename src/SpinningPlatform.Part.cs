@@ -1,0 +1,10 @@
+public sealed partial class SpinningPlatform
+{
+    public enum PlatformKind
+    {
+        First,
+        Second,
+        Third,
+        Fourth
+    }
+}

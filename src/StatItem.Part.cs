@@ -1,0 +1,52 @@
+using Microsoft.Xna.Framework;
+using PlatformBase;
+
+public partial struct StatItem
+{
+    #region IMenuProvider
+
+    public DynamicMenu CreateMenu(Gardener owner, MenuContext previousContext, MenuContext currentContext)
+    {
+        return MainEntry;
+    }
+
+    public void SetMode(int newMode)
+    {
+        mode = newMode;
+    }
+
+    public int GetMode()
+    {
+        return mode;
+    }
+
+    public string GetTitle()
+    {
+        return string.Concat(m_titleKey, Level().ToString());
+    }
+
+    #endregion
+
+    #region Menu actions
+
+    static void BackFromLevelSelect(PlayerIndex? playerIndex, Base.IDescriptible item, HeroBase heroBase)
+    {
+        ServiceLocator.GetDynamicMenuManager().CloseMenus();
+    }
+
+    #endregion
+
+    #region Level
+
+    public int Level()
+    {
+        return level;
+    }
+
+    public void SetLevel(int newLevel)
+    {
+        level = newLevel;
+    }
+
+    #endregion
+}

@@ -1,0 +1,15 @@
+public partial class TexturedPlatform
+{
+    public enum PlatformKind
+    {
+        Plain,
+        Ground,
+        Linear,
+        LinearSpecial,
+        Sliding,
+        Circular,
+        Animated,
+        ChaserA,
+        ChaserB
+    }
+}
