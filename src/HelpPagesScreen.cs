@@ -76,7 +76,7 @@ internal sealed class HelpPagesScreen : MenuScreen
                 new Vector2[] { new Vector2(340, 465), new Vector2(773, 277) },
                 new string[] { null, StringTable.Get(2071807103) },
                 new Vector2[] { new Vector2(129, 329), new Vector2(129, 329) },
-                new string[][] { new string[1], new string[] { ServiceLocator.GetSessionState().GetAssetName(AssetId.GuillemetOpen) } },
+                new string[][] { new string[1], new string[] { ServiceLocator.GetSessionState().GetHint(AssetId.GuillemetOpen) } },
                 new Vector2[][]
                 {
                     new Vector2[] { new Vector2(158, 522) },
@@ -134,7 +134,7 @@ internal sealed class HelpPagesScreen : MenuScreen
                 new Vector2[] { new Vector2(680, 280) },
                 new string[] { StringTable.Get(2071806088) },
                 new Vector2[] { new Vector2(129, 329) },
-                new string[][] { new string[] { ServiceLocator.GetSessionState().GetAssetName(AssetId.GuillemetOpen) } },
+                new string[][] { new string[] { ServiceLocator.GetSessionState().GetHint(AssetId.GuillemetOpen) } },
                 new Vector2[][] { new Vector2[] { new Vector2(158, 522) } }),
             new FrameSet(
                 new string[] { StringTable.Get(2071806213), StringTable.Get(2071808847) },
@@ -205,9 +205,9 @@ internal sealed class HelpPagesScreen : MenuScreen
                 new string[][]
                 {
                     new string[1],
-                    new string[] { ServiceLocator.GetSessionState().GetAssetName(AssetId.TC16) },
+                    new string[] { ServiceLocator.GetSessionState().GetHint(AssetId.TC16) },
                     new string[1],
-                    new string[] { ServiceLocator.GetSessionState().GetAssetName(AssetId.TC6) },
+                    new string[] { ServiceLocator.GetSessionState().GetHint(AssetId.TC6) },
                     new string[1],
                     new string[1],
                     new string[1]
@@ -285,7 +285,7 @@ internal sealed class HelpPagesScreen : MenuScreen
                 new Vector2[] { new Vector2(190, 360) },
                 new string[] { StringTable.Get(2071811807) },
                 new Vector2[] { new Vector2(760, 280) },
-                new string[][] { new string[] { ServiceLocator.GetSessionState().GetAssetName(AssetId.TC7) } },
+                new string[][] { new string[] { ServiceLocator.GetSessionState().GetHint(AssetId.TC7) } },
                 new Vector2[][] { new Vector2[] { new Vector2(760, 280) + new Vector2(10, 42) } }),
             new FrameSet(
                 new string[] { StringTable.Get(2071812266) },
@@ -349,10 +349,10 @@ internal sealed class HelpPagesScreen : MenuScreen
                 {
                     new string[]
                     {
-                        ServiceLocator.GetSessionState().GetAssetName(AssetId.GItem11),
-                        ServiceLocator.GetSessionState().GetAssetName(AssetId.GItem12),
-                        ServiceLocator.GetSessionState().GetAssetName(AssetId.GItem13),
-                        ServiceLocator.GetSessionState().GetAssetName(AssetId.GItem14)
+                        ServiceLocator.GetSessionState().GetHint(AssetId.GItem11),
+                        ServiceLocator.GetSessionState().GetHint(AssetId.GItem12),
+                        ServiceLocator.GetSessionState().GetHint(AssetId.GItem13),
+                        ServiceLocator.GetSessionState().GetHint(AssetId.GItem14)
                     }
                 },
                 new Vector2[][]
@@ -367,7 +367,7 @@ internal sealed class HelpPagesScreen : MenuScreen
                 new Vector2[] { new Vector2(290, 260) },
                 new string[1],
                 new Vector2[] { new Vector2(0, 0) },
-                new string[][] { new string[] { ServiceLocator.GetSessionState().GetAssetName(AssetId.TC6) } },
+                new string[][] { new string[] { ServiceLocator.GetSessionState().GetHint(AssetId.TC6) } },
                 new Vector2[][] { new Vector2[] { new Vector2(521, 400) } }),
             new FrameSet(
                 new string[] { StringTable.Get(2071812266) },
@@ -407,7 +407,7 @@ internal sealed class HelpPagesScreen : MenuScreen
                 new Vector2[] { new Vector2(750, 360) },
                 new string[] { StringTable.Get(2071817908) },
                 new Vector2[] { new Vector2(190, 320) },
-                new string[][] { new string[] { ServiceLocator.GetSessionState().GetAssetName(AssetId.GItem8) } },
+                new string[][] { new string[] { ServiceLocator.GetSessionState().GetHint(AssetId.GItem8) } },
                 new Vector2[][] { new Vector2[] { new Vector2(190, 320) + new Vector2(39, 169) } }),
             new FrameSet(
                 new string[] { StringTable.Get(2071812266) },

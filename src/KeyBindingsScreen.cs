@@ -96,7 +96,7 @@ internal sealed class KeyBindingsScreen : MenuScreen
         // create textures-to-change, used in control configuratuion
         for (int i = 0; i < 24; i++)
         {
-            m_texturesToChange[i] = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)i));
+            m_texturesToChange[i] = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)i));
         }
 
         m_jumpStripe = Content.Load<Texture2D>(Assets.RETURN_TO_GAME_Select);
@@ -155,7 +155,7 @@ internal sealed class KeyBindingsScreen : MenuScreen
                     // restored keys.
                     for (int i = 0; i < 24; i++)
                     {
-                        m_texturesToChange[i] = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)i));
+                        m_texturesToChange[i] = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)i));
                     }
                 }
             }
@@ -248,7 +248,7 @@ internal sealed class KeyBindingsScreen : MenuScreen
         {
             // A key already used by another entry is not bound. It is remembered so the conflict
             // can be shown.
-            m_isChangingButton = KeyMappings.IsKeyInUse(key, m_menuPosition);
+            m_isChangingButton = KeyMappings.IsKeyTaken(key, m_menuPosition);
 
             if (!m_isChangingButton)
             {
@@ -308,7 +308,7 @@ internal sealed class KeyBindingsScreen : MenuScreen
         KeyMappings.PrimaryKeys[m_menuPosition] = newButton;
         // The texture is reloaded right away so that the entry shows the new key in the next
         // frame.
-        m_texturesToChange[m_menuPosition] = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)m_menuPosition));
+        m_texturesToChange[m_menuPosition] = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)m_menuPosition));
         return true;
 
     }
@@ -322,12 +322,12 @@ internal sealed class KeyBindingsScreen : MenuScreen
         TreasureHunt.GameplayScreen.LoadDynamicMenuButtonsTextures(ServiceLocator.GetContentManager());
         // These AssetId values match the list entries: 6 and 7 for start and info, and 11 to 14
         // for the up, down, left and right hints.
-        GameHud.infoIcon = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)7));
-        GameHud.startIcon = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)6));
-        GameHud.keyHintUp = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)11));
-        GameHud.keyHintDown = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)12));
-        GameHud.keyHintLeft = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)13));
-        GameHud.keyHintRight = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetText((AssetId)14));
+        GameHud.infoIcon = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)7));
+        GameHud.startIcon = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)6));
+        GameHud.keyHintUp = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)11));
+        GameHud.keyHintDown = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)12));
+        GameHud.keyHintLeft = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)13));
+        GameHud.keyHintRight = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)14));
     }
     #endregion
 

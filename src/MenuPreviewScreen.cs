@@ -125,9 +125,9 @@ using Base;
             backgroundTexture = Content.Load<Texture2D>(StringTable.dsy(2071804530));
             frameTexture = Content.Load<Texture2D>(StringTable.dsy(2071801427));
             selectorTexture = Content.Load<Texture2D>(StringTable.dsy(2071814861));
-            infoButtonTexture = Content.Load<Texture2D>(ServiceLocator.GetSessionState().cbs(AssetId.InfoButton));
+            infoButtonTexture = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.InfoButton));
             navigationHintTexture = Content.Load<Texture2D>(StringTable.dsy(2071815251));
-            autoButtonTexture = Content.Load<Texture2D>(ServiceLocator.GetSessionState().cbs(AssetId.AutoButton));
+            autoButtonTexture = Content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.AutoButton));
 
             smallFont = Content.Load<SpriteFont>(StringTable.dsy(2071794161));
             titleFont = Content.Load<SpriteFont>(StringTable.dsy(2071792861));
@@ -519,7 +519,7 @@ using Base;
 
 			spriteBatch.ScaledDrawString(smallFont, StringTable.dsy(2071821701) + generatedName+StringTable.dsy(2071821750), namePosition + origin, col, 0f, Vector2.Zero, asd, SpriteEffects.None, 0f);
 
-			spriteBatch.ScaledDrawString(smallFont, StringTable.dsy(2071821769) + VersionInfo.arv, origin + versionOffset, col, 0f, Vector2.Zero, asd, SpriteEffects.None, 0f);
+			spriteBatch.ScaledDrawString(smallFont, StringTable.dsy(2071821769) + VersionInfo.ms_currentStringValidated, origin + versionOffset, col, 0f, Vector2.Zero, asd, SpriteEffects.None, 0f);
 			return col;
 		}
 

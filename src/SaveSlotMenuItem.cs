@@ -70,10 +70,10 @@ public struct SaveSlotMenuItem : IMenuProvider, IDescriptible, IDescriptibleBase
 			BodyFont = TreasureHunt.GameplayScreen.ms_frontEndTitleFont,
 			TitleFont = TreasureHunt.GameplayScreen.ms_frontEndFont,
 			Background = TreasureHunt.GameplayScreen.ms_frontEndBackTextureLoading,
-			Frame = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.LevelFrame)),
+			Frame = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.LevelFrame)),
 			ButtonImage = TreasureHunt.GameplayScreen.ms_buttonB,
 			Icon = TreasureHunt.GameplayScreen.ms_buttonX,
-			Cursor = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.Cursor)),
+			Cursor = ServiceLocator.GetContentManager().Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.Cursor)),
 			Description = this.GetSaveData().kind == ItemKind.Empty ? emptySlotDescription : noDescription
 		};
 		return description;
@@ -219,7 +219,7 @@ public struct SaveSlotMenuItem : IMenuProvider, IDescriptible, IDescriptibleBase
 	{
 		// Runs as an async callback; the lock orders it against the preview screen that waits on
 		// syncRoot.IsSelected.
-		string enteredName = VersionInfo.EnteredText;
+		string enteredName = VersionInfo.ms_currentStringValidated;
 		lock (MenuPreviewScreen.syncRoot)
 		{
 			// Null text is treated as an empty name before it is limited to MaxNameLength.

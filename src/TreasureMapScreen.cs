@@ -537,12 +537,12 @@ public sealed class TreasureMapScreen : GameScreen
         this._texRubisWall = this._content.Load<Texture2D>(StringTable.Get(2071850576));
         this._texPortal = this._content.Load<Texture2D>(StringTable.Get(2071850603));
 
-        this._texPopupApple = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.ButtonX));
-        this._texPopupStone = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.KeyEscape));
-        this._texPopupLv2 = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.ButtonB));
-        this._texPopupEndBattle = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.KeyEnter));
-        this._texPopupSell = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.RightStick));
-        this._texPopupReview = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetPath(AssetId.ButtonA));
+        this._texPopupApple = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.ButtonX));
+        this._texPopupStone = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.KeyEscape));
+        this._texPopupLv2 = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.ButtonB));
+        this._texPopupEndBattle = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.KeyEnter));
+        this._texPopupSell = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.RightStick));
+        this._texPopupReview = this._content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.ButtonA));
 
         this._texArrowRight = this._content.Load<Texture2D>(StringTable.Get(2071849351));
         this._texArrowUp = this._content.Load<Texture2D>(StringTable.Get(2071849434));

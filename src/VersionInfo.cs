@@ -259,8 +259,8 @@ public sealed class VersionInfo : GameScreen
 		Vector2 positionMessageText = backPosition + m_messageTextOffset;
 		Vector2 positionInputText = backPosition + m_inputTextOffset;
 
-		Color normalColor = new Color(255, 255, 255, TransitionAlpha);
-		Color inputStringColor = new Color(0, 255, 0, TransitionAlpha);
+		Color normalColor = new Color(255, 255, 255, (int)TransitionAlpha);
+		Color inputStringColor = new Color(0, 255, 0, (int)TransitionAlpha);
 
 		spriteBatch.Begin();
 

@@ -1,24 +1,24 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace Base
 {
-    public class BuyGameMenuScreen : MenuScreen
+    /// <summary>
+    /// A menu that can send the player to the marketplace to buy the full game.
+    /// </summary>
+    public abstract class BuyGameMenuScreen : MenuScreen
     {
-        public BuyGameMenuScreen(IMenuEntriesLayouter p0) { }
-        public virtual void BuyGame(PlayerIndex p0) { }
-        public virtual int m_selectedEntry { get; set; }
+        protected BuyGameMenuScreen(IMenuEntriesLayouter layouter)
+            : base(layouter)
+        {
+        }
+
+        /// <summary>
+        /// Opens the marketplace offer; whether the game is then bought is the marketplace's
+        /// answer, read through GameStateManagementGame.IsTrialMode.
+        /// </summary>
+        public void BuyGame(PlayerIndex playerIndex)
+        {
+            Marketplace.ShowOffer(playerIndex);
+        }
     }
 }

@@ -17,6 +17,7 @@ namespace Base
 {
     public class Drawable : Pooled
     {
+        protected Drawable() { }
         public Drawable(ContentManager p0, string p1) { }
         public virtual SpriteEffects CurrentSpriteEffects { get; set; }
         public virtual void Draw(SpriteBatch spriteBatch, DisplayWindow window) { }

@@ -1,41 +1,177 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace Base
 {
-    public class GameScreen
+    /// <summary>
+    /// Where a screen is in its life: fading in, shown, fading out, or hidden under another screen.
+    /// </summary>
+    public enum ScreenState
     {
-        public GameScreen() { }
-        public virtual void AttachHandlers() { }
-        public virtual ContentManager Content { get; set; }
-        public virtual PlayerIndex? ControllingPlayer { get; set; }
-        public virtual void DetachHandlers() { }
-        public virtual void Draw(GameTime gameTime) { }
-        public static string EnteredText { get; set; }
-        public virtual void ExitScreen() { }
-        public virtual void HandleInput(InputState input) { }
-        public virtual bool IsActive { get; set; }
-        public virtual bool IsPopup { get; set; }
+        TransitionOn,
+        Active,
+        TransitionOff,
+        Hidden,
+    }
+
+    /// <summary>
+    /// One layer of the screen stack. The ScreenManager updates and draws every screen; a screen
+    /// fades in when it is added and fades out when ExitScreen is called, and is then removed.
+    /// </summary>
+    public abstract class GameScreen
+    {
+        bool isPopup;
+        TimeSpan transitionOnTime = TimeSpan.Zero;
+        TimeSpan transitionOffTime = TimeSpan.Zero;
+        float transitionPosition = 1;
+        ScreenState screenState = ScreenState.TransitionOn;
+        bool isExiting;
+        bool otherScreenHasFocus;
+        ScreenManager screenManager;
+        PlayerIndex? controllingPlayer;
+
+        /// <summary>
+        /// A popup lies over the screens beneath it, which then stay visible.
+        /// </summary>
+        public bool IsPopup
+        {
+            get { return isPopup; }
+            set { isPopup = value; }
+        }
+
+        public TimeSpan TransitionOnTime
+        {
+            get { return transitionOnTime; }
+            protected set { transitionOnTime = value; }
+        }
+
+        public TimeSpan TransitionOffTime
+        {
+            get { return transitionOffTime; }
+            protected set { transitionOffTime = value; }
+        }
+
+        /// <summary>
+        /// 0 when fully shown, 1 when fully hidden.
+        /// </summary>
+        public float TransitionPosition
+        {
+            get { return transitionPosition; }
+            protected set { transitionPosition = value; }
+        }
+
+        /// <summary>
+        /// 255 when fully shown, 0 when fully hidden.
+        /// </summary>
+        public byte TransitionAlpha
+        {
+            get { return (byte)(255 - TransitionPosition * 255); }
+        }
+
+        public ScreenState ScreenState
+        {
+            get { return screenState; }
+            protected set { screenState = value; }
+        }
+
+        public bool IsExiting
+        {
+            get { return isExiting; }
+            protected internal set { isExiting = value; }
+        }
+
+        /// <summary>
+        /// True while the screen is shown or appearing and no other screen has the focus.
+        /// </summary>
+        public bool IsActive
+        {
+            get
+            {
+                return !otherScreenHasFocus &&
+                       (screenState == ScreenState.TransitionOn || screenState == ScreenState.Active);
+            }
+        }
+
+        public ScreenManager ScreenManager
+        {
+            get { return screenManager; }
+            internal set { screenManager = value; }
+        }
+
+        /// <summary>
+        /// The player whose input drives the screen, or null when any player may.
+        /// </summary>
+        public PlayerIndex? ControllingPlayer
+        {
+            get { return controllingPlayer; }
+            internal set { controllingPlayer = value; }
+        }
+
+        /// <summary>
+        /// The game's content manager, which the screens load their art, fonts and sounds from.
+        /// </summary>
+        public ContentManager Content
+        {
+            get { return screenManager.Game.Content; }
+        }
+
         public virtual void LoadContent() { }
-        public virtual ScreenManager ScreenManager { get; set; }
-        public virtual byte TransitionAlpha { get; set; }
-        public virtual TimeSpan TransitionOffTime { get; set; }
-        public virtual TimeSpan TransitionOnTime { get; set; }
-        public virtual float TransitionPosition { get; set; }
+
         public virtual void UnloadContent() { }
-        public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen) { }
-        public static object arv { get; set; }
+
+        /// <summary>
+        /// Moves the transition on or off; a screen that has finished going off is removed.
+        /// </summary>
+        public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        {
+            this.otherScreenHasFocus = otherScreenHasFocus;
+
+            if (isExiting)
+            {
+                screenState = ScreenState.TransitionOff;
+                if (!UpdateTransition(gameTime, transitionOffTime, 1))
+                    ScreenManager.RemoveScreen(this);
+            }
+            else if (coveredByOtherScreen)
+            {
+                screenState = UpdateTransition(gameTime, transitionOffTime, 1) ? ScreenState.TransitionOff : ScreenState.Hidden;
+            }
+            else
+            {
+                screenState = UpdateTransition(gameTime, transitionOnTime, -1) ? ScreenState.TransitionOn : ScreenState.Active;
+            }
+        }
+
+        bool UpdateTransition(GameTime gameTime, TimeSpan time, int direction)
+        {
+            float delta = time == TimeSpan.Zero ? 1 : (float)(gameTime.ElapsedGameTime.TotalMilliseconds / time.TotalMilliseconds);
+            transitionPosition += delta * direction;
+
+            if ((direction < 0 && transitionPosition <= 0) || (direction > 0 && transitionPosition >= 1))
+            {
+                transitionPosition = MathHelper.Clamp(transitionPosition, 0, 1);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Called only for the screen that has the focus.
+        /// </summary>
+        public virtual void HandleInput(InputState input) { }
+
+        public virtual void Draw(GameTime gameTime) { }
+
+        /// <summary>
+        /// Starts the transition off; the screen is removed once it has faded out.
+        /// </summary>
+        public void ExitScreen()
+        {
+            if (TransitionOffTime == TimeSpan.Zero)
+                ScreenManager.RemoveScreen(this);
+            else
+                isExiting = true;
+        }
     }
 }

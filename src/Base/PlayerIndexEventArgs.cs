@@ -1,23 +1,23 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace Base
 {
-    public class PlayerIndexEventArgs : System.EventArgs
+    /// <summary>
+    /// Tells which player raised an event.
+    /// </summary>
+    public class PlayerIndexEventArgs : EventArgs
     {
-        public PlayerIndexEventArgs(PlayerIndex p0) { }
-        public virtual PlayerIndex PlayerIndex { get; set; }
+        PlayerIndex playerIndex;
+
+        public PlayerIndexEventArgs(PlayerIndex playerIndex)
+        {
+            this.playerIndex = playerIndex;
+        }
+
+        public PlayerIndex PlayerIndex
+        {
+            get { return playerIndex; }
+        }
     }
 }

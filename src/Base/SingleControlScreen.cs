@@ -1,32 +1,33 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
 using Controls;
-using Highscores2;
 
 namespace Base
 {
-    public class SingleControlScreen
+    /// <summary>
+    /// A screen made of one control tree: it updates the root control, hands it the input and
+    /// draws it.
+    /// </summary>
+    public abstract class SingleControlScreen : GameScreen
     {
-        public SingleControlScreen() { }
-        public virtual PlayerIndex? ControllingPlayer { get; set; }
-        public virtual void Draw(GameTime gameTime) { }
-        public virtual void ExitScreen() { }
-        public virtual void HandleInput(InputState input) { }
-        public virtual void LoadContent() { }
-        public virtual ScrollingPanelControl RootControl { get; set; }
-        public virtual ScreenManager ScreenManager { get; set; }
-        public virtual byte TransitionAlpha { get; set; }
-        public virtual void UnloadContent() { }
-        public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen) { }
+        public Control RootControl { get; set; }
+
+        public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        {
+            base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
+            if (RootControl != null)
+                RootControl.Update(gameTime);
+        }
+
+        public override void HandleInput(InputState input)
+        {
+            if (RootControl != null)
+                RootControl.HandleInput(input, ControllingPlayer ?? PlayerIndex.One);
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            if (RootControl != null)
+                Control.BatchDraw(RootControl, ScreenManager.GraphicsDevice, ScreenManager.SpriteBatch, Vector2.Zero, gameTime);
+        }
     }
 }

@@ -1,34 +1,62 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace Base
 {
+    /// <summary>
+    /// A SpriteBatch that can also draw in the game's virtual screen (VirtualWidth x
+    /// VirtualHeight), scaled to the back buffer: the Scaled methods take virtual coordinates.
+    /// </summary>
     public class SmartSpriteBatch : SpriteBatch
     {
-        public virtual void Begin() { }
-        public virtual void Begin(SpriteSortMode p0, BlendState p1) { }
-        public virtual void Draw(Texture2D p0, Rectangle p1, Color p2) { }
-        public virtual void Draw(Texture2D p0, Vector2 p1, Rectangle p2, Color p3) { }
-        public virtual void Draw(Texture2D p0, Vector2 p1, object p2, float p3, float p4, Vector2 p5, float p6, SpriteEffects p7, float p8) { }
-        public virtual void DrawString(SpriteFont p0, string p1, Vector2 p2, Color p3, float p4, Vector2 p5, float p6, SpriteEffects p7, float p8) { }
-        public virtual void End() { }
-        public virtual void ScaledDraw(Texture2D p0, Rectangle p1, Color p2) { }
-        public virtual void ScaledDraw(Texture2D p0, Vector2 p1, object p2, Color p3, float p4, Vector2 p5, Vector2 p6, SpriteEffects p7, float p8) { }
-        public virtual void ScaledDrawString(SpriteFont p0, string p1, Vector2 p2, Color p3, int p4, Vector2 p5, float p6, SpriteEffects p7, int p8) { }
-        public virtual void ScaledDrawString(SpriteFont p0, string p1, Vector2 p2, Color p3, float p4, Vector2 p5, float p6, SpriteEffects p7, float p8) { }
-        public virtual void ScaledDrawString(SpriteFont p0, string p1, Vector2 p2, float p3, float p4, Vector2 p5, float p6, SpriteEffects p7, float p8) { }
-        public virtual void ScaledDrawString(SpriteFont p0, string p1, Vector2 p2, Color p3) { }
+        public const int VirtualWidth = 1280;
+        public const int VirtualHeight = 720;
+
+        public SmartSpriteBatch(GraphicsDevice graphicsDevice)
+            : base(graphicsDevice)
+        {
+        }
+
+        /// <summary>
+        /// Back buffer pixels per virtual unit.
+        /// </summary>
+        public Vector2 Scale
+        {
+            get
+            {
+                Viewport viewport = GraphicsDevice.Viewport;
+                return new Vector2(viewport.Width / (float)VirtualWidth, viewport.Height / (float)VirtualHeight);
+            }
+        }
+
+        Rectangle ToScreen(Rectangle rectangle)
+        {
+            Vector2 scale = Scale;
+            return new Rectangle((int)(rectangle.X * scale.X), (int)(rectangle.Y * scale.Y),
+                                 (int)(rectangle.Width * scale.X), (int)(rectangle.Height * scale.Y));
+        }
+
+        public void ScaledDraw(Texture2D texture, Rectangle destination, Color color)
+        {
+            Draw(texture, ToScreen(destination), color);
+        }
+
+        public void ScaledDraw(Texture2D texture, Vector2 position, Rectangle? source, Color color, float rotation, Vector2 origin, Vector2 scale, SpriteEffects effects, float layerDepth)
+        {
+            Vector2 screenScale = Scale;
+            Draw(texture, position * screenScale, source, color, rotation, origin, scale * screenScale, effects, layerDepth);
+        }
+
+        public void ScaledDrawString(SpriteFont font, string text, Vector2 position, Color color)
+        {
+            Vector2 screenScale = Scale;
+            DrawString(font, text, position * screenScale, color, 0, Vector2.Zero, screenScale, SpriteEffects.None, 0);
+        }
+
+        public void ScaledDrawString(SpriteFont font, string text, Vector2 position, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float layerDepth)
+        {
+            Vector2 screenScale = Scale;
+            DrawString(font, text, position * screenScale, color, rotation, origin, scale * screenScale, effects, layerDepth);
+        }
     }
 }

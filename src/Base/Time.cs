@@ -1,28 +1,94 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
+using System.Diagnostics;
 
 namespace Base
 {
-    public class Time
+    /// <summary>
+    /// The play clock: the time played in the current game, in milliseconds, which runs except
+    /// while paused.
+    /// </summary>
+    public static class Time
     {
-        public static void Get(out int p0, out int p1) { p0 = default; p1 = default; }
-        public static void Get(out int p0, out int p1, out int p2) { p0 = default; p1 = default; p2 = default; }
-        public static long GetTotalPlayedTime() { return default(long); }
-        public static void Pause() { }
-        public static void Reset() { }
-        public static void Resume() { }
-        public static void Set(long p0) { }
+        static long ms_accumulated;
+        static Stopwatch ms_running = Stopwatch.StartNew();
+
+        public static long GetTotalPlayedTime()
+        {
+            return ms_accumulated + ms_running.ElapsedMilliseconds;
+        }
+
+        /// <summary>
+        /// Restarts the clock from zero.
+        /// </summary>
+        public static void Reset()
+        {
+            ms_accumulated = 0;
+            ms_running.Restart();
+        }
+
+        /// <summary>
+        /// Continues from a time played before, as a saved game does.
+        /// </summary>
+        public static void Set(long milliseconds)
+        {
+            ms_accumulated = milliseconds;
+            if (ms_running.IsRunning)
+                ms_running.Restart();
+            else
+                ms_running.Reset();
+        }
+
+        public static void Pause()
+        {
+            ms_running.Stop();
+        }
+
+        public static void Resume()
+        {
+            ms_running.Start();
+        }
+
+        /// <summary>
+        /// The time played as whole minutes and the seconds past them.
+        /// </summary>
+        public static void Get(out int minutes, out int seconds)
+        {
+            long totalSeconds = GetTotalPlayedTime() / 1000;
+            minutes = (int)(totalSeconds / 60);
+            seconds = (int)(totalSeconds % 60);
+        }
+
+        /// <summary>
+        /// The time played as hours, minutes and seconds.
+        /// </summary>
+        public static void Get(out int hours, out int minutes, out int seconds)
+        {
+            long totalSeconds = GetTotalPlayedTime() / 1000;
+            hours = (int)(totalSeconds / 3600);
+            minutes = (int)(totalSeconds / 60 % 60);
+            seconds = (int)(totalSeconds % 60);
+        }
+    }
+
+    /// <summary>
+    /// A countdown advanced by the caller's elapsed time.
+    /// </summary>
+    public class TimerClock
+    {
+        int remaining;
+
+        public TimerClock(int milliseconds)
+        {
+            remaining = milliseconds;
+        }
+
+        public void UpdateClock(int elapsedMilliseconds)
+        {
+            remaining -= elapsedMilliseconds;
+        }
+
+        public bool CheckEnded()
+        {
+            return remaining <= 0;
+        }
     }
 }

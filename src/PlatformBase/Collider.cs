@@ -17,6 +17,7 @@ namespace PlatformBase
 {
     public class Collider : Movable
     {
+        protected Collider() { }
         public Collider(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, string p4) { }
         public Collider(ContentManager p0, string p1, string p2, string p3) { }
         public virtual bool CanPlayerContact(Gardener gardener) { return default(bool); }

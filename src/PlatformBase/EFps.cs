@@ -17,6 +17,6 @@ namespace PlatformBase
 {
     public enum EFps
     {
-        fps60,
+        fps60 = 60,
     }
 }

@@ -17,6 +17,7 @@ namespace PlatformBase
 {
     public class Movable : TextureContainer
     {
+        protected Movable() { }
         public Movable(ContentManager p0, Texture2D p1) { }
         public Movable(ContentManager p0, string p1) { }
         public virtual object PositionUpdater { get; set; }

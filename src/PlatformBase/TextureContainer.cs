@@ -17,6 +17,7 @@ namespace PlatformBase
 {
     public class TextureContainer : Drawable
     {
+        protected TextureContainer() { }
         public virtual Vector2 LocalPosition { get; set; }
     }
 }

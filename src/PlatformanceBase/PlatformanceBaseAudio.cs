@@ -1,22 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformanceBase
 {
-    public class PlatformanceBaseAudio
+    /// <summary>
+    /// The platformer's audio: the same shared instance as BaseAudio.
+    /// </summary>
+    public class PlatformanceBaseAudio : BaseAudio
     {
-        public static object Instance { get; set; }
     }
 }

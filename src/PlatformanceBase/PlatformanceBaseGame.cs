@@ -1,25 +1,28 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
-
 using Base;
+using PlatformBase;
 
 namespace PlatformanceBase
 {
+    /// <summary>
+    /// The game base of a platformer: a fixed frame rate, and the marketplace it asks about trial
+    /// mode.
+    /// </summary>
     public class PlatformanceBaseGame : GameStateManagementGame
     {
-        public PlatformanceBaseGame(EFps p0) { }
-        public virtual void SetRealMarketPlace(bool p0) { }
+        public PlatformanceBaseGame(EFps fps)
+        {
+            IsFixedTimeStep = true;
+            TargetElapsedTime = TimeSpan.FromSeconds(1.0 / (int)fps);
+        }
+
+        /// <summary>
+        /// True asks the real marketplace; false would simulate one.
+        /// </summary>
+        protected void SetRealMarketPlace(bool real)
+        {
+            Marketplace.UseRealMarketPlace = real;
+        }
     }
 }

@@ -312,10 +312,10 @@ namespace TreasureHunt
         /// <param name="a_content"></param>
         static public void LoadDynamicMenuButtonsTextures(ContentManager a_content)
         {
-            ms_buttonA = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetName(AssetId.ButtonA));
-            ms_buttonB = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetName(AssetId.ButtonB));
-            ms_buttonX = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetName(AssetId.ButtonX));
-            ms_buttonY = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetAssetName(AssetId.ButtonY));
+            ms_buttonA = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.ButtonA));
+            ms_buttonB = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.ButtonB));
+            ms_buttonX = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.ButtonX));
+            ms_buttonY = a_content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint(AssetId.ButtonY));
         }
 
         /// <summary>
@@ -695,11 +695,11 @@ namespace TreasureHunt
         private void AddHighscoreEntry(
                 String strName, Highscores2.ENetworkStatus networkStatus)
         {
-            int hour, minute;
+            int minutes, seconds;
             // Get the current time the player took
-            Base.Time.Get(out hour, out minute);
-            // Minutes played, e.g. 1 h 25 min gives 85.
-            int time = 60 * hour + minute;
+            Base.Time.Get(out minutes, out seconds);
+            // Seconds played, e.g. 1 min 25 s gives 85.
+            int time = 60 * minutes + seconds;
             int nbHits = m_hero.NbHits;
             int completionLevel = m_hero.Completion.GetValue();
             Highscores2.Highscore score = new Highscores2.Highscore(

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Base
+{
+    /// <summary>
+    /// A content manager that loads what exists and stands in for what does not: a missing
+    /// texture is a blank placeholder (transparent, with a thin frame so the object shows where
+    /// it is), every font is the one font the game ships, a missing sound is silence.
+    /// </summary>
+    public class PlaceholderContentManager : ContentManager
+    {
+        public const string DefaultFontName = "Fonts/Default";
+        public const int PlaceholderSize = 32;
+
+        Dictionary<string, object> placeholders = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        public PlaceholderContentManager(IServiceProvider serviceProvider, string rootDirectory)
+            : base(serviceProvider, rootDirectory)
+        {
+        }
+
+        public override T Load<T>(string assetName)
+        {
+            if (typeof(T) == typeof(SpriteFont))
+                return base.Load<T>(DefaultFontName);
+            try
+            {
+                return base.Load<T>(assetName);
+            }
+            catch (ContentLoadException)
+            {
+                object placeholder;
+                if (!placeholders.TryGetValue(assetName, out placeholder))
+                {
+                    placeholder = CreatePlaceholder(typeof(T), assetName);
+                    placeholders[assetName] = placeholder;
+                }
+                return (T)placeholder;
+            }
+        }
+
+        object CreatePlaceholder(Type type, string assetName)
+        {
+            if (type == typeof(Texture2D))
+                return CreateTexture(assetName);
+            if (type == typeof(SoundEffect))
+                return new SoundEffect(new byte[2], 22050, AudioChannels.Mono);
+            return null;
+        }
+
+        /// <summary>
+        /// A transparent square framed in a colour taken from the asset's name.
+        /// </summary>
+        Texture2D CreateTexture(string assetName)
+        {
+            IGraphicsDeviceService service = (IGraphicsDeviceService)ServiceProvider.GetService(typeof(IGraphicsDeviceService));
+            int size = PlaceholderSize;
+            Texture2D texture = new Texture2D(service.GraphicsDevice, size, size);
+            int hash = assetName.GetHashCode();
+            Color frame = new Color(128 + (hash & 127), 128 + ((hash >> 8) & 127), 128 + ((hash >> 16) & 127));
+            Color[] pixels = new Color[size * size];
+            for (int i = 0; i < size; i++)
+            {
+                pixels[i] = frame;
+                pixels[(size - 1) * size + i] = frame;
+                pixels[i * size] = frame;
+                pixels[i * size + size - 1] = frame;
+            }
+            texture.SetData(pixels);
+            texture.Name = assetName;
+            return texture;
+        }
+
+        public override void Unload()
+        {
+            foreach (object placeholder in placeholders.Values)
+            {
+                IDisposable disposable = placeholder as IDisposable;
+                if (disposable != null)
+                    disposable.Dispose();
+            }
+            placeholders.Clear();
+            base.Unload();
+        }
+    }
+}
