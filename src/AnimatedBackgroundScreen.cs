@@ -49,7 +49,7 @@ sealed class AnimatedBackgroundScreen : BaseBackgroundScreen
 
         // The ContentManager is created only if none exists yet. UnloadContent later unloads this
         // same instance.
-        if (content == null) content = new ContentManager(ScreenManager.Game.Services, "Content");
+        if (content == null) content = new PlaceholderContentManager(ScreenManager.Game.Services, "Content");
 
         backgroundTexture = content.Load<Texture2D>("Background/tex_Background_PutBack");
         _bgBackGroundForeTexture = content.Load<Texture2D>("Background/tex_Background_PutBackFore");

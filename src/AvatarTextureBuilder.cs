@@ -127,7 +127,7 @@ public sealed class AvatarTextureBuilder : TextureBuilder {
     RenderTarget2D[] targets = new RenderTarget2D[3];
     // The effect renderer fills three targets from the stats. They replace texture slots 13–15 on
     // every build, and the whole 60×66 region is sampled.
-    ServiceLocator.GetEffectRenderer().dml(ref targets, stats);
+    ServiceLocator.GetEffectRenderer().BuildTextures(ref targets, stats);
     m_textures[13] = targets[0];
     m_textures[14] = targets[1];
     m_textures[15] = targets[2];

@@ -642,7 +642,7 @@ public static class GameUtilities
             RenderTarget2D[] RenderString = new RenderTarget2D[3]; // String Buffer for Complete Rendering..
 
             // Only the first of the three targets is kept as the preview.
-            ServiceLocator.GetEffectRenderer().PreCreateRenderTarget(ref RenderString, ActiveObject);
+            ServiceLocator.GetEffectRenderer().BuildTextures(ref RenderString, ActiveObject);
 
             Result = RenderString[0];
         }
@@ -661,7 +661,7 @@ public static class GameUtilities
         if (((RenderTarget2D)Result).IsContentLost)
         {
             RenderTarget2D[] RenderString = new RenderTarget2D[3]; // String Buffer for Complete Rendering.
-            ServiceLocator.GetEffectRenderer().PreCreateRenderTarget(ref RenderString, ActiveObject);
+            ServiceLocator.GetEffectRenderer().BuildTextures(ref RenderString, ActiveObject);
 
             return RenderString[0];
         }

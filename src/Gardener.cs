@@ -467,7 +467,7 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		// from the active item before the base update draws with it.
 		if (htu.GetRenderTargets()[0].IsContentLost)
 		{
-			ServiceLocator.GetSpriteRenderer().bex(ref htu, GetActiveItem().GetSequence(), SaveSession.GetAttributes(), 0);
+			ServiceLocator.GetSpriteRenderer().RenderLayout(ref htu, GetActiveItem().GetSequence(), SaveSession.GetAttributes(), 0);
 		}
 		base.Update(gameTime);
 		double elapsedMs = gameTime.ElapsedGameTime.TotalMilliseconds;
@@ -911,7 +911,7 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		// The sprite is rebuilt only in dungeon mode; in garden mode the tool decides the look.
 		if (htu != null && GetPlayMode() == PlayMode.Dungeon)
 		{
-			ServiceLocator.GetSpriteRenderer().bex(ref htu, GetActiveItem().GetSequence(), SaveSession.GetAttributes(), 0);
+			ServiceLocator.GetSpriteRenderer().RenderLayout(ref htu, GetActiveItem().GetSequence(), SaveSession.GetAttributes(), 0);
 		}
 		if (m_scrollProcessed != null)
 		{
@@ -970,7 +970,7 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		HeroAnimator htu = (HeroAnimator)TextureUpdater;
 		if (htu != null && GetPlayMode() == PlayMode.Garden)
 		{
-			ServiceLocator.GetSpriteRenderer().bex(ref htu, GetActiveTool().GetSequence(), SaveSession.GetAttributes(), 0);
+			ServiceLocator.GetSpriteRenderer().RenderLayout(ref htu, GetActiveTool().GetSequence(), SaveSession.GetAttributes(), 0);
 		}
 		if (m_scrollProcessed != null)
 		{

@@ -110,7 +110,7 @@ public class HeroStatusScreen : BaseBackgroundScreen
         
         // The ContentManager is created lazily, so a base class that already set one keeps it.
         if (content == null)
-            content = new ContentManager(ScreenManager.Game.Services, StringTable.dsy(2071798521));
+            content = new PlaceholderContentManager(ScreenManager.Game.Services, StringTable.dsy(2071798521));
 
         backgroundTexture = content.Load<Texture2D>(@"Backgrounds\Gameplay");
 

@@ -14,6 +14,11 @@ public sealed class MemberIconContactTrigger : PlatformBase.HeroContactTrigger
 	/// </summary>
 	static DescriptionMenuItem actionUnlock = new DescriptionMenuItem(ServiceLocator.GetDynamicMenuManager(), StringTable.GetLocalizedString(2071826892), null, ShowIntroScreen, null);
 
+	public MemberIconContactTrigger(GameConfig icon, Gardener gardener, GardenModel gardenModel, MemberModel memberModel)
+		: base(new IContactABRunItem[] { actionInformation, actionUnlock }, typeof(GameConfig), icon, gardener)
+	{
+	}
+
 	/// <summary>
 	/// Opens a six-column grid with 150 by 150 cells, centred on screen, for the player who
 	/// triggered it.

@@ -140,12 +140,12 @@ using Base;
             startEntry.Selected += new EventHandler<PlayerIndexEventArgs>(StartEntrySelected);
             MenuEntries.Add(startEntry);
 
-            ServiceLocator.GetSpriteRenderer().bex(ScreenManager.SpriteBatch);
-            ServiceLocator.GetSpriteRenderer().bex(ScreenManager.Content);
+            ServiceLocator.GetSpriteRenderer().SetSpriteBatch(ScreenManager.SpriteBatch);
+            ServiceLocator.GetSpriteRenderer().SetContentManager(ScreenManager.Content);
             ServiceLocator.GetSpriteRenderer().GraphicsDevice = ScreenManager.GraphicsDevice;
 
-            ServiceLocator.GetEffectRenderer().dml(ScreenManager.SpriteBatch);
-            ServiceLocator.GetEffectRenderer().dml(ScreenManager.Content);
+            ServiceLocator.GetEffectRenderer().SetSpriteBatch(ScreenManager.SpriteBatch);
+            ServiceLocator.GetEffectRenderer().SetContentManager(ScreenManager.Content);
             ServiceLocator.GetEffectRenderer().GraphicsDevice = ScreenManager.GraphicsDevice;
 
             renderSpriteBatch = new SpriteBatch(ScreenManager.GraphicsDevice);
@@ -204,10 +204,10 @@ using Base;
 		/// </summary>
 		void RefreshPreview()
         {
-            ServiceLocator.GetSpriteRenderer().bex(appearance, playerStats, 0);
+            ServiceLocator.GetSpriteRenderer().AssembleFrames(appearance, playerStats, 0);
             // The renderer draws into renderTarget by ref, and the picture then shows that target,
             // so the draw must come before the assignment below.
-            ServiceLocator.GetSpriteRenderer().bex(renderSpriteBatch, ref renderTarget);
+            ServiceLocator.GetSpriteRenderer().RenderFrameSetA(renderSpriteBatch, ref renderTarget);
 
             previewPicture.PictureTex = renderTarget; //set control picture to set color picture
 

@@ -148,7 +148,7 @@ public class PlatformHero : Destructible
         this.SetGoldPick(GameUtilities.GenerateObject(index, seed, 40, 91, unique));
         // The appearance is composed from the sequence of the loot just set, so SetGoldPick has to
         // run first.
-        this.m_appearance = ServiceLocator.GetSpriteRenderer().Compose(ref animator, this.GetGoldPick().GetSequence(), index, seed);
+        this.m_appearance = ServiceLocator.GetSpriteRenderer().BuildLayout(ref animator, this.GetGoldPick().GetSequence(), index, seed);
     }
 
     /// <summary>

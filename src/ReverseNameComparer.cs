@@ -22,7 +22,7 @@ public sealed class ReverseNameComparer : Comparer<SaveSlotMenuItem>
     public override int Compare(SaveSlotMenuItem x, SaveSlotMenuItem y)
     {
         // Swapping the sign gives a descending order, and equal names stay equal.
-        int result = string.Compare(x.GetSaveData().cwv, y.GetSaveData().cwv);
+        int result = string.Compare(x.GetSaveData().name, y.GetSaveData().name);
         if (result > 0)
         {
             return -1;

@@ -14,6 +14,12 @@ public sealed class ShopContactTrigger2 : HeroContactTrigger
 		new MenuAction(GrotReward),
 		null
 		);
+
+	public ShopContactTrigger2(AnimatedCollisionActor grot, Gardener hero)
+		: base(new IContactABRunItem[] { GrotMenuOption }, typeof(AnimatedCollisionActor), grot, hero)
+	{
+	}
+
 	private static void GrotReward(PlayerIndex? index, IDescriptible descr, HeroBase b)
 	{
 		Gardener hero = (Gardener)b;

@@ -150,7 +150,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         if (this.m_thumbnail == null)
         {
             SpriteBatch batch = ServiceLocator.GetSpriteRenderer().GetSpriteBatch();
-            RenderTarget2D target = ServiceLocator.GetSpriteRenderer().Compose(batch, this.m_appearance);
+            RenderTarget2D target = ServiceLocator.GetSpriteRenderer().RenderPreview(batch, this.m_appearance);
             this.m_thumbnail = target;
         }
 
@@ -313,7 +313,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
             AttackController controller = (int)gardener.GetPlayMode() == 0 ? gardener.GetActiveItem() : gardener.GetActiveTool();
             // The sprite is composed with the active item in play mode 0, otherwise with the
             // active tool.
-            ServiceLocator.GetSpriteRenderer().Compose(ref animator, controller.GetSequence(), Gardener.SaveSession.GetAppearance(), 0);
+            ServiceLocator.GetSpriteRenderer().RenderLayout(ref animator, controller.GetSequence(), Gardener.SaveSession.GetAppearance(), 0);
         }
 
         MusicPlayer.Audio.PlaySoundEffect(45);

@@ -10,6 +10,23 @@ using Base;
 
 public sealed class TreasureContactTrigger : HeroContactTrigger
 {
+    TexturedActor m_bonus;
+
+    public TreasureContactTrigger(TexturedActor bonus, Gardener hero)
+        : base(new IContactABRunItem[0], typeof(TexturedActor), bonus, hero)
+    {
+        m_bonus = bonus;
+    }
+
+    /// <summary>
+    /// A bonus is collected on touch, once: it is hidden afterwards.
+    /// </summary>
+    public override void OnContact(Hero hero)
+    {
+        if (m_bonus.Visible)
+            BonusCollected(null, m_bonus, (HeroBase)hero);
+    }
+
     /// <summary>
     /// The descriptible must be a TexturedActor and the hero a Gardener, or these casts throw.
     /// Hiding the bonus only after the contact and the sound plays everything first.

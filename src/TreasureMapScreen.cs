@@ -445,8 +445,8 @@ public sealed class TreasureMapScreen : GameScreen
                 }
                 else
                 {
-                    Appearing appearing = GameDataStorage.BinaryState.Cells[i][j].GetMaterial();
-                    if (appearing != Appearing.Rien)
+                    BlockFlag appearing = GameDataStorage.BinaryState.Cells[i][j].GetMaterial();
+                    if (appearing != BlockFlag.None)
                     {
                         if (DungeonLevelManager.IsEarthTile(GameDataStorage.BinaryState.Cells[i][j].GetMaterial()))
                         {
@@ -506,7 +506,7 @@ public sealed class TreasureMapScreen : GameScreen
 
         if (this._content == null)
         {
-            this._content = new ContentManager(this.ScreenManager.Game.Services, StringTable.Get(2071798521));
+            this._content = new PlaceholderContentManager(this.ScreenManager.Game.Services, StringTable.Get(2071798521));
         }
 
         this._font = this._content.Load<SpriteFont>(StringTable.Get(2071794135));

@@ -5,6 +5,22 @@ using Base;
 
 public sealed class TreasureTrigger : HeroContactTrigger
 {
+    PlatformItem m_item;
+
+    public TreasureTrigger(PlatformItem item, Gardener gardener)
+        : base(new IContactABRunItem[0], typeof(PlatformItem), item, gardener)
+    {
+        m_item = item;
+    }
+
+    /// <summary>
+    /// An item is taken on touch, without a menu.
+    /// </summary>
+    public override void OnContact(Hero hero)
+    {
+        OnTreasureContact(null, m_item.GetItemTemplate(), (HeroBase)hero);
+    }
+
     /// <summary>
     /// On contact the item is queued for removal before its effect runs, and a different sound
     /// plays when contact is refused.

@@ -10,4 +10,9 @@ public sealed class TreasureTrigger2 : HeroContactTrigger
     /// used.
     /// </summary>
     private static DescriptionMenuItem menuElement = new DescriptionMenuItem(ServiceLocator.GetDynamicMenuManager(), null, null, null, null);
+
+    public TreasureTrigger2(PickupActor pickup, Gardener gardener)
+        : base(new IContactABRunItem[] { menuElement }, typeof(PickupActor), pickup, gardener)
+    {
+    }
 }

@@ -1,66 +1,59 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
-
 namespace Base
 {
-    public class Assets
+    /// <summary>
+    /// Names of shared content and the labels of the key bindings screen.
+    /// </summary>
+    public static class Assets
     {
-        public static string ALSO { get; set; }
-        public static string ALSO_STRING { get; set; }
-        public static string ALT { get; set; }
-        public static string ALT_CONTROL_OPTIONS_11 { get; set; }
-        public static object ALT_CONTROL_OPTIONS_12 { get; set; }
-        public static string ALT_CONTROL_OPTIONS_13 { get; set; }
-        public static string ALT_CONTROL_OPTIONS_5 { get; set; }
-        public static string BACK { get; set; }
-        public static string BUTTON_TO_SANCTUARY { get; set; }
-        public static string CONTROLS_1 { get; set; }
-        public static string CONTROLS_2 { get; set; }
-        public static string CONTROLS_FOOTER { get; set; }
-        public static string CONTROL_MARKER_2 { get; set; }
-        public static string CONTROL_MARKER_2_STR { get; set; }
-        public static string CONTROL_MARKER_FAST_DOWN { get; set; }
-        public static string CONTROL_TEXT_FONT { get; set; }
-        public static string CONTROL_TEXT_FONT2 { get; set; }
-        public static string DIRT_MOVEMENT { get; set; }
-        public static string DOWN { get; set; }
-        public static string EARTH_JUMP { get; set; }
-        public static string ENABLE_DEBUG_MODE { get; set; }
-        public static string FAST_DIAGONAL_DOWN { get; set; }
-        public static string FAST_DOWN { get; set; }
-        public static string FAST_UP { get; set; }
-        public static string Garden_LavaLadderDown { get; set; }
-        public static string Garden_LavaLadderUp1 { get; set; }
-        public static string Garden_LavaLadderUp2 { get; set; }
-        public static string Garden_LavaLadderUpFrozen { get; set; }
-        public static string INSTANT_DIAGONAL_DOWN { get; set; }
-        public static string INSTANT_DOWN { get; set; }
-        public static string INSTANT_UP { get; set; }
-        public static string JUMP { get; set; }
-        public static string KEYBOARD_LETTER { get; set; }
-        public static string LEFT { get; set; }
-        public static string MENU_FIRST_BLACK { get; set; }
-        public static string PLACE_EARTH_BLOCK { get; set; }
-        public static string POSSIBLE_MAP_IMPROVEMENT { get; set; }
-        public static string RETURN_TO_GAME { get; set; }
-        public static string RETURN_TO_GAME_Select { get; set; }
-        public static string RETURN_TO_GAME_Unselect { get; set; }
-        public static string RIGHT { get; set; }
-        public static string SETTINGS_MENU_TITLE { get; set; }
-        public static string TELEPORT { get; set; }
-        public static string UP { get; set; }
-        public static string WHITE { get; set; }
+        // Fonts
+        public const string CONTROL_TEXT_FONT = "Fonts/Controls";
+        public const string CONTROL_TEXT_FONT2 = "Fonts/ControlsTitle";
+
+        // Textures
+        public const string CONTROL_MARKER_2 = "Textures/Controls/Marker";
+        public const string CONTROL_MARKER_2_STR = "Textures/Controls/MarkerStripe";
+        public const string CONTROL_MARKER_FAST_DOWN = "Textures/Controls/FastDownStripe";
+        public const string RETURN_TO_GAME_Select = "Textures/Controls/JumpStripe";
+        public const string RETURN_TO_GAME_Unselect = "Textures/Controls/FastUpStripe";
+        public const string WHITE = "Textures/White";
+        public const string MENU_FIRST_BLACK = "Textures/Menues/Black";
+        public const string BUTTON_TO_SANCTUARY = "Textures/Buttons/Sanctuary";
+        public const string Garden_LavaLadderDown = "Garden/LavaLadderDown";
+        public const string Garden_LavaLadderUp1 = "Garden/LavaLadderUp1";
+        public const string Garden_LavaLadderUp2 = "Garden/LavaLadderUp2";
+        public const string Garden_LavaLadderUpFrozen = "Garden/LavaLadderUpFrozen";
+
+        // Labels
+        public const string SETTINGS_MENU_TITLE = "Key bindings";
+        public const string RETURN_TO_GAME = "Return";
+        public const string CONTROLS_1 = "Choose an action, then press its new key";
+        public const string CONTROLS_2 = "R restores the defaults";
+        public const string CONTROLS_FOOTER = "Escape: back";
+        public const string ALT_CONTROL_OPTIONS_5 = "press a key";
+        public const string ALT_CONTROL_OPTIONS_11 = "Choose an action";
+        public const string ALT_CONTROL_OPTIONS_12 = " is already in use";
+        public const string ALT_CONTROL_OPTIONS_13 = "Press the new key";
+        public const string UP = "Up";
+        public const string DOWN = "Down";
+        public const string LEFT = "Left";
+        public const string RIGHT = "Right";
+        public const string JUMP = "Jump / act";
+        public const string ALSO = "also";
+        public const string ALSO_STRING = "also";
+        public const string POSSIBLE_MAP_IMPROVEMENT = "Accept";
+        public const string KEYBOARD_LETTER = "Map";
+        public const string BACK = "Inventory";
+        public const string ALT = "Item menu";
+        public const string FAST_UP = "Fire";
+        public const string FAST_DOWN = "Use item";
+        public const string INSTANT_UP = "Attack 1";
+        public const string INSTANT_DOWN = "Attack 2";
+        public const string FAST_DIAGONAL_DOWN = "Attack 3";
+        public const string INSTANT_DIAGONAL_DOWN = "Attack 4";
+        public const string ENABLE_DEBUG_MODE = "Zoom";
+        public const string TELEPORT = "Pause";
+        public const string PLACE_EARTH_BLOCK = "Place block";
+        public const string EARTH_JUMP = "Jump";
+        public const string DIRT_MOVEMENT = "Move";
     }
 }

@@ -19,7 +19,7 @@ namespace Base
     {
         public Hero(ContentManager p0, string p1, string p2) { }
         public virtual List<CollisionStruct> CollisionStructList { get; set; }
-        public virtual object Completion { get; set; }
+        public virtual PlatformanceBase.PlatformanceCompletionEnum Completion { get; set; }
         public virtual Movable CurrentDieFx { get; set; }
         public virtual Movable CurrentHitFx { get; set; }
         public virtual EGameStatus GameStatus { get; set; }

@@ -18,6 +18,7 @@ namespace Base
         public const int PlaceholderSize = 32;
 
         Dictionary<string, object> placeholders = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        ContentManager fontContent;
 
         public PlaceholderContentManager(IServiceProvider serviceProvider, string rootDirectory)
             : base(serviceProvider, rootDirectory)
@@ -27,7 +28,12 @@ namespace Base
         public override T Load<T>(string assetName)
         {
             if (typeof(T) == typeof(SpriteFont))
-                return base.Load<T>(DefaultFontName);
+            {
+                // The font lies under the game's content root, whatever this manager's root is.
+                if (fontContent == null)
+                    fontContent = new ContentManager(ServiceProvider, "Content");
+                return fontContent.Load<T>(DefaultFontName);
+            }
             try
             {
                 return base.Load<T>(assetName);
@@ -85,6 +91,8 @@ namespace Base
                     disposable.Dispose();
             }
             placeholders.Clear();
+            if (fontContent != null)
+                fontContent.Unload();
             base.Unload();
         }
     }

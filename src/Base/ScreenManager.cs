@@ -48,11 +48,11 @@ namespace Base
         }
 
         /// <summary>
-        /// The batch that the texture builders draw with.
+        /// The game's content manager.
         /// </summary>
-        public SmartSpriteBatch Content
+        public ContentManager Content
         {
-            get { return spriteBatch; }
+            get { return Game.Content; }
         }
 
         public virtual InputState CreateInputState()

@@ -19,6 +19,6 @@ namespace PlatformBase
     {
         public BBOptions() { }
         public virtual Keys[] KeyboardConfiguration { get; set; }
-        public virtual int Volume { get; set; }
+        public TreasureHunt.VolumeStates Volume { get; set; }
     }
 }

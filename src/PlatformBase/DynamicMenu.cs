@@ -28,6 +28,7 @@ namespace PlatformBase
         public virtual HeroBase Hero { get; set; }
         public virtual IDescriptible Object { get; set; }
         public virtual Vector2 Position { get; set; }
+        public virtual void Offer(IDescriptible target, HeroBase hero) { }
         public virtual SpriteFont TextSpriteFont { get; set; }
         public virtual SpriteFont TitleSpriteFont { get; set; }
         public virtual object m_aMenuAction { get; set; }

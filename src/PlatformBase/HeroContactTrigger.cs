@@ -1,23 +1,59 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// What an object does when something touches it.
+    /// </summary>
+    public abstract class ContactTrigger
+    {
+        /// <summary>
+        /// Called every frame that the hero touches the owner.
+        /// </summary>
+        public abstract void OnContact(Hero hero);
+    }
+
+    /// <summary>
+    /// The trigger of an object the hero can act on: while the hero touches the owner, its menu
+    /// items are offered through the dynamic menu manager, with the owner as their object and the
+    /// hero as the one who acts.
+    /// </summary>
     public class HeroContactTrigger : ContactTrigger
     {
-        public HeroContactTrigger() { }
-        public HeroContactTrigger(IContactABRunItem[] p0, Type p1, SimpleCollisionActor p2, Hero p3) { }
+        IContactABRunItem[] m_runItems;
+        Type m_ownerType;
+        Movable m_owner;
+        Hero m_hero;
+
+        public HeroContactTrigger(IContactABRunItem[] runItems, Type ownerType, Movable owner, Hero hero)
+        {
+            m_runItems = runItems;
+            m_ownerType = ownerType;
+            m_owner = owner;
+            m_hero = hero;
+        }
+
+        public Movable Owner
+        {
+            get { return m_owner; }
+        }
+
+        public Hero Hero
+        {
+            get { return m_hero; }
+        }
+
+        public override void OnContact(Hero hero)
+        {
+            IDescriptible target = m_owner as IDescriptible;
+            foreach (IContactABRunItem item in m_runItems)
+            {
+                DynamicMenu menu = item as DynamicMenu;
+                if (menu != null)
+                    menu.Offer(target, hero);
+            }
+        }
     }
 }

@@ -20,8 +20,8 @@ namespace PlatformBase
         protected Movable() { }
         public Movable(ContentManager p0, Texture2D p1) { }
         public Movable(ContentManager p0, string p1) { }
-        public virtual object PositionUpdater { get; set; }
-        public virtual object TextureUpdater { get; set; }
+        public virtual IPositionUpdater PositionUpdater { get; set; }
+        public virtual ITextureUpdater TextureUpdater { get; set; }
         public virtual Point WorldPosition { get; set; }
     }
 }

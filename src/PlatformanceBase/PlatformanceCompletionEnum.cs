@@ -1,32 +1,51 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
-
 namespace PlatformanceBase
 {
-    public class PlatformanceCompletionEnum : IEnum
+    /// <summary>
+    /// A value of an enumeration that the engine handles without knowing its type.
+    /// </summary>
+    public interface IEnum
     {
-        public PlatformanceCompletionEnum() { }
-        public virtual bool EqualEquals(IEnum obj) { return default(bool); }
-        public virtual void Equals(IEnum obj) { }
-        public virtual IEnum GetDefault() { return default(IEnum); }
-        public virtual IEnum GetLeavePrincess() { return default(IEnum); }
-        public virtual IEnum GetPrincess() { return default(IEnum); }
-        public virtual int GetValue() { return default(int); }
-        public virtual void SetDefault() { }
-        public virtual void SetLeavePrincess() { }
-        public virtual void SetPrincess() { }
-        public static IPlatformanceEnumCreator m_Creator { get; set; }
+        int GetValue();
+    }
+
+    /// <summary>
+    /// Makes the game's completion values.
+    /// </summary>
+    public interface IPlatformanceEnumCreator
+    {
+        PlatformanceCompletionEnum Create();
+    }
+
+    /// <summary>
+    /// How far the hero got in the game. The game gives the values (the two endings and the
+    /// default) and registers its creator in m_Creator; the engine makes new values through it.
+    /// </summary>
+    public abstract class PlatformanceCompletionEnum : IEnum
+    {
+        public static IPlatformanceEnumCreator m_Creator;
+
+        /// <summary>
+        /// A new value from the game's creator, at the default.
+        /// </summary>
+        public static PlatformanceCompletionEnum Create()
+        {
+            return m_Creator.Create();
+        }
+
+        public abstract int GetValue();
+
+        /// <summary>
+        /// Takes the other value.
+        /// </summary>
+        public abstract void Equals(IEnum obj);
+
+        public abstract bool EqualEquals(IEnum obj);
+
+        public abstract IEnum GetDefault();
+        public abstract void SetDefault();
+        public abstract IEnum GetLeavePrincess();
+        public abstract void SetLeavePrincess();
+        public abstract IEnum GetPrincess();
+        public abstract void SetPrincess();
     }
 }

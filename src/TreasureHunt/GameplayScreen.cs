@@ -160,10 +160,10 @@ namespace TreasureHunt
             // Sprite offset in pixels from the hero position to the sprite's top-left corner.
             m_hero.Offset = new Point(-16, -11);
             ServiceLocator.GetSpriteRenderer().SetSpriteBatch(base.ScreenManager.SpriteBatch);
-            ServiceLocator.GetSpriteRenderer().SetContent(base.ScreenManager.Content);
+            ServiceLocator.GetSpriteRenderer().SetContentManager(base.ScreenManager.Content);
             ServiceLocator.GetSpriteRenderer().GraphicsDevice = base.ScreenManager.GraphicsDevice;
             ServiceLocator.GetEffectRenderer().SetSpriteBatch(base.ScreenManager.SpriteBatch);
-            ServiceLocator.GetEffectRenderer().SetContent(base.ScreenManager.Content);
+            ServiceLocator.GetEffectRenderer().SetContentManager(base.ScreenManager.Content);
             ServiceLocator.GetEffectRenderer().GraphicsDevice = base.ScreenManager.GraphicsDevice;
             // Level
             {
@@ -234,7 +234,7 @@ namespace TreasureHunt
             HeroAnimator tss = new HeroAnimator(m_hero);
             // Needs an active item; the weapon given above ensures one when the session supplied
             // none.
-            ServiceLocator.GetSpriteRenderer().CreatePixmapGroup(
+            ServiceLocator.GetSpriteRenderer().BuildLayout(
                     ref tss,
                     m_hero.GetActiveItem().GetSequence(),
                     Gardener.SaveSession.GetCount(), 0);
