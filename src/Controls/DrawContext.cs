@@ -1,23 +1,21 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Highscores2;
 
 namespace Controls
 {
+    /// <summary>
+    /// What a control draws with: the begun batch and the screen offset of the control being drawn.
+    /// </summary>
     public class DrawContext
     {
-        public virtual Vector2 DrawOffset { get; set; }
-        public virtual object SpriteBatch { get; set; }
+        public DrawContext(SmartSpriteBatch spriteBatch, Vector2 drawOffset)
+        {
+            SpriteBatch = spriteBatch;
+            DrawOffset = drawOffset;
+        }
+
+        public SmartSpriteBatch SpriteBatch { get; private set; }
+
+        public Vector2 DrawOffset { get; internal set; }
     }
 }

@@ -1,22 +1,17 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Highscores2;
 
 namespace Controls
 {
-    public class ItemAddedEventArgs : System.EventArgs
+    /// <summary>
+    /// Tells a list which item was added: its index in the list.
+    /// </summary>
+    public class ItemAddedEventArgs : EventArgs
     {
-        public ItemAddedEventArgs(int p0) { }
+        public ItemAddedEventArgs(int index)
+        {
+            Index = index;
+        }
+
+        public int Index { get; private set; }
     }
 }

@@ -1,23 +1,31 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Highscores2;
 
 namespace Controls
 {
+    /// <summary>
+    /// A control that holds other controls; it is as large as the area its children cover.
+    /// </summary>
     public class PanelControl : Control
     {
-        public PanelControl() { }
-        public virtual void AddChild(Control p0) { }
+        public void AddChild(Control child)
+        {
+            AttachChild(child);
+        }
+
+        public void RemoveChild(Control child)
+        {
+            DetachChild(child);
+        }
+
+        /// <summary>
+        /// From the panel's origin to the farthest right and bottom edge of its children.
+        /// </summary>
+        public override Vector2 ComputeSize()
+        {
+            Vector2 size = Vector2.Zero;
+            foreach (Control child in children)
+                size = Vector2.Max(size, child.Position + child.Size);
+            return size;
+        }
     }
 }

@@ -1,27 +1,60 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Highscores2;
 
 namespace Controls
 {
+    /// <summary>
+    /// A line of text in one font, color and scale, drawn in the virtual screen.
+    /// </summary>
     public class TextControl : Control
     {
-        public TextControl() { }
-        public TextControl(string p0, SpriteFont p1, Color p2, Vector2 p3, float p4) { }
-        public virtual Color Color { get; set; }
-        public virtual SpriteFont Font { get; set; }
-        public virtual float FontScale { get; set; }
-        public virtual string Text { get; set; }
+        string text;
+        SpriteFont font;
+        float fontScale = 1f;
+
+        public TextControl()
+        {
+            Color = Color.White;
+        }
+
+        public TextControl(string text, SpriteFont font, Color color, Vector2 position, float fontScale)
+        {
+            Text = text;
+            Font = font;
+            Color = color;
+            Position = position;
+            FontScale = fontScale;
+        }
+
+        public string Text
+        {
+            get { return text; }
+            set { text = value; InvalidateAutoSize(); }
+        }
+
+        public SpriteFont Font
+        {
+            get { return font; }
+            set { font = value; InvalidateAutoSize(); }
+        }
+
+        public float FontScale
+        {
+            get { return fontScale; }
+            set { fontScale = value; InvalidateAutoSize(); }
+        }
+
+        public Color Color { get; set; }
+
+        public override Vector2 ComputeSize()
+        {
+            return Font.MeasureString(Text) * FontScale;
+        }
+
+        public override void Draw(DrawContext context)
+        {
+            context.SpriteBatch.ScaledDrawString(Font, Text, context.DrawOffset, Color, 0f, Vector2.Zero, FontScale, SpriteEffects.None, 0f);
+            base.Draw(context);
+        }
     }
 }

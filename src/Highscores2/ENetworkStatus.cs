@@ -1,20 +1,9 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-
 namespace Highscores2
 {
+    /// <summary>
+    /// Whether the player's scores can reach the highscore network. There is no network service,
+    /// so the player is always offline.
+    /// </summary>
     public enum ENetworkStatus
     {
         OFFLINE,

@@ -1,22 +1,22 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
 
 namespace Highscores2
 {
+    /// <summary>
+    /// Creates the game's own kind of storage for Storage.AttachInternal.
+    /// </summary>
     public class FactoryFunction
     {
-        public FactoryFunction(Func<Storage> p0) { }
+        readonly Func<Storage> create;
+
+        public FactoryFunction(Func<Storage> create)
+        {
+            this.create = create;
+        }
+
+        internal Storage Create()
+        {
+            return create();
+        }
     }
 }

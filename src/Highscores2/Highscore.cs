@@ -1,27 +1,36 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
 
 namespace Highscores2
 {
+    /// <summary>
+    /// One finished game: when, by whom, in which game type, its score, duration and completion,
+    /// and extra data. A higher score is better, and between equal scores a higher duration.
+    /// </summary>
     public class Highscore
     {
-        public Highscore(DateTime p0, string p1, string p2, int p3, int p4, int p5, string p6) { }
-        public virtual GameSequence Completion { get; set; }
-        public virtual object Date { get; set; }
-        public virtual float Duration { get; set; }
-        public virtual string Gamertag { get; set; }
-        public virtual float Score { get; set; }
+        public Highscore(DateTime date, string gamertag, string gametype, int score, int duration, int completion, string extra)
+        {
+            Date = date;
+            Gamertag = gamertag;
+            Gametype = gametype;
+            Score = score;
+            Duration = duration;
+            Completion = completion;
+            Extra = extra;
+        }
+
+        public DateTime Date { get; private set; }
+
+        public string Gamertag { get; private set; }
+
+        public string Gametype { get; private set; }
+
+        public int Score { get; private set; }
+
+        public int Duration { get; private set; }
+
+        public int Completion { get; private set; }
+
+        public string Extra { get; private set; }
     }
 }

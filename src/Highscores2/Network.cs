@@ -1,22 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-
 namespace Highscores2
 {
-    public class Network
+    /// <summary>
+    /// The highscore network session. There is no highscore server, so no session is ever made
+    /// and Instance stays null.
+    /// </summary>
+    public sealed class Network
     {
-        public static object Instance { get; set; }
+        public static Network Instance { get; private set; }
     }
 }

@@ -1,22 +1,15 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
 
 namespace Highscores2
 {
-    public class Timing
+    /// <summary>
+    /// The clock that highscores are dated by.
+    /// </summary>
+    public static class Timing
     {
-        public static long NowTicks { get; set; }
+        public static long NowTicks
+        {
+            get { return DateTime.Now.Ticks; }
+        }
     }
 }
