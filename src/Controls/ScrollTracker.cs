@@ -23,6 +23,11 @@ namespace Controls
 
         public Keys UpKey { get; set; }
 
+        /// <summary>
+        /// Raised when a key press moves the selection.
+        /// </summary>
+        public event EventHandler SelectionChanged;
+
         public Keys DownKey { get; set; }
 
         /// <summary>
@@ -55,7 +60,12 @@ namespace Controls
             if (IsNewPress(input, playerIndex, DownKey, Buttons.DPadDown))
                 index++;
             if (index != SelectedItemIndex)
+            {
+                int before = SelectedItemIndex;
                 selected = MathHelper.Clamp(index, 0, owner.ItemCount - 1);
+                if (SelectedItemIndex != before && SelectionChanged != null)
+                    SelectionChanged(owner, EventArgs.Empty);
+            }
         }
 
         bool IsNewPress(InputState input, PlayerIndex playerIndex, Keys key, Buttons button)
