@@ -23,7 +23,7 @@ namespace Base
         public virtual Vector2 Scroll { get; set; }
         public event EventHandler ScrollProcessed;
         public virtual bool TransformSpriteRectangle(Rectangle p0, out Rectangle p1, bool p2) { p1 = default; return default(bool); }
-        public virtual object WindowRectangle { get; set; }
+        public virtual Rectangle WindowRectangle { get; set; }
         public virtual void ZoomIn() { }
         public virtual int ZoomIndex { get; set; }
         public virtual Dictionary<int, float> ZoomValues { get; set; }

@@ -22,7 +22,7 @@ namespace PlatformBase
         public virtual Color[] CollisionColorArray { get; set; }
         public virtual Texture2D CollisionTex { get; set; }
         public virtual ContactTrigger CurrentContactTrigger { get; set; }
-        public virtual object GetBody() { return default(object); }
+        public virtual Movable GetBody() { return default(Movable); }
         public virtual TreasureChestActor GetPortal() { return default(TreasureChestActor); }
         public virtual bool HandleContact(Collider contactCollider, ref CollisionStruct collisionInformation) { return default(bool); }
         public virtual Point Offset { get; set; }

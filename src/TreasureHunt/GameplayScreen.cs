@@ -102,7 +102,7 @@ namespace TreasureHunt
         /// </summary>
         public GameplayScreen(PlayerIndex a_playerIndex)
         {
-            GameTuning.SeedText = GameDataStorage.StorageInfo.SeedText;
+            GameTuning.SeedText = GameDataStorage.StorageInfo.prefix;
             m_PlayerIndex = a_playerIndex;
 
             TransitionOnTime = TimeSpan.FromSeconds(1.5);
