@@ -11,7 +11,7 @@ public class CellInfo
 
     public Rectangle Bounds;
 
-    public GridVisual Payload;
+    public ESectorType Payload;
 
     public CellInfo()
     {

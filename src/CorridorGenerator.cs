@@ -26,7 +26,7 @@ public sealed partial class CorridorGenerator : RoomPlacer
 								DungeonTile, DungeonTile, DungeonTile, DungeonTile, DungeonTile, DungeonTile};
 	private TileKind[] endTiles = new TileKind[]{
 								DungeonTile, DungeonTile, DungeonTile, DungeonTile, DungeonTile, DungeonTile, 
-								DungeonTile, DungeonTile, NoTile, app, NoTile, DungeonTile, 
+								DungeonTile, DungeonTile, NoTile, LadderTileE, NoTile, DungeonTile, 
 								DungeonTile, DungeonTile, NoTile, LadderTileB, NoTile, NoTile, 
 								DungeonTile, DungeonTile, UpgradeTile, DungeonTile, UpgradeTile, NoTile, 
 								EmptyTile, DungeonTile, DungeonTile, DungeonTile, DungeonTile, DungeonTile,

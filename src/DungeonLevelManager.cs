@@ -187,7 +187,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		CenterTile = new Point(GetMapWidth() / 2, GetMapWidth() / 2);
 		m_GridLayout = gridLayout;
 		m_SpawnManager = spawnManager;
-		spawnManager.dot(this);
+		spawnManager.SetLevelManager(this);
 
 		ComputeCumulativeWeights(ref m_DefaultWeights, ref m_DefaultTotals);
 		ComputeCumulativeWeights(ref m_TopWeights, ref m_TopTotals);
@@ -251,7 +251,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	private MapChunkLoader FindBank(PlatformBase.Movable movable)
 	{
 		Point worldPosition = movable.WorldPosition;
-		Point chunkOrigin = GridLayout.alz(new Point(worldPosition.X + TileSize / 2, worldPosition.Y + TileSize / 2));
+		Point chunkOrigin = GridLayout.ToGridCell(new Point(worldPosition.X + TileSize / 2, worldPosition.Y + TileSize / 2));
 		for (int i = 0; i < BankList.Count; i++)
 		{
 			MapChunkLoader bank = BankList[i] as MapChunkLoader;
@@ -285,7 +285,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		List<Point> removedRegions = new List<Point>();
 		List<CellInfo> removedCells = new List<CellInfo>();
 		m_GridLayout.alz(ref m_DisplayWindow, ref removedRegions);
-		GameDataStorage.BinaryState.djf.alm(ref m_DisplayWindow, ref removedCells);
+		GameDataStorage.BinaryState.header.alm(ref m_DisplayWindow, ref removedCells);
 
 		if (removedRegions.Count == 0 && removedCells.Count == 0)
 			return base.HandleBankCreation(out newBankList);
@@ -347,15 +347,15 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 
 	private void InitializeTileGrid()
 	{
-		GameDataStorage.BinaryState.djd = MapWidth;
-		GameDataStorage.BinaryState.dje = MapHeight;
-		GameDataStorage.BinaryState.djc = new ItemData[MapWidth][];
+		GameDataStorage.BinaryState.width = MapWidth;
+		GameDataStorage.BinaryState.height = MapHeight;
+		GameDataStorage.BinaryState.tiles = new ItemData[MapWidth][];
 		for (int x = 0; x < MapWidth; x++)
 		{
-			GameDataStorage.BinaryState.djc[x] = new ItemData[MapHeight];
+			GameDataStorage.BinaryState.tiles[x] = new ItemData[MapHeight];
 			for (int y = 0; y < MapHeight; y++)
 			{
-				GameDataStorage.BinaryState.djc[x][y] = new ItemData(0);
+				GameDataStorage.BinaryState.tiles[x][y] = new ItemData(0);
 			}
 		}
 	}
@@ -379,7 +379,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 
 	private void InitializeCellCollection()
 	{
-		GameDataStorage.BinaryState.djf = new CellCollection();
+		GameDataStorage.BinaryState.header = new CellCollection();
 	}
 
 	/// <summary>
@@ -797,14 +797,14 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 			(position.Y - GetMapCenter().Y) * (position.Y - GetMapCenter().Y));
 		float angle = (float)Math.Asin(radius / distance);
 		platform.MotionParams = new PlatformBaseDataTypes.CircularPositionUpdaterParams(0d, angle, distance, (PlatformBaseDataTypes.ECircularPlatformType)1);
-		Point center = GridLayout.alz(new Point((int)GetMapCenter().X, (int)GetMapCenter().Y));
-		Point extent = GridLayout.alz(new Point((int)distance, (int)distance));
+		Point center = GridLayout.ToGridCell(new Point((int)GetMapCenter().X, (int)GetMapCenter().Y));
+		Point extent = GridLayout.ToGridCell(new Point((int)distance, (int)distance));
 		extent.X = extent.X + 1;
 		extent.Y = extent.Y + 1;
 		// Bounds cover the orbit in chunk units, one extra chunk on each side.
 		platform.Bounds = new Rectangle(center.X - extent.X, center.Y - extent.Y, 2 * extent.X, 2 * extent.Y);
-		platform.Payload = (gz)0;
-		GameDataStorage.BinaryState.djf.alm(platform);
+		platform.Payload = PlatformBase.ESectorType.foodAnimation;
+		GameDataStorage.BinaryState.header.alm(platform);
 		if (!skipRings)
 		{
 			// Two rings are cleared along the orbit, one at the distance and one two tiles further
@@ -936,8 +936,8 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	private bool FitBehaviorLength(int x, int y, ref int length, TileBehavior behavior)
 	{
 		ItemData[][] grid = GetTileGrid();
-		Point chunk = GridLayout.alz(new Point(x * TileSize, y * TileSize));
-		Point chunkPosition = GridLayout.ama(chunk);
+		Point chunk = GridLayout.ToGridCell(new Point(x * TileSize, y * TileSize));
+		Point chunkPosition = GridLayout.GetCellOrigin(chunk);
 		Point chunkTile = ToTileCoordinate(chunkPosition);
 		Point offset = new Point(x - chunkTile.X, y - chunkTile.Y);
 		switch (behavior)
@@ -1017,7 +1017,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 			{
 				Vector2 start = new Vector2(x * TileSize, y * TileSize);
 				Vector2 target;
-				SharedUtilities.cqd(ref GameDataStorage.BinaryState.djc[x][y], x, y, start, out target);
+				SharedUtilities.ComputeItemOffset(ref GameDataStorage.BinaryState.tiles[x][y], x, y, start, out target);
 				Vector2 direction = target - start;
 				float length = direction.Length();
 				direction.Normalize();
@@ -1112,11 +1112,11 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		int half = size / 2;
 		for (int i = x - half; i <= x + half; i++)
 		{
-			if (i >= 0 && i < GameDataStorage.BinaryState.djd)
+			if (i >= 0 && i < GameDataStorage.BinaryState.width)
 			{
 				for (int j = y - half; j <= y + half; j++)
 				{
-					if (j >= 0 && j < GameDataStorage.BinaryState.dje)
+					if (j >= 0 && j < GameDataStorage.BinaryState.height)
 					{
 						grid[i][j].SetSlot(BlockType.None);
 						if (markOccupied)
@@ -1143,11 +1143,11 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		int half = size / 2;
 		for (int i = x - half; i <= x + half; i++)
 		{
-			if (i >= 0 && i < GameDataStorage.BinaryState.djd)
+			if (i >= 0 && i < GameDataStorage.BinaryState.width)
 			{
 				for (int j = y - half; j <= y + half; j++)
 				{
-					if (j >= 0 && j < GameDataStorage.BinaryState.dje && grid[i][j].GetMinValue() != 0)
+					if (j >= 0 && j < GameDataStorage.BinaryState.height && grid[i][j].GetMinValue() != 0)
 					{
 						grid[i][j].SetSlot(blockType);
 						RoomPlacer.occupancy[i][j] = 1;
@@ -1195,7 +1195,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 
 	/// <summary>
 	/// Flood fill from the centre tile over 4-connected tiles with an empty slot. The result is
-	/// stored in ReachableTiles and the count in djg, which GenerateLevel compares to 1% of the
+	/// stored in ReachableTiles and the count in trailer, which GenerateLevel compares to 1% of the
 	/// map.
 	/// </summary>
 	private void CountReachableTiles()
@@ -1244,7 +1244,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 				}
 			}
 		}
-		GameDataStorage.BinaryState.djg = count;
+		GameDataStorage.BinaryState.trailer = count;
 	}
 
 	private void EnqueueNeighbors(Point tile, List<Point> queue)
@@ -1475,8 +1475,8 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 			// Ping-pong between the two grids, so each step reads only the previous step's state
 			// and never a cell already updated in the same pass. The zone in GetTileValue is
 			// always read from the tile grid, because the buffer's min values stay 0.
-			ItemData[][] target = step % 2 == 0 ? GameDataStorage.BinaryState.djc : m_BufferGrid;
-			ItemData[][] source = step % 2 == 0 ? m_BufferGrid : GameDataStorage.BinaryState.djc;
+			ItemData[][] target = step % 2 == 0 ? GameDataStorage.BinaryState.tiles : m_BufferGrid;
+			ItemData[][] source = step % 2 == 0 ? m_BufferGrid : GameDataStorage.BinaryState.tiles;
 			// The outermost ring of tiles is skipped so the neighbour counts below can read x±1
 			// and y-1 without going out of bounds.
 			for (int x = 1; x < MapWidth - 1; x++)
@@ -1570,7 +1570,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 			{
 				for (int y = 1; y < MapHeight - 1; y++)
 				{
-					GameDataStorage.BinaryState.djc[x][y].SetSlot(m_BufferGrid[x][y].GetSlot());
+					GameDataStorage.BinaryState.tiles[x][y].SetSlot(m_BufferGrid[x][y].GetSlot());
 				}
 			}
 		}
@@ -1604,7 +1604,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 
 	private void PlaceExtraShapes(int round)
 	{
-		z placer = new z();
+		ContainerLevel placer = new ContainerLevel();
 		int count = 12;
 		int seed = 9451 * round;
 		placer.PlaceRandomly(count, seed);
@@ -1833,7 +1833,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	private void GenerateLevel()
 	{
 		bool restored;
-		if (GameDataStorage.BinaryState.djc != null)
+		if (GameDataStorage.BinaryState.tiles != null)
 		{
 			restored = true;
 			PlaceCircularPlatforms(restored);
@@ -1846,7 +1846,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		// The outer loop repeats the whole pass when decorating leaves fewer than 1% of all tiles
 		// reachable. The inner loop regenerates the base map until that 1% is met before any
 		// decoration is done.
-		while (GameDataStorage.BinaryState.djg < tileCount / 100)
+		while (GameDataStorage.BinaryState.trailer < tileCount / 100)
 		{
 			do
 			{
@@ -1867,10 +1867,10 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 				AssignTileBehaviors();
 				// The occupancy grid is recreated after the cellular pass on every attempt.
 				// Everything below marks tiles in it, so no carved area is reused.
-				RoomPlacer.occupancy = new byte[GameDataStorage.BinaryState.djd][];
+				RoomPlacer.occupancy = new byte[GameDataStorage.BinaryState.width][];
 				for (int x = 0; x < RoomPlacer.occupancy.Length; x++)
 				{
-					RoomPlacer.occupancy[x] = new byte[GameDataStorage.BinaryState.dje];
+					RoomPlacer.occupancy[x] = new byte[GameDataStorage.BinaryState.height];
 				}
 				PlaceFloorPatch();
 				MarkFloorTiles();
@@ -1881,7 +1881,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 				PlaceCircularPlatforms(skipRings);
 				CountReachableTiles();
 			}
-			while (GameDataStorage.BinaryState.djg < tileCount / 100);
+			while (GameDataStorage.BinaryState.trailer < tileCount / 100);
 
 			GetLoadingScreen().Present(StringTable.dsy(2071837224), StringTable.dsy(2071837267));
 			ApplyToOpenTiles(1234, 10, (GameTuning.ItemFlag)0, (GameTuning.ItemFlag)9, SetWidthIfDefault);
@@ -1976,7 +1976,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	{
 		ComputeZoneRanges();
 		ComputeZoneItems();
-		GameDataStorage.BinaryState.dji();
+		GameDataStorage.BinaryState.Analyze();
 	}
 
 	private static void ApplyChunkCell(ItemData[][] grid, int[][][] blocks, int x, int y, int variant, int offsetX, int offsetY, int sourceX, int sourceY)
@@ -2571,8 +2571,8 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	{
 		ItemData[][] grid = GetTileGrid();
 		OpenTileCount = 0;
-		int width = GameDataStorage.BinaryState.djd;
-		int height = GameDataStorage.BinaryState.dje;
+		int width = GameDataStorage.BinaryState.width;
+		int height = GameDataStorage.BinaryState.height;
 		for (int x = 1; x < width - 1; x++)
 		{
 			for (int y = 1; y < height - 1; y++)
@@ -2684,9 +2684,9 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	public static void ApplyTileState(BlockFlag newState)
 	{
 		ItemData[][] grid = GetTileGrid();
-		for (int x = 0; x < GameDataStorage.BinaryState.djd; x++)
+		for (int x = 0; x < GameDataStorage.BinaryState.width; x++)
 		{
-			for (int y = 0; y < GameDataStorage.BinaryState.dje; y++)
+			for (int y = 0; y < GameDataStorage.BinaryState.height; y++)
 			{
 				BlockFlag state = grid[x][y].GetMaterial();
 				if (state == (BlockFlag)2)
@@ -2756,8 +2756,8 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		float red = 0f;
 		float green = 0f;
 		float blue = 0f;
-		int stepX = GridLayout.alz() / (samples - 1);
-		int stepY = GridLayout.alz() / (samples - 1);
+		int stepX = GridLayout.ColumnCount / (samples - 1);
+		int stepY = GridLayout.ColumnCount / (samples - 1);
 		for (int i = 0; i < samples; i++)
 		{
 			for (int j = 0; j < samples; j++)
@@ -2789,11 +2789,11 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		ItemData[][] grid = GetTileGrid();
 		for (int i = x - radius; i <= x + radius; i++)
 		{
-			if (i >= 0 && i < GameDataStorage.BinaryState.djd)
+			if (i >= 0 && i < GameDataStorage.BinaryState.width)
 			{
 				for (int j = y - radius; j <= y + radius; j++)
 				{
-					if (j >= 0 && j < GameDataStorage.BinaryState.dje && (int)grid[i][j].GetMaterial() != 0)
+					if (j >= 0 && j < GameDataStorage.BinaryState.height && (int)grid[i][j].GetMaterial() != 0)
 					{
 						return false;
 					}
@@ -2835,7 +2835,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 
 	public static ItemData[][] GetTileGrid()
 	{
-		return GameDataStorage.BinaryState.djc;
+		return GameDataStorage.BinaryState.tiles;
 	}
 
 	public static int GetMapWidth()

@@ -81,7 +81,7 @@ internal sealed class FloorPatchGenerator : RoomPlacer
                     {
                         int Xcoord = x + TL_WorldPosition.X;
                         int Ycoord = y + TL_WorldPosition.Y;
-                        GameDataStorage.BinaryState.PlatformBoard[Xcoord][Ycoord].ChangeTypeOfItemInThisArea(BlockType.None);
+                        GameDataStorage.BinaryState.tiles[Xcoord][Ycoord].SetSlot(BlockType.None);
                     }
                 }
             }

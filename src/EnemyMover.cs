@@ -164,11 +164,11 @@ public sealed partial class EnemyMover : BouncingPlatform
                 lcd.Id = m_variant == DynamicBlockVariant.Const_DynamicBlockStatic ? 30 : 14;
                 lcd.Origin = blockCl;
                 lcd.Size = heroCl;
-                lcd.Layer = GameDataStorage.BinaryState.MatrixBoard[blockCl.X][blockCl.Y].GetLayer();
+                lcd.Layer = GameDataStorage.BinaryState.tiles[blockCl.X][blockCl.Y].GetMinValue();
                 // The collision offset is the centre of the collision texture placed at the
                 // block's world position.
                 lcd.Offset = new Vector2(WorldPosition.X + CollisionTex.Width / 2, WorldPosition.Y + CollisionTex.Height / 2);
-                GetCurrentLevel().AddCollision(lcd);
+                GetCurrentLevel().QueueSpawn(lcd);
                 // The base activation is then called with agent 0, whoever the caller was.
                 return base.TryActivate(0);
         }
@@ -176,16 +176,16 @@ public sealed partial class EnemyMover : BouncingPlatform
         return false;
     }
 
-    public override void UpdateBoardCell()
+    public override void PersistState()
     {
         switch (m_variant)
         {
             case DynamicBlockVariant.Const_DynamicBlockNormal:
-                base.UpdateBoardCell();
+                base.PersistState();
                 break;
             case DynamicBlockVariant.Const_DynamicBlockStatic:
                 // Static blocks leave the fixed symbol 7 in their board cell.
-                GameDataStorage.BinaryState.MatrixBoard[GetTilePosition().X][GetTilePosition().Y].SetTreasureSymbol((byte)7);
+                GameDataStorage.BinaryState.tiles[GetTilePosition().X][GetTilePosition().Y].SetMargin((byte)7);
                 break;
             case DynamicBlockVariant.Const_DynamicBlockSticky:
             case DynamicBlockVariant.Const_DynamicBlockSuper:
@@ -216,9 +216,9 @@ public sealed partial class EnemyMover : BouncingPlatform
         int blockType = 0;
 
         // A cell holding symbol 8 is not split, so it starts from variant 0, type 0.
-        if (GameDataStorage.BinaryState.MatrixBoard[GetTilePosition().X][GetTilePosition().Y].GetTreasureSymbol()
+        if (GameDataStorage.BinaryState.tiles[GetTilePosition().X][GetTilePosition().Y].GetMargin()
             != 8)
-            SplitTile((TileSymbol)(int)(GameDataStorage.BinaryState.MatrixBoard[GetTilePosition().X][GetTilePosition().Y].GetTreasureSymbol()),
+            SplitTile((TileSymbol)(int)(GameDataStorage.BinaryState.tiles[GetTilePosition().X][GetTilePosition().Y].GetMargin()),
                 ref blockVariant,
                 ref blockType);
 
@@ -243,7 +243,7 @@ public sealed partial class EnemyMover : BouncingPlatform
                 break;
         }
         // 10 shift value
-        GameDataStorage.BinaryState.MatrixBoard[GetTilePosition().X][GetTilePosition().Y].SetTreasureSymbol(
+        GameDataStorage.BinaryState.tiles[GetTilePosition().X][GetTilePosition().Y].SetMargin(
             (byte)(10 + blockVariant * 5 + blockType));
     }
 

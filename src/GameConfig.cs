@@ -189,7 +189,7 @@ public sealed class GameConfig : SimpleCollisionActor, IDescriptible, IDescripti
 
 			// Marks the icon's garden cell with content 54 in the saved state, which records the
 			// member as opened.
-			GameDataStorage.BinaryState.GardensClusters[memberIcon.GetGardenPosition().X][memberIcon.GetGardenPosition().Y].SetContent((byte)54);
+			GameDataStorage.BinaryState.tiles[memberIcon.GetGardenPosition().X][memberIcon.GetGardenPosition().Y].SetSheetRow((byte)54);
 			MusicPlayer.Audio.PlaySoundEffect(67);
 
 			if (isInDebug)

@@ -110,7 +110,7 @@ public sealed partial class GamePoolLoader : MemoryPool
 			InitObjectPoolStructSpace (36 + i, heroPoolSize, () => {
 				switch (i) {
 				case 0:
-					heroTemplate = new PlatformHeroKindZero (contentManager, StringTable.Get (2071805885), StringTable.Get (2071805907), levelSource, 0f, this.hero, Vector2.Zero, Vector2.Zero, 9f, CollisionStruct.DefaultGravity, 0.9f, 10f, 15f);
+					heroTemplate = new DefaultPlatformHero (contentManager, StringTable.Get (2071805885), StringTable.Get (2071805907), levelSource, 0f, this.hero, Vector2.Zero, Vector2.Zero, 9f, CollisionStruct.DefaultGravity, 0.9f, 10f, 15f);
 					break;
 				case 1:
 					heroTemplate = new PlatformHeroKindOne (contentManager, StringTable.Get (2071805885), StringTable.Get (2071805907), levelSource, 0f, this.hero, Vector2.Zero, Vector2.Zero, 9f, CollisionStruct.DefaultGravity, 0.9f, 10f, 15f);
@@ -135,7 +135,7 @@ public sealed partial class GamePoolLoader : MemoryPool
 				case 0:
 					// Copies reuse the template's picture, collision texture and colour array
 					// rather than loading them again.
-					copy = new PlatformHeroKindZero (contentManager, heroTemplate.PictureTex, heroTemplate.CollisionTex, heroTemplate.CollisionColorArray, levelSource, 0f, this.hero, Vector2.Zero, Vector2.Zero, 9f, CollisionStruct.DefaultGravity, 0.9f, 10f, 15f);
+					copy = new DefaultPlatformHero (contentManager, heroTemplate.PictureTex, heroTemplate.CollisionTex, heroTemplate.CollisionColorArray, levelSource, 0f, this.hero, Vector2.Zero, Vector2.Zero, 9f, CollisionStruct.DefaultGravity, 0.9f, 10f, 15f);
 					break;
 				case 1:
 					copy = new PlatformHeroKindOne (contentManager, heroTemplate.PictureTex, heroTemplate.CollisionTex, heroTemplate.CollisionColorArray, levelSource, 0f, this.hero, Vector2.Zero, Vector2.Zero, 9f, CollisionStruct.DefaultGravity, 0.9f, 10f, 15f);
@@ -220,8 +220,8 @@ public sealed partial class GamePoolLoader : MemoryPool
 			InitObjectPoolStructSpace (i, 1, () => {
 				// Maps the index to 3 groups of 9 variants. For example, 85 - 76 = 9 gives group
 				// 1, variant 0, and 102 gives group 2, variant 8.
-				var group = (DecorationGroup)((i - 76) / 9);
-				var variant = (DecorationVariant)(i - 76 - (int)group * 9);
+				var group = (GardenModel)((i - 76) / 9);
+				var variant = (MemberModel)(i - 76 - (int)group * 9);
 				var delay = 500;
 				var decoration = new GameConfig (contentManager, this.clusters, this.hero, group, variant, delay);
 				// The last group, indices 94 to 102, draws on layer 3 and the others on layer 4.

@@ -185,12 +185,12 @@ public sealed class GardenLevel : DynamicLevel, IBinaryWritable
             {
                 int x = mapPosition.X + column;
                 int y = mapPosition.Y + row;
-                byte tileValue = DungeonLevelManager.GetTileGrid()[x][y].axb();
+                byte tileValue = DungeonLevelManager.GetTileGrid()[x][y].GetFrameCount();
                 // Only tiles with a value below 10 count as background slots.
                 if (tileValue < 10)
                 {
                     ms_blocksInBackground++;
-                    BlockType blockType = DungeonLevelManager.GetTileGrid()[x][y].awu();
+                    BlockType blockType = DungeonLevelManager.GetTileGrid()[x][y].GetSlot();
                     if (blockType != BlockType.None)
                     {
                         ms_blocksInBackgroundOccupied++;

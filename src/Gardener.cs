@@ -1148,7 +1148,7 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		}
 		m_previousTilePosition = m_tilePosition;
 		m_tilePosition = tile;
-		int state = GameDataStorage.BinaryState.djc[m_tilePosition.X][m_tilePosition.Y].dwu();
+		int state = GameDataStorage.BinaryState.tiles[m_tilePosition.X][m_tilePosition.Y].GetMinValue();
 		m_previousTileState = m_tileState;
 		m_tileState = state;
 		if (GetTileState() != GetPreviousTileState())

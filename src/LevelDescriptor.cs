@@ -73,7 +73,7 @@ public sealed class LevelDescriptor : TexturedActor, IDescriptible, IDescriptibl
     public override void OnHeroContact(Gardener hero)
     {
         // The tile's cell in the saved grid is written with the byte 10 at the tile's offset.
-        GameDataStorage.BinaryState.djc[GetOffset().X][GetOffset().Y].awx((byte)10);
+        GameDataStorage.BinaryState.tiles[GetOffset().X][GetOffset().Y].SetHeight((byte)10);
 
         Point position = DungeonLevelManager.ToWorldPosition(new Point(GetOffset().X, GetOffset().Y));
         // Spawns at the horizontal centre of the tile and one third of the way down. With TileSize
@@ -90,7 +90,7 @@ public sealed class LevelDescriptor : TexturedActor, IDescriptible, IDescriptibl
             int delay = 0;
             // Every item takes the cluster index as a byte, so the index must stay at 255 or
             // below.
-            hero.GetCurrentScene().eeg().byr(new ShopItem2(new BytePair((byte)GetClusterIndex(), (byte)amount)), new Vector2(position.X, position.Y), delay);
+            hero.GetCurrentScene().GetAiController().SpawnRandom(new ShopItem2(new BytePair((byte)GetClusterIndex(), (byte)amount)), new Vector2(position.X, position.Y), delay);
         }
     }
 

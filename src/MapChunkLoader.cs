@@ -34,16 +34,16 @@ public sealed class MapChunkLoader : LevelContentBank
         DungeonLevelManager gbm = (DungeonLevelManager)CurrentBankManager;
 
         // The result of this call is discarded.
-        GridLayout.GlobLevelPosFromChunkPos(point);
+        GridLayout.GetCellOrigin(point);
 
         Point countPos = Point.Zero;
         Vector2 posv = Vector2.Zero;
 
         // Visits only this chunk's columns; with a chunk width of 16, chunk X = 2 covers grid
         // columns 32 to 47, end excluded.
-        for (int x = point.X * GridLayout.GlobLevelMapWidthChunk(); x < (point.X + 1) * GridLayout.GlobLevelMapWidthChunk(); x++)
+        for (int x = point.X * GridLayout.ColumnCount; x < (point.X + 1) * GridLayout.ColumnCount; x++)
         {
-            for (int y = point.Y * GridLayout.GlobLevelMapHeightChunk(); y < (point.Y + 1) * GridLayout.GlobLevelMapHeightChunk(); y++)
+            for (int y = point.Y * GridLayout.RowCount; y < (point.Y + 1) * GridLayout.RowCount; y++)
             {
                 ItemData e = DungeonLevelManager.GetTileGrid()[x][y];
 
@@ -82,7 +82,7 @@ public sealed class MapChunkLoader : LevelContentBank
                         // the other.
                         TileKind tzpe = GetTypeOfCompactBox(e);
                         m = (TexturedPlatform)GetPool().GetLockObject((int)tzpe);
-                        m.PictureTex = GetPool().GetBlockTexture(e.GetSlot());
+                        m.PictureTex = GetPool().GetEditorTexture(e.GetSlot());
 
                         int textureNumber = 0;
                         m.Progress(textureNumber);
@@ -189,7 +189,7 @@ public sealed class MapChunkLoader : LevelContentBank
                         countPos.Y = y;
                         // Passes the chunk position as well, so the indicator knows which chunk it
                         // came from.
-                        gbm.GetLevelSource().AddIndicator((int)e.GetMargin(), countPos, point, (int)e.GetMinValue());
+                        gbm.GetLevelSource().Spawn((int)e.GetMargin(), countPos, point, (int)e.GetMinValue());
                     }
                 }
             }
@@ -215,7 +215,7 @@ public sealed class MapChunkLoader : LevelContentBank
             if ((int)h.GetHelpMode() < (int)mode && lb.GetDecorations()[index][lb.GetDecorations()[index].Length - 1] == null)
             {
                 TexturedPlatform mv = (TexturedPlatform)GetPool().GetLockObject(8);
-                mv.PictureTex = GetPool().GetBlockTexture(BlockType.BuildColorOrange);
+                mv.PictureTex = GetPool().GetEditorTexture(BlockType.BuildColorOrange);
 
                 // Puts the marker in the first empty slot; the check above means at least the last
                 // slot is free.
@@ -528,7 +528,7 @@ public sealed class MapChunkLoader : LevelContentBank
             climbSpeed = (int)(me.GetMaxValue() * GameTuning.ZoomMax);
         }
 
-        SharedUtilities.ComputeEndPosition(ref me, x, y, startPosition, out endPosition);
+        SharedUtilities.ComputeItemOffset(ref me, x, y, startPosition, out endPosition);
 
         LinearMovingPlatform m = (LinearMovingPlatform)GetPool().GetLockObject(119);
         m.LocalPosition = startPosition;

@@ -98,7 +98,7 @@ public class Destructible : Collider, IScaleSetter, IIntensityControl, ISelectio
 
     public virtual void PersistState()
     {
-        GameDataStorage.BinaryState.djc[GetTilePosition().X][GetTilePosition().Y].SetMargin(GetDirection());
+        GameDataStorage.BinaryState.tiles[GetTilePosition().X][GetTilePosition().Y].SetMargin(GetDirection());
     }
 
     public virtual void Intensity(int value)
@@ -162,7 +162,7 @@ public class Destructible : Collider, IScaleSetter, IIntensityControl, ISelectio
 
         Gardener gardener = (Gardener)GetCurrentLevel().GetLevel().CurrentHero;
         gardener.SetCounterL(gardener.GetCounterL() + 1);
-        GetCurrentLevel().dov(this);
+        GetCurrentLevel().RemoveWithSound(this);
         SetDisabled(true);
         if (reward > 0)
         {
@@ -171,7 +171,7 @@ public class Destructible : Collider, IScaleSetter, IIntensityControl, ISelectio
             // subclass overrides it.
             int addGold = (int)(GetMaxHealth() * GameTuning.ScoreRate * GameTuning.Friction);
 
-            ((GardenLevel)GetCurrentLevel().egm().CurrentLevel).GetAiController().byr(reward, new LockSlot(addGold), new Vector2(WorldPosition.X, WorldPosition.Y));
+            ((GardenLevel)GetCurrentLevel().GetLevelManager().CurrentLevel).GetAiController().SpawnChance(reward, new LockSlot(addGold), new Vector2(WorldPosition.X, WorldPosition.Y));
         }
         return true;
     }
@@ -209,7 +209,7 @@ public class Destructible : Collider, IScaleSetter, IIntensityControl, ISelectio
         if (!flag)
             return;
         // This runs only when the block and all four neighbours have values of 1 or less.
-        GetCurrentLevel().dot(this);
+        GetCurrentLevel().QueueRemoval(this);
     }
 
     private void _UpdateTimers(GameTime time)
@@ -230,7 +230,7 @@ public class Destructible : Collider, IScaleSetter, IIntensityControl, ISelectio
             // The filled width is BarWidth scaled by the health ratio: health 50 of 100 gives 30
             // px.
             Rectangle rectangle1 = new Rectangle(WorldPosition.X, WorldPosition.Y - 16, (int)(BarWidth * GetHealth() / GetMaxHealth()), 2);
-            displayWindow.TransformSpriteRectangle(rectangle1, ref rectangle1, false);
+            displayWindow.TransformSpriteRectangle(rectangle1, out rectangle1, false);
             Rectangle rectangle2 = rectangle1;
             // The background keeps the full width and grows by 1 px above and below, which makes a
             // frame around the fill.

@@ -111,7 +111,7 @@ public sealed class PickupActor2 : TexturedActor, IDescriptible
 	public override void OnHeroContact(Gardener hero)
 	{
 		// Marks the deposit's tile in the stored binary state before the gems spawn.
-		GameDataStorage.BinaryState.djc[GetOffset().X][GetOffset().Y].aww((byte)10);
+		GameDataStorage.BinaryState.tiles[GetOffset().X][GetOffset().Y].SetWidth((byte)10);
 		Point position = DungeonLevelManager.ToWorldPosition(new Point(GetOffset().X, GetOffset().Y));
 		// Spawn point is half a tile right and a third of a tile down from the tile's world
 		// corner.
@@ -126,7 +126,7 @@ public sealed class PickupActor2 : TexturedActor, IDescriptible
 			int layer = 0;
 			// Each gem stores the cluster index and value as two bytes, so both must fit in a
 			// byte.
-			hero.GetCurrentScene().GetAiController().byr(
+			hero.GetCurrentScene().GetAiController().SpawnRandom(
 				new ShopItem(new BytePair((byte)GetClusterIndex(), (byte)value)),
 				new Vector2(position.X, position.Y),
 				layer);

@@ -67,6 +67,8 @@ public class RoomPlacer
     protected static TileKind LadderTileA = TileKind.LadderA;
     protected static TileKind LadderTileB = TileKind.LadderB;
     protected static TileKind LadderTileC = TileKind.LadderC;
+    protected static TileKind LadderTileD = TileKind.LadderD;
+    protected static TileKind LadderTileE = TileKind.LadderE;
     protected static TileKind ColoredTileA = TileKind.ColoredA;
     protected static TileKind ColoredTileB = TileKind.ColoredB;
     protected static TileKind ColoredTileC = TileKind.ColoredC;
@@ -180,8 +182,8 @@ public class RoomPlacer
         {
             // Random.Next excludes its upper bound. This keeps x at or below BinaryState width
             // minus footprint width minus 2. The bounds in IsAreaFree still apply on top of that.
-            int x = random.Next(0, GameDataStorage.BinaryState.Width - footprint.Width - 1);
-            int y = randomY.Next(0, GameDataStorage.BinaryState.Height - footprint.Height - 1);
+            int x = random.Next(0, GameDataStorage.BinaryState.width - footprint.Width - 1);
+            int y = randomY.Next(0, GameDataStorage.BinaryState.height - footprint.Height - 1);
             TryPlace(new Point(x,y));
         }
     }
@@ -271,7 +273,7 @@ public class RoomPlacer
                 // that only set a decoration, special or wall then start from a bare cell.
                 if (localDefinition[j * width + i] != TileKind.Empty)
                 {
-                    GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.None);
+                    GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.None);
                     DungeonLevelManager.ResetTileState(x, y);
                 }
             }
@@ -291,115 +293,115 @@ public class RoomPlacer
                 switch (currentCode)
                 {
                     case TileKind.Undefined:
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.UndefinedBlock);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.UndefinedBlock);
                         break;
                     case TileKind.Dungeon:
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.Dungeon_Default_1);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.Dungeon_Default_1);
                         break;
                     case TileKind.Earth:
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.Earth_Default_1);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.Earth_Default_1);
                         break;
                     case TileKind.Heaven:
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.Heaven_Default_1);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.Heaven_Default_1);
                         break;
                     case TileKind.Ruins:
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.Ruins_Default_1);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.Ruins_Default_1);
                         break;
                     case TileKind.Techno:
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.Techno_Default_1);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.Techno_Default_1);
                         break;
                     case TileKind.Electric:
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.ElectricBlock01);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.ElectricBlock01);
                         break;
                     case TileKind.Upgrade:
                         // Upgrade keeps the cell's zone and only refreshes its horizontal range.
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange(DungeonLevelManager.GetZoneRange(GameDataStorage.BinaryState.Cells[x][y].GetZone(), AxisKind.Horizontal));
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth(DungeonLevelManager.GetZoneRange(GameDataStorage.BinaryState.tiles[x][y].GetMinValue(), AxisKind.Horizontal));
                         break;
                     case TileKind.Rotate:
                         // Rotate moves the range to the next zone. The last zone has no next one,
                         // so it keeps its own range.
-                        if (GameDataStorage.BinaryState.Cells[x][y].GetZone() == DungeonLevelManager.GetZoneCount() - 1)
+                        if (GameDataStorage.BinaryState.tiles[x][y].GetMinValue() == DungeonLevelManager.GetZoneCount() - 1)
                         {
-                            GameDataStorage.BinaryState.Cells[x][y].SetZoneRange(DungeonLevelManager.GetZoneRange(GameDataStorage.BinaryState.Cells[x][y].GetZone(), AxisKind.Horizontal));
+                            GameDataStorage.BinaryState.tiles[x][y].SetWidth(DungeonLevelManager.GetZoneRange(GameDataStorage.BinaryState.tiles[x][y].GetMinValue(), AxisKind.Horizontal));
                         }
                         else
                         {
-                            GameDataStorage.BinaryState.Cells[x][y].SetZoneRange(DungeonLevelManager.GetZoneRange(GameDataStorage.BinaryState.Cells[x][y].GetZone() + 1, AxisKind.Horizontal));
+                            GameDataStorage.BinaryState.tiles[x][y].SetWidth(DungeonLevelManager.GetZoneRange(GameDataStorage.BinaryState.tiles[x][y].GetMinValue() + 1, AxisKind.Horizontal));
                         }
                         break;
                     case TileKind.Wall1:
-                        GameDataStorage.BinaryState.Cells[x][y].SetWall((byte)1);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMargin((byte)1);
                         break;
                     case TileKind.Wall3:
-                        GameDataStorage.BinaryState.Cells[x][y].SetWall((byte)3);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMargin((byte)3);
                         break;
                     case TileKind.Wall4:
-                        GameDataStorage.BinaryState.Cells[x][y].SetWall((byte)4);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMargin((byte)4);
                         break;
                     case TileKind.Wall6:
-                        GameDataStorage.BinaryState.Cells[x][y].SetWall((byte)6);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMargin((byte)6);
                         break;
                     case TileKind.Wall7:
-                        GameDataStorage.BinaryState.Cells[x][y].SetWall((byte)7);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMargin((byte)7);
                         break;
                     // Solid tiles carry no block type. Collision comes from the Solid flag alone.
                     case TileKind.SolidA:
                     case TileKind.SolidB:
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType(BlockType.None);
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)52);
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.Solid);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot(BlockType.None);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)52);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.Solid);
                         break;
                     case TileKind.ArrowB:
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.Solid);
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)2);
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.Solid);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)2);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
                         break;
                     case TileKind.ArrowC:
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.Solid);
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)3);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.Solid);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)3);
                         break;
                     case TileKind.ArrowD:
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.None);
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)4);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.None);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)4);
                         break;
                     case TileKind.BridgeA:
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.Solid);
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)5);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.Solid);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)5);
                         break;
                     case TileKind.BridgeB:
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.Solid);
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)6);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.Solid);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)6);
                         break;
                     case TileKind.BridgeC:
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.Solid);
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)7);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.Solid);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)7);
                         break;
                     case TileKind.LadderA:
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)8);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)8);
                         break;
                     case TileKind.LadderB:
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)9);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)9);
                         break;
                     case TileKind.LadderC:
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)10);
                         break;
                     case TileKind.LadderD:
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)11);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)11);
                         break;
                     case TileKind.LadderE:
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)12);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)12);
                         break;
                     case TileKind.ColoredA:
                     case TileKind.ColoredB:
@@ -410,44 +412,44 @@ public class RoomPlacer
                     case TileKind.ColoredG:
                     case TileKind.ColoredH:
                     case TileKind.ColoredI:
-                        GameDataStorage.BinaryState.Cells[x][y].SetFlag(BlockFlag.Solid);
-                        GameDataStorage.BinaryState.Cells[x][y].SetZoneRange((byte)10);
+                        GameDataStorage.BinaryState.tiles[x][y].SetMaterial(BlockFlag.Solid);
+                        GameDataStorage.BinaryState.tiles[x][y].SetWidth((byte)10);
                         // The decoration id is the template code minus 58. Consecutive Colored
                         // codes therefore give consecutive decorations.
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)((int)localDefinition[j * width + i] - 58));
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)((int)localDefinition[j * width + i] - 58));
                         break;
                     case TileKind.DrillA:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)8);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)8);
                         break;
                     case TileKind.DrillB:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)6);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)6);
                         break;
                     case TileKind.PipeA:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)14);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)14);
                         break;
                     case TileKind.PipeB:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)16);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)16);
                         break;
                     case TileKind.PipeC:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)17);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)17);
                         break;
                     case TileKind.PipeD:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)15);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)15);
                         break;
                     case TileKind.PipeE:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)18);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)18);
                         break;
                     case TileKind.PipeF:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)20);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)20);
                         break;
                     case TileKind.PipeG:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)21);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)21);
                         break;
                     case TileKind.PipeH:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)19);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)19);
                         break;
                     case TileKind.Floor:
-                        GameDataStorage.BinaryState.Cells[x][y].SetSpecial((byte)1);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetColumn((byte)1);
                         break;
                     case TileKind.OreA:
                     case TileKind.OreB:
@@ -461,7 +463,7 @@ public class RoomPlacer
                     case TileKind.OreJ:
                         // Treasure id = template code - 177. Consecutive Ore codes give
                         // consecutive treasure ids.
-                        GameDataStorage.BinaryState.Cells[x][y].SetTreasure((byte)((int)localDefinition[j * width + i] - 177));
+                        GameDataStorage.BinaryState.tiles[x][y].SetFrameCount((byte)((int)localDefinition[j * width + i] - 177));
                         break;
                     case TileKind.GemA:
                     case TileKind.GemB:
@@ -476,11 +478,11 @@ public class RoomPlacer
                         // Treasure id = code - 187, and block type = 112 + (code - 187). Gem n
                         // thus gets treasure n and block type 112+n. ShiftingPlatform relies on
                         // exactly this pairing.
-                        GameDataStorage.BinaryState.Cells[x][y].SetTreasure((byte)((int)localDefinition[j * width + i] - 10 - 177));
-                        GameDataStorage.BinaryState.Cells[x][y].SetBlockType((BlockType)(112 + (int)localDefinition[j * width + i] - 187));
+                        GameDataStorage.BinaryState.tiles[x][y].SetFrameCount((byte)((int)localDefinition[j * width + i] - 10 - 177));
+                        GameDataStorage.BinaryState.tiles[x][y].SetSlot((BlockType)(112 + (int)localDefinition[j * width + i] - 187));
                         break;
                     case TileKind.Spike:
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)45);
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)45);
                         break;
                     case TileKind.VoidA:
                     case TileKind.VoidB:
@@ -489,7 +491,7 @@ public class RoomPlacer
                     case TileKind.VoidE:
                         // Decoration = 46 + (code - 197). Each template code maps to its own
                         // decoration.
-                        GameDataStorage.BinaryState.Cells[x][y].SetDecoration((byte)(46 + (int)localDefinition[j * width + i] - 197));
+                        GameDataStorage.BinaryState.tiles[x][y].SetSheetRow((byte)(46 + (int)localDefinition[j * width + i] - 197));
                         break;
                 }
             }

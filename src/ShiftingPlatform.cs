@@ -26,7 +26,7 @@ public sealed class ShiftingPlatform : HazardCollider
         // Nothing is recorded on the tile the hero stands on.
         if (!((Gardener)(object)((LevelBase)GetOwner().GetLevel()).CurrentHero).IsOnTile(index))
         {
-            int instance = DungeonLevelManager.GetTileGrid()[index.X][index.Y].GetTreasure();
+            int instance = DungeonLevelManager.GetTileGrid()[index.X][index.Y].GetFrameCount();
             // Treasure 10 accepts any block type outside 112..121. Any other treasure n matches
             // only block type 112+n, the pairing ApplyTiles gives gems.
             bool status = instance != 10 && (int)GetTileType() == 112 + instance;

@@ -56,7 +56,7 @@ public sealed class SpawnManager2 : ObjectManager
         obj.SetPreviousPosition(previousPos);
         obj.SetDirection((byte)kind);
         // The tile is marked in the saved binary state as holding a spawned object.
-        GameDataStorage.BinaryState.Tiles[tilePos.X][tilePos.Y].SetState((byte)8);
+        GameDataStorage.BinaryState.tiles[tilePos.X][tilePos.Y].SetMargin((byte)8);
         this.GetObjects().Add(obj);
         ((GardenLevel)this.GetLevelManager().CurrentLevel).AddCollider(obj);
         this.GetLevelManager().CurrentLevel.LayerObjectsList.Add(obj);
@@ -85,7 +85,7 @@ public sealed class SpawnManager2 : ObjectManager
     {
         int largeCount = 0;
         int smallCount = 0;
-        EnemyMover.SplitTile((MoverKind)kind, ref largeCount, ref smallCount);
+        EnemyMover.SplitTile((TileSymbol)kind, ref largeCount, ref smallCount);
         for (int i = 0; i < largeCount; i++)
         {
             // Large and small movers both take offsets from the start of Directions, so the first
@@ -112,11 +112,12 @@ public sealed class SpawnManager2 : ObjectManager
     }
 
     /// <summary>
-    /// Removes an object that left the view.
+    /// Removes an object that left the view. Its state goes back on its tile, so the chunk spawns
+    /// it again when it loads.
     /// </summary>
     public void Despawn(Destructible obj)
     {
-        obj.GetLinkId();
+        obj.PersistState();
         this.QueueRemoval(obj);
     }
 

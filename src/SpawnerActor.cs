@@ -122,7 +122,7 @@ public sealed partial class SpawnerActor : SimpleCollisionActor
         // Seeds step by 100 per item so each generated object differs. The next-level loop below
         // reuses the same seed sequence.
         for (int l = 0; l < prevYLength; l++)
-            GetEmitter().TryAddArmor(
+            GetEmitter().TryAddCard(
                 GameUtilities.GenerateObject(level, seed + l * 100, GameTuning.PieceLimit, GameTuning.ScoreTarget, false)
             );
 
@@ -132,7 +132,7 @@ public sealed partial class SpawnerActor : SimpleCollisionActor
         int nextYLength = rand.Next(rowList[rowListIndex][4], rowList[rowListIndex + 1][4] + 1);
 
         for (int l = 0; l < nextYLength; l++)
-            GetEmitter().TryAddArmor(
+            GetEmitter().TryAddCard(
                 GameUtilities.GenerateObject(cury, seed + l * 100, GameTuning.ShotCost, GameTuning.ReloadFrames, false)
             );
 
@@ -171,7 +171,7 @@ public sealed partial class SpawnerActor : SimpleCollisionActor
 
         for (int l = 0; l < chromaRepLength; l++)
             GetEmitter().TryAddWeapon(
-                ShopItem3.CreateForLevel(level)
+                new ShopItem3(ShopItem3.CreateAppearance(level))
                 );
     }
 

@@ -58,7 +58,7 @@ public sealed class PhysicsObjectTracker : ObjectManager
             // Half a tile is added so the tile chosen is the one under the platform's centre
             // rather than its top-left corner.
             Point BoardPosition = DungeonLevelManager.ToTileCoordinate(new Point(ItemWP.X + DungeonLevelManager.TileSize / 2, ItemWP.Y + DungeonLevelManager.TileSize / 2));
-            GameDataStorage.BinaryState.PlatformBoard[BoardPosition.X][BoardPosition.Y].ChangeTypeOfItemInThisArea(BlockType.None);
+            GameDataStorage.BinaryState.tiles[BoardPosition.X][BoardPosition.Y].SetSlot(BlockType.None);
             PlatformsToRemove.Add(ThePlatform);
         }
     }
@@ -70,7 +70,7 @@ public sealed class PhysicsObjectTracker : ObjectManager
     {
         if (!PlatformsToAdd.Contains(TheBoardOccupier))
         {
-            GameDataStorage.BinaryState.PlatformBoard[TheBoardOccupier.Position.X][TheBoardOccupier.Position.Y].ChangeTypeOfItemInThisArea(TheBoardOccupier.Kind);
+            GameDataStorage.BinaryState.tiles[TheBoardOccupier.Position.X][TheBoardOccupier.Position.Y].SetSlot(TheBoardOccupier.Kind);
             PlatformsToAdd.Add(TheBoardOccupier);
         }
     }
@@ -94,7 +94,7 @@ public sealed class PhysicsObjectTracker : ObjectManager
             TheP.Parent = null;
             Point Temp = DungeonLevelManager.ToWorldPosition(TheBO.Position);
             TheP.LocalPosition = new Vector2(Temp.X, Temp.Y);
-            TheP.PictureTex = ThePool.GetTextureResourceFromInt(TheBO.Kind);
+            TheP.PictureTex = ThePool.GetEditorTexture(TheBO.Kind);
             const int JunkInt = 0;
             TheP.Progress(JunkInt);
             (GetLevel().CurrentBankManager as DungeonLevelManager).AddToLevel(TheP);

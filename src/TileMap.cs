@@ -121,8 +121,8 @@ public sealed class TileMap : IBinaryWritable
     /// </summary>
     private bool IsSurface( int x, int y )
     {
-        if ( ( tiles[ x ][ y ].GetSlot() == BlockType.Empty ) &&
-            ( tiles[ x ][ y + 1 ].GetSlot() != BlockType.Empty ) )
+        if ( ( tiles[ x ][ y ].GetSlot() == BlockType.None ) &&
+            ( tiles[ x ][ y + 1 ].GetSlot() != BlockType.None ) )
         {
             return true;
         }
@@ -210,7 +210,7 @@ public sealed class TileMap : IBinaryWritable
                 {
                     cells[ y * width + x ].Block = RegionKind.Open;
                     cells[ y * width + x ].Position = new Point( x, y );
-                    tiles[ x ][ y ].extraData.IsOrigin = true;
+                    tiles[ x ][ y ].extraData.isValid = true;
                 }
             }
         }
@@ -279,13 +279,13 @@ public sealed class TileMap : IBinaryWritable
         {
             if ( offset.X > 0 )
             {
-                SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Right, offset );
-                SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Left, back );
+                SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point3, offset );
+                SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point7, back );
                 return;
             }
 
-            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Left, offset );
-            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Right, back );
+            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point7, offset );
+            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point3, back );
             return;
         }
 
@@ -293,41 +293,41 @@ public sealed class TileMap : IBinaryWritable
         {
             if ( offset.Y > 0 )
             {
-                SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Down, offset );
-                SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Up, back );
+                SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point5, offset );
+                SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point1, back );
                 return;
             }
 
-            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Up, offset );
-            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Down, back );
+            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point1, offset );
+            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point5, back );
             return;
         }
 
         if ( ( offset.X > 0 ) && ( offset.Y < 0 ) )
         {
-            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.UpRight, offset );
-            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.DownLeft, back );
+            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point2, offset );
+            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point6, back );
             return;
         }
 
         if ( ( offset.X > 0 ) && ( offset.Y > 0 ) )
         {
-            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.RightBottom, offset );
-            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.LeftUp, back );
+            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point4, offset );
+            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point8, back );
             return;
         }
 
         if ( ( offset.X < 0 ) && ( offset.Y < 0 ) )
         {
-            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.LeftUp, offset );
-            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.RightBottom, back );
+            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point8, offset );
+            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point4, back );
             return;
         }
 
         if ( ( offset.X < 0 ) && ( offset.Y > 0 ) )
         {
-            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.DownLeft, offset );
-            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.UpRight, back );
+            SetIfUnset( ref tiles[ from.X ][ from.Y ].extraData.Point6, offset );
+            SetIfUnset( ref tiles[ to.X ][ to.Y ].extraData.Point2, back );
         }
     }
 }

@@ -140,7 +140,7 @@ internal sealed class TileMapLayer : RoomPlacer
         RoomPlacer.EmptyTile, RoomPlacer.EmptyTile, RoomPlacer.EmptyTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile,
         RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.GemTileA, RoomPlacer.GemTileA, RoomPlacer.GemTileA,
         RoomPlacer.GemTileA, RoomPlacer.GemTileA, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.GemTileA, RoomPlacer.GemTileA,
-        RoomPlacer.GemTileA, RoomPlacer.GemTileA, RoomPlacer.OreTileA, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.api,
+        RoomPlacer.GemTileA, RoomPlacer.GemTileA, RoomPlacer.OreTileA, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.LadderTileD,
         RoomPlacer.NoTile, RoomPlacer.OreTileA, RoomPlacer.OreTileA, RoomPlacer.NoTile, RoomPlacer.EmptyTile, RoomPlacer.EmptyTile, RoomPlacer.TechnoTile,
 
         RoomPlacer.EmptyTile, RoomPlacer.EmptyTile, RoomPlacer.EmptyTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile, RoomPlacer.NoTile,

@@ -217,7 +217,7 @@ public sealed partial class WalkerAi : GravityJetPositionUpdater
     }
 
     private Point ChooseRandom(Point currentCell){
-        PointSet path = GameDataStorage.BinaryState.campaignMapGrid[currentCell.X][currentCell.Y].spiderPath;
+        PointSet path = GameDataStorage.BinaryState.tiles[currentCell.X][currentCell.Y].extraData;
         int counter;
         // Negative InputX looks at Point8, Point7 and Point6, and any other value looks at Point2
         // to Point4. The result is a relative cell offset, or Point.Zero if none is accessible.
@@ -473,7 +473,7 @@ public sealed partial class WalkerAi : GravityJetPositionUpdater
             return;
         }
 
-        if(!GameDataStorage.BinaryState.campaignMapGrid[cellGravityPosition.X][cellGravityPosition.Y].spiderPath.isValid)
+        if(!GameDataStorage.BinaryState.tiles[cellGravityPosition.X][cellGravityPosition.Y].extraData.isValid)
         {
             // If the current cell has no valid path, the cell to its right is used instead. That
             // cell's validity is not checked.

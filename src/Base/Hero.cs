@@ -17,7 +17,7 @@ namespace Base
 {
     public class Hero : HeroBase
     {
-        public Hero(ContentManager p0, string p1, string p2) { }
+        public Hero(ContentManager p0, string p1, string p2) : base(p0, p1, p2) { }
         public virtual List<CollisionStruct> CollisionStructList { get; set; }
         public virtual object Completion { get; set; }
         public virtual Movable CurrentDieFx { get; set; }

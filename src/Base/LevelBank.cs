@@ -21,7 +21,7 @@ namespace Base
         public virtual DungeonLevelManager CurrentBankManager { get; set; }
         public virtual GardenLevel CurrentLevel { get; set; }
         public virtual bool IsBankToUnload() { return default(bool); }
-        public virtual object LayerObjectsList { get; set; }
+        public virtual List<Drawable> LayerObjectsList { get; set; } = new List<Drawable>();
         public virtual void TreatValues(Action<Drawable> p0) { }
     }
 }

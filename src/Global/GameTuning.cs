@@ -103,7 +103,7 @@ public class GameTuning
     public static double ScoreRate { get; set; }
     public static int[] ScoreTable { get; set; }
     public static int ScoreTarget { get; set; }
-    public static float SecondWave { get; set; }
+    public static int SecondWave { get; set; }
     public static float SecondWaveDelay { get; set; }
     public static string SeedText { get; set; }
     public static float SevenSixths { get; set; }

@@ -17,5 +17,7 @@ namespace PlatformBase
 {
     public class Collidable : Collider
     {
+        public Collidable(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, string p4) : base(p0, p1, p2, p3, p4) { }
+        public Collidable(ContentManager p0, string p1, string p2, string p3) : base(p0, p1, p2, p3) { }
     }
 }

@@ -17,15 +17,15 @@ namespace PlatformBase
 {
     public class Collider : Movable
     {
-        public Collider(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, string p4) { }
-        public Collider(ContentManager p0, string p1, string p2, string p3) { }
+        public Collider(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, string p4) : base(p0, p1) { CollisionTex = p2; CollisionColorArray = p3; }
+        public Collider(ContentManager p0, string p1, string p2, string p3) : base(p0, p1) { }
         public virtual bool CanPlayerContact(Gardener gardener) { return default(bool); }
         public virtual Color[] CollisionColorArray { get; set; }
         public virtual Texture2D CollisionTex { get; set; }
         public virtual object CollisionUpdater { get; set; }
         public virtual HeroContactTrigger CurrentContactTrigger { get; set; }
         public virtual Vector2 Direction { get; set; }
-        public virtual object GetPlatform() { return default(object); }
+        public virtual Movable GetPlatform() { return default(Movable); }
         public virtual int GetTurn() { return default(int); }
         public virtual bool HandleContact(Collider other, ref CollisionStruct contactParameters) { return default(bool); }
         public virtual void HandleEntry(float totalElapsedSeconds, float tick, float fTick) { }
@@ -40,7 +40,6 @@ namespace PlatformBase
         public virtual void SetTurn(bool p0) { }
         public virtual void SetTurn(EHor p0) { }
         public virtual bool TestAndHandleJump() { return default(bool); }
-        public virtual void UpdateBoardCell() { }
         public virtual EVert Vert { get; set; }
         public virtual EHor m_hor { get; set; }
     }

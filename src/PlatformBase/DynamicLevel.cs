@@ -17,7 +17,7 @@ namespace PlatformBase
 {
     public class DynamicLevel : LevelBase
     {
-        public DynamicLevel(ContentManager p0, string p1, string p2, Hero p3, int p4, int p5, int p6, int p7, bool p8, LevelBankManager p9) { }
+        public DynamicLevel(ContentManager p0, string p1, string p2, Hero p3, int p4, int p5, int p6, int p7, bool p8, LevelBankManager p9) : base(p0) { }
         public virtual DungeonLevelManager CurrentBankManager { get; set; }
         public virtual ContentManager CurrentContentManager { get; set; }
         public virtual ObjectManager GetObjectManager() { return default(ObjectManager); }
@@ -26,6 +26,5 @@ namespace PlatformBase
         public virtual ClusterSet GlobalClusterSet { get; set; }
         public virtual bool HandleBackgroundCollision(Collider collider, ref CollisionStruct collision) { return default(bool); }
         public virtual void HandleCollision(Collider p0, List<Collider> p1) { }
-        public virtual object eeg() { return default(object); }
     }
 }

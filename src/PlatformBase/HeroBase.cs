@@ -17,5 +17,6 @@ namespace PlatformBase
 {
     public class HeroBase : Collider
     {
+        public HeroBase(ContentManager p0, string p1, string p2) : base(p0, p1, p2, null) { }
     }
 }

@@ -17,9 +17,17 @@ namespace PlatformBase
 {
     public class IChaser : Movable
     {
-        public IChaser(ContentManager p0, IPositionUpdater p1, int p2, int p3, ITextureUpdater p4) { }
+        public IChaser(ContentManager p0, IPositionUpdater p1, int p2, int p3, ITextureUpdater p4) : base(p0, (string)null) { PositionUpdater = p1; TextureUpdater = p4; }
         public virtual Movable AllocateItem() { return default(Movable); }
         public virtual void Initialize() { }
-        public virtual object[] m_chaserInfoArray { get; set; }
+
+        /// <summary>
+        /// One member of the chain, allocated through AllocateItem.
+        /// </summary>
+        public struct ChaserInfo
+        {
+            public Movable CurrentMovable;
+        }
+        public virtual ChaserInfo[] m_chaserInfoArray { get; set; }
     }
 }

@@ -17,7 +17,8 @@ namespace PlatformBase
 {
     public class LevelBase : Collidable
     {
+        public LevelBase(ContentManager p0) : base(p0, null, null, null) { }
         public virtual Collider CurrentHero { get; set; }
-        public virtual object LayerObjectsList { get; set; }
+        public virtual List<Drawable> LayerObjectsList { get; set; } = new List<Drawable>();
     }
 }

@@ -20,7 +20,7 @@ namespace PlatformBase
         public LinearPositionUpdater(LinearPositionUpdaterParams p0, bool p1) { }
         public LinearPositionUpdater(Vector2 p0, float p1, Vector2 p2, Vector2 p3, bool p4) { }
         public virtual void OnReachEnd() { }
-        public virtual object Position { get; set; }
+        public virtual Vector2 Position { get; set; }
         public virtual float PositionX { get; set; }
         public virtual float PositionY { get; set; }
         public virtual void Set(LinearPositionUpdaterParams p0) { }

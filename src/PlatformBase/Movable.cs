@@ -17,8 +17,9 @@ namespace PlatformBase
 {
     public class Movable : TextureContainer
     {
-        public Movable(ContentManager p0, Texture2D p1) { }
-        public Movable(ContentManager p0, string p1) { }
+        public Movable(ContentManager p0, Texture2D p1) : base(p0, null) { PictureTex = p1; }
+        public Movable(ContentManager p0, string p1) : base(p0, p1) { }
+        public virtual Movable Parent { get; set; }
         public virtual object PositionUpdater { get; set; }
         public virtual object TextureUpdater { get; set; }
         public virtual Point WorldPosition { get; set; }

@@ -17,8 +17,8 @@ namespace PlatformBase
 {
     public class Obstacle : Movable
     {
-        public Obstacle(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, ClusterSet p4, Collider p5) { }
-        public Obstacle(ContentManager p0, string p1, string p2, ClusterSet p3, Collider p4) { }
+        public Obstacle(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, ClusterSet p4, Collider p5) : base(p0, p1) { CollisionTex = p2; CollisionColorArray = p3; }
+        public Obstacle(ContentManager p0, string p1, string p2, ClusterSet p3, Collider p4) : base(p0, p1) { }
         public virtual Color[] CollisionColorArray { get; set; }
         public virtual Texture2D CollisionTex { get; set; }
     }

@@ -17,8 +17,7 @@ namespace PlatformBase
 {
     public class Platform : Collidable
     {
-        public Platform(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, ClusterSet p4, Collider p5) { }
-        public Platform(ContentManager p0, string p1, string p2, ClusterSet p3, Collider p4) { }
-        public virtual Movable Parent { get; set; }
+        public Platform(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, ClusterSet p4, Collider p5) : base(p0, p1, p2, p3, null) { }
+        public Platform(ContentManager p0, string p1, string p2, ClusterSet p3, Collider p4) : base(p0, p1, p2, null) { }
     }
 }

@@ -17,6 +17,7 @@ namespace PlatformBase
 {
     public class TextureContainer : Drawable
     {
+        public TextureContainer(ContentManager p0, string p1) : base(p0, p1) { }
         public virtual Vector2 LocalPosition { get; set; }
     }
 }

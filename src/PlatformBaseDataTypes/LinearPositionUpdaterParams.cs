@@ -18,8 +18,8 @@ namespace PlatformBaseDataTypes
     public class LinearPositionUpdaterParams
     {
         public LinearPositionUpdaterParams() { }
-        public LinearPositionUpdaterParams(Vector2 p0, float p1, Vector2 p2, Vector2 p3, bool p4) { }
-        public virtual object Limit1 { get; set; }
-        public virtual object Limit2 { get; set; }
+        public LinearPositionUpdaterParams(Vector2 p0, float p1, Vector2 p2, Vector2 p3, bool p4) { Limit1 = p2; Limit2 = p3; }
+        public virtual Vector2 Limit1 { get; set; }
+        public virtual Vector2 Limit2 { get; set; }
     }
 }
