@@ -158,7 +158,7 @@ public class PlatformHero : Destructible
     {
         // The index passed on is the type of the tile this hero stands on, so a rebuilt texture
         // matches the one chosen at spawn.
-        this.Selection((int)DungeonLevelManager.GetTileGrid()[this.GetTilePosition().X][this.GetTilePosition().Y].GetTileType());
+        this.Selection((int)DungeonLevelManager.GetTileGrid()[this.GetTilePosition().X][this.GetTilePosition().Y].GetSlot());
     }
 
     /// <summary>
@@ -188,8 +188,8 @@ public class PlatformHero : Destructible
             return false;
         }
 
-        ((GardenLevel)this.GetCurrentLevel().GetLevelManager().CurrentLevel).GetAiController().DropItem(GameTuning.ReserveSlots, (ILookupProvider)this.GetGoldPick().GetSequence(), new Vector2(this.WorldPosition.X, this.WorldPosition.Y));
-        ((GardenLevel)this.GetCurrentLevel().GetLevelManager().CurrentLevel).GetAiController().DropItem(GameTuning.MaxSlots, new ShopItem3(this.m_appearance), new Vector2(this.WorldPosition.X, this.WorldPosition.Y));
+        ((GardenLevel)this.GetCurrentLevel().GetLevelManager().CurrentLevel).GetAiController().SpawnChance(GameTuning.ReserveSlots, (ILookupProvider)this.GetGoldPick().GetSequence(), new Vector2(this.WorldPosition.X, this.WorldPosition.Y));
+        ((GardenLevel)this.GetCurrentLevel().GetLevelManager().CurrentLevel).GetAiController().SpawnChance(GameTuning.MaxSlots, new ShopItem3(this.m_appearance), new Vector2(this.WorldPosition.X, this.WorldPosition.Y));
         return true;
     }
 

@@ -235,7 +235,7 @@ public sealed class TreasureMapScreen : GameScreen
         int _tileRange = this._tileRange[this._displayWindow.ZoomIndex];
         // Cursors within the range of any map edge are rejected, so the scan below never indexes
         // outside Cells.
-        if (x <= _tileRange || x >= GameDataStorage.BinaryState.Width - _tileRange || y <= _tileRange || y >= GameDataStorage.BinaryState.Height - _tileRange)
+        if (x <= _tileRange || x >= GameDataStorage.BinaryState.width - _tileRange || y <= _tileRange || y >= GameDataStorage.BinaryState.height - _tileRange)
         {
             return false;
         }
@@ -247,7 +247,7 @@ public sealed class TreasureMapScreen : GameScreen
             {
                 // A tile qualifies only when the area around it is not clear and its marker is 1;
                 // the first such tile in the scan wins, columns before rows.
-                bool flag = this._engine.IsAreaClear(i, j, this._revealRadius) || !(GameDataStorage.BinaryState.Cells[i][j].GetMarker() == 1);
+                bool flag = this._engine.IsAreaClear(i, j, this._revealRadius) || !(GameDataStorage.BinaryState.tiles[i][j].GetSheetRow() == 1);
                 if (!flag)
                 {
                     x = i;
@@ -420,8 +420,8 @@ public sealed class TreasureMapScreen : GameScreen
     /// </summary>
     private Texture2D CompileMapImage(GraphicsDevice graphicsDevice, ContentManager contentManager)
     {
-        int width = GameDataStorage.BinaryState.Width;
-        int height = GameDataStorage.BinaryState.Height;
+        int width = GameDataStorage.BinaryState.width;
+        int height = GameDataStorage.BinaryState.height;
         int num = width * height;
 
         int num5 = 0;
@@ -433,7 +433,7 @@ public sealed class TreasureMapScreen : GameScreen
         {
             for (int j = 1; j < height - 1; j++)
             {
-                if (GameDataStorage.BinaryState.Cells[i][j].GetFlag() != BlockFlag.Mer)
+                if (GameDataStorage.BinaryState.tiles[i][j].GetMaterial() != BlockFlag.Mer)
                 {
                     ++num5;
                 }
@@ -445,15 +445,15 @@ public sealed class TreasureMapScreen : GameScreen
                 }
                 else
                 {
-                    BlockFlag appearing = GameDataStorage.BinaryState.Cells[i][j].GetMaterial();
-                    if (appearing != BlockFlag.None)
+                    BlockType appearing = GameDataStorage.BinaryState.tiles[i][j].GetSlot();
+                    if (appearing != BlockType.None)
                     {
-                        if (DungeonLevelManager.IsEarthTile(GameDataStorage.BinaryState.Cells[i][j].GetMaterial()))
+                        if (DungeonLevelManager.IsEarthTile(GameDataStorage.BinaryState.tiles[i][j].GetSlot()))
                         {
                             // Earth materials index the border palette from 102 upward, so
                             // material 102 maps to entry 0; a value above 134 would run past the
                             // 33 colours.
-                            array[j * width + i] = _colorGeodBorder[(int)GameDataStorage.BinaryState.Cells[i][j].GetMaterial() - 102];
+                            array[j * width + i] = _colorGeodBorder[(int)GameDataStorage.BinaryState.tiles[i][j].GetSlot() - 102];
                         }
                         else
                         {
@@ -462,8 +462,8 @@ public sealed class TreasureMapScreen : GameScreen
                     }
                     else
                     {
-                        BlockFlag emplacement = GameDataStorage.BinaryState.Cells[i][j].GetFlag();
-                        int num2 = GameDataStorage.BinaryState.Cells[i][j].GetPaletteIndex();
+                        BlockFlag emplacement = GameDataStorage.BinaryState.tiles[i][j].GetMaterial();
+                        int num2 = GameDataStorage.BinaryState.tiles[i][j].GetMinValue();
                         array[j * width + i] = GameTuning.PaletteWarm[num2];
                         // Holes and crypts are brightened by 60 per channel; the byte cast wraps
                         // any channel above 195, so 200 becomes 4.
@@ -477,7 +477,7 @@ public sealed class TreasureMapScreen : GameScreen
 
                         // Treasure markers are collected only for empty, unrevealed cells, and
                         // they are stored as world positions for DrawEntity.
-                        if (GameDataStorage.BinaryState.Cells[i][j].GetMarker() == 1)
+                        if (GameDataStorage.BinaryState.tiles[i][j].GetSheetRow() == 1)
                         {
                             _listTreasureTiles.Add(DungeonLevelManager.ToWorldPosition(new Point(i, j)));
                         }
@@ -485,7 +485,7 @@ public sealed class TreasureMapScreen : GameScreen
                 }
 
                 // Markers 10 to 12 are collected whether or not the area is clear.
-                if (GameDataStorage.BinaryState.Cells[i][j].GetMarker() >= 10 && GameDataStorage.BinaryState.Cells[i][j].GetMarker() <= 12)
+                if (GameDataStorage.BinaryState.tiles[i][j].GetSheetRow() >= 10 && GameDataStorage.BinaryState.tiles[i][j].GetSheetRow() <= 12)
                 {
                     _listDoorTiles.Add(DungeonLevelManager.ToWorldPosition(new Point(i, j)));
                 }

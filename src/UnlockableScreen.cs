@@ -474,6 +474,11 @@ public sealed class BankEntryTrigger : HeroContactTrigger
             new MenuAction( OpenBank ),
             null );
 
+    public BankEntryTrigger( AnimatedActor owner, Gardener hero )
+        : base( new IContactABRunItem[] { ms_menu }, typeof( AnimatedActor ), owner, hero )
+    {
+    }
+
     public static void OpenBank( PlayerIndex? p, IDescriptible scr, HeroBase hero )
     {
         Gardener gardener = ( Gardener )hero;

@@ -170,8 +170,8 @@ namespace TreasureHunt
                 GridLayout layout = new GridLayout();
                 // Must be loaded before SaveCount is read and before Maps is indexed below.
                 GameDataStorage.LoadBinaryState();
-                string whosDoingSegmentMessage = (GameDataStorage.BinaryState.SaveCount == 0 ? StringTable.Get(2071805713) : StringTable.Get(2071805942));
-                string whosDoingMessage = (GameDataStorage.BinaryState.SaveCount == 0 ? StringTable.Get(2071805790) : StringTable.Get(2071805753));
+                string whosDoingSegmentMessage = (GameDataStorage.BinaryState.trailer == 0 ? StringTable.Get(2071805713) : StringTable.Get(2071805942));
+                string whosDoingMessage = (GameDataStorage.BinaryState.trailer == 0 ? StringTable.Get(2071805790) : StringTable.Get(2071805753));
                 LoadingScreen.Present(whosDoingSegmentMessage, whosDoingMessage);
                 DungeonLevelManager bankManager = new DungeonLevelManager(null, layout, new SpawnManager2(null), LoadingScreen);
                 LoadingScreen.Present(StringTable.Get(2071805817), StringTable.Get(2071805792));
@@ -195,7 +195,7 @@ namespace TreasureHunt
                 Point initialPoint = DungeonLevelManager.ToTileCoordinate(new Point((int)m_startPosition.X, (int)m_startPosition.Y));
                 // Marks the start tile with indicator 1, which DisplayFogOfWarGem treats as a
                 // modifier and lights.
-                GameDataStorage.BinaryState.Maps[initialPoint.X][initialPoint.Y].SetIndicator(1);
+                GameDataStorage.BinaryState.tiles[initialPoint.X][initialPoint.Y].SetSheetRow(1);
                 // Loading the session after the start tile is marked lets saved data override it.
                 GameDataStorage.LoadSession(m_displayedBankManager);
             }
@@ -491,15 +491,15 @@ namespace TreasureHunt
             // screen still reach into view.
             int zoomRange = GridLayout.GetZoomRange(m_DisplayWindow.ZoomValues[m_DisplayWindow.ZoomIndex]);
             for (int j = a_leftUpCellCoord.X - 1; j <=
-                        a_leftUpCellCoord.X + zoomRange * GridLayout.GetRowCount() + 1; j++)
+                        a_leftUpCellCoord.X + zoomRange * GridLayout.ColumnCount + 1; j++)
             {
                 for (int k = a_leftUpCellCoord.Y - 1; k <=
-                    a_leftUpCellCoord.Y + zoomRange * GridLayout.GetColumnCount() + 1; k++)
+                    a_leftUpCellCoord.Y + zoomRange * GridLayout.RowCount + 1; k++)
                 {
                     byte colorGem = iterationMap.GetTileStateB(j, k);
                     // Maps is indexed with j-1 and k-1, so the left-up cell must be at least 1 or
                     // the indexing leaves the array.
-                    byte actionObject = GameDataStorage.BinaryState.Maps[j][k].GetIndicator();
+                    byte actionObject = GameDataStorage.BinaryState.tiles[j][k].GetSheetRow();
                     // Indicators 18 to 26 are bonuses, lit only when the first unset index equals
                     // the hero's tile state; they get the larger light.
                     bool bIsBonusGoodForPrincess = actionObject >= 18 && actionObject <= 26
@@ -599,10 +599,10 @@ namespace TreasureHunt
             // Unlike the gem loop this one stops at the last visible cell without the extra
             // trailing cell.
             for (int j = a_leftUpCellCoord.X - 1; j <= a_leftUpCellCoord.X +
-                        zoomRange * GridLayout.GetRowCount(); j++)
+                        zoomRange * GridLayout.ColumnCount; j++)
             {
                 for (int k = a_leftUpCellCoord.Y - 1; k <= a_leftUpCellCoord.Y +
-                    zoomRange * GridLayout.GetColumnCount(); k++)
+                    zoomRange * GridLayout.RowCount; k++)
                 {
                     if (DungeonLevelManager.HasTileStateSet(j, k))
                     {
