@@ -110,7 +110,7 @@ public sealed class AttackController : IBinaryWritable
 			new Vector2(-4f, 0f),
 			new Vector2(0f, 0f)
 		};
-        this.kind = _sequence.GetKind();
+        this.kind = _sequence.GetAttackKind();
         this.category = AttackCategory.None;
         this.sequence = _sequence;
     }
@@ -229,7 +229,7 @@ public sealed class AttackController : IBinaryWritable
             }
             // An empty attack with reserve left starts a reload automatically once the timer has
             // run out.
-            if (this.GetSequence().GetLevel() == 0 && this.GetSequence().GetReserve() > 0)
+            if (this.GetSequence().GetLevel() == 0 && this.GetSequence().GetValue() > 0)
             {
                 this.Start();
             }

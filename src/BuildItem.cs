@@ -125,7 +125,7 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
             ButtonImage = TreasureHunt.GameplayScreen.ms_buttonB,
             Icon = TreasureHunt.GameplayScreen.ms_buttonX,
             Cursor = TreasureHunt.GameplayScreen.ms_buttonY,
-            Title = GetTitle(),
+            Title = GetDescriptionText(),
             Description = GetKind() == AttackKind.DiggerRemover ? AlternateName : DefaultName
         };
     }
@@ -135,7 +135,7 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.Get(2071790537) + GetBlockType().ToString() + StringTable.Get(2071790582));
     }
     
-    public bool IsSpecific()
+    public bool TryRestoreThumbnail()
     {
         return false;
     }
@@ -180,17 +180,17 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return mode;
     }
 
-    public Texture2D GetCategoryIcon()
+    public Texture2D GetIcon()
     {
         return GameUtilities.LoadIconTexture(category);
     }
 
-    public Texture2D GetCategoryBackground()
+    public Texture2D GetIconBackground()
     {
         return GameUtilities.LoadVariantTexture(category);
     }
 
-    public IntTriple GetTriple()
+    public IntTriple GetIntTriple()
     {
         return null;
     }
@@ -200,12 +200,12 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return kind;
     }
 
-    public float GetBaseValue()
+    public float GetPower()
     {
         return 0f;
     }
 
-    public float GetBaseLevel()
+    public float GetPowerScale()
     {
         return 0f;
     }
@@ -225,7 +225,7 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return GameTuning.EleventhDelay;
     }
 
-    public float GetArmor()
+    public float GetGoldScale()
     {
         return 0f;
     }
@@ -250,7 +250,7 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return 0f;
     }
 
-    public int GetTier()
+    public int GetMaxLevel()
     {
         return GameTuning.Tier;
     }
@@ -305,7 +305,7 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         owner = gardener;
     }
 
-    public string GetTitle()
+    public string GetDescriptionText()
     {
         BlockType blockType = GetBlockType();
         if (blockType == BlockType.BuildDiggerRemover)
@@ -319,13 +319,13 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return Names[index];
     }
 
-    public int GetHalfCost()
+    public int GetSellValue()
     {
         // Rounds toward zero. A cost of 7 gives 3.
-        return (int)(GetCost() * 0.5f);
+        return (int)(GetPrice() * 0.5f);
     }
 
-    public int GetCost()
+    public int GetPrice()
     {
         // A nonzero zone count overrides the computed cost. Only a zero count falls back to ten
         // times the display cost.
@@ -340,7 +340,7 @@ public struct BuildItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return (int)(10f * GameTuning.GetDisplayCost(val, StatKind.Secondary));
     }
 
-    public AttackKind GetBuildKind()
+    public AttackKind GetAttackKind()
     {
         return kind;
     }

@@ -98,9 +98,9 @@ public class DescriptionMenuItem : DynamicMenu
         // are used the opposite way below.
         TextSpriteFont = description.TitleFont;
         TitleSpriteFont = description.BodyFont;
-        // Whether the background is shown is overwritten on every draw, so a value set earlier
+        // The background texture is overwritten on every draw, so a value set earlier
         // does not hold.
-        SetShowDetails(description.Background);
+        SetThumbnailTexture(description.Background);
         ButtonA_tex = description.Frame;
         ButtonB_tex = description.ButtonImage;
         ButtonX_tex = description.Icon;

@@ -183,7 +183,7 @@ public sealed class GameHud
 
             if (hndlr != null)
             {
-                hndlr.GetSequence().Update();
+                hndlr.Update(gameTime);
             }
         }
     }
@@ -379,7 +379,7 @@ public sealed class GameHud
     { 
         Color _color = Color.White;
         // A full inventory shows blinking red text instead of count/capacity.
-        if (m_session.GetInventory().GetCount() == m_session.GetInventory().GetCapacity())
+        if (m_session.GetInventory().GetUsedCount() == m_session.GetInventory().GetCapacity())
         {
             _color = Color.Red;
             TimeSpan totalGameTime = gameTime.TotalGameTime;
@@ -391,7 +391,7 @@ public sealed class GameHud
         }
         else
         {
-            spriteBatch.DrawString(m_font, m_session.GetInventory().GetCount().ToString(), timerOrigin + layoutOffset, _color, 0, Vector2.Zero, textScale, SpriteEffects.None, 1.0f);
+            spriteBatch.DrawString(m_font, m_session.GetInventory().GetUsedCount().ToString(), timerOrigin + layoutOffset, _color, 0, Vector2.Zero, textScale, SpriteEffects.None, 1.0f);
             // The 24 and 37 pixel steps assume short numbers; longer counts will overlap the
             // separator.
             spriteBatch.DrawString(m_font, StringTable.GetString(2071815303), timerOrigin + new Vector2(24.0f, 0) + layoutOffset, _color, 0, Vector2.Zero, textScale, SpriteEffects.None, 1.0f);
@@ -432,7 +432,7 @@ public sealed class GameHud
             // Draws one icon per step of the active sequence, spaced by m_icos; for example, slot
             // 1 with 3 steps puts icons at x +0, +50 and +100.
             int curIdx = (int)GetSession().GetActiveItemSlot();
-            int count = m_session.GetActiveItem().GetSequence().GetLength();
+            int count = m_session.GetActiveItem().GetSequence().GetLevel();
             for (int i = 0; i < count; i++)
             {
                 spriteBatch.Draw(m_slotIcons[curIdx], bonusOrigin + new Vector2(i * m_icos[curIdx], 0.0f) + layoutOffset, Color.White);

@@ -60,10 +60,10 @@ public static class GameUtilities
         bool RefreshHero = !H.CheckBagFull();
         if (H.IsFirstRun())
         {
-            AttackKind Kind = BC.GetKind();
+            AttackKind Kind = BC.GetAttackKind();
             // Help shows when no item of this kind is owned, or the new one has more experience
             // than the owned one.
-            bool ShowHelp = !H.HasItem(Kind) || H.HasItem(Kind) && BC.GetExperience() > H.GetItem(Kind).GetSequence().GetExperience();
+            bool ShowHelp = !H.HasItem(Kind) || H.HasItem(Kind) && BC.GetLevel() > H.GetItem(Kind).GetSequence().GetLevel();
 
             if (ShowHelp)
             {
@@ -286,7 +286,7 @@ public static class GameUtilities
 
         float Distance = Duration.GetGold();
 
-        AttackKind Kind = Duration.GetKind();
+        AttackKind Kind = Duration.GetAttackKind();
 
         switch (Kind)
         {
@@ -382,7 +382,7 @@ public static class GameUtilities
                 {
                     Vector2 GenA = Duration.GetHealth() * Direction;
 
-                    bool Select = Kind == AttackKind.Special;
+                    bool Select = Kind == AttackKind.DiggerRemover;
 
                     HazardCollider T = Manager.SpawnObject(Select ? TileKind.SpecialShot : TileKind.BlockShot,
                                                            Position,
@@ -434,7 +434,7 @@ public static class GameUtilities
         float ItemHealth = SharedUtilities.ToUnitScale(Item.GetHealth());
 
         // When Version is set no owned item is looked up, so no comparison is drawn.
-        AttackController Alt = !Version ? Item.GetOwner().GetItem(Item.GetKind()) : null;
+        AttackController Alt = !Version ? Item.GetOwner().GetItem(Item.GetAttackKind()) : null;
 
         IPlayerStats Alt_Var = Alt != null ? Alt.GetSequence() : null;
 
@@ -598,10 +598,10 @@ public static class GameUtilities
         float z;
         // A modifier line is added only when its multiplier is not 1; the amount is the part of
         // the stat the multiplier added.
-        if (Item.GetLevel() != 1f)
+        if (Item.GetPowerScale() != 1f)
         {
             // Example: power 12 with level 1.5 gives 12 - 8 = 4 added.
-            z = Item.GetPower() - Item.GetPower() / Item.GetLevel();
+            z = Item.GetPower() - Item.GetPower() / Item.GetPowerScale();
             A += StringTable.Get(2071845846) + z.ToString(StringTable.Get(2071793484)) + StringTable.Get(2071845830);
         }
         if (Item.GetSpeed() != 1f)
@@ -611,9 +611,9 @@ public static class GameUtilities
             z = -Item.GetTimer() + Item.GetTimer() / Item.GetSpeed();
             A += StringTable.Get(2071845875) + z.ToString(StringTable.Get(2071793484)) + StringTable.Get(2071845858);
         }
-        if (Item.GetGoldRate() != 1f)
+        if (Item.GetGoldScale() != 1f)
         {
-            z = Item.GetGold() - Item.GetGold() / Item.GetGoldRate();
+            z = Item.GetGold() - Item.GetGold() / Item.GetGoldScale();
             z = SharedUtilities.ToUnitScale(z);
             A += StringTable.Get(2071845663) + z.ToString(StringTable.Get(2071844972)) + StringTable.Get(2071845644);
         }
@@ -642,7 +642,7 @@ public static class GameUtilities
             RenderTarget2D[] RenderString = new RenderTarget2D[3]; // String Buffer for Complete Rendering..
 
             // Only the first of the three targets is kept as the preview.
-            ServiceLocator.GetEffectRenderer().PreCreateRenderTarget(ref RenderString, ActiveObject);
+            ServiceLocator.GetEffectRenderer().BuildTextures(ref RenderString, ActiveObject);
 
             Result = RenderString[0];
         }
@@ -661,7 +661,7 @@ public static class GameUtilities
         if (((RenderTarget2D)Result).IsContentLost)
         {
             RenderTarget2D[] RenderString = new RenderTarget2D[3]; // String Buffer for Complete Rendering.
-            ServiceLocator.GetEffectRenderer().PreCreateRenderTarget(ref RenderString, ActiveObject);
+            ServiceLocator.GetEffectRenderer().BuildTextures(ref RenderString, ActiveObject);
 
             return RenderString[0];
         }
@@ -673,7 +673,7 @@ public static class GameUtilities
     /// </summary>
     public static Texture2D LoadIconTexture(Category A)
     {
-        if (A != Category.Special)
+        if (A != Category.Equipped)
         {
             return ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.Get(2071808133));
         }
@@ -684,7 +684,7 @@ public static class GameUtilities
     /// </summary>
     public static Texture2D LoadVariantTexture(Category Size)
     {
-        if (Size == Category.Primary)
+        if (Size == Category.None)
         {
             return ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.Get(2071808133));
         }
@@ -700,28 +700,28 @@ public static class GameUtilities
     {
         switch (Key)
         {
-            case MenuContext.Pre:
+            case MenuContext.Inventory:
                 {
-                    // Non-primary categories get the blank menu in place of actions.
-                    if (P != Category.Primary)
+                    // Owned or equipped items get the blank menu in place of actions.
+                    if (P != Category.None)
                     {
                         return BlankMenu;
                     }
                     return HeroMenu;
                 }
-            case MenuContext.Main:
+            case MenuContext.Storage:
                 {
                     switch (Previous)
                     {
-                        case MenuContext.Pre:
+                        case MenuContext.Inventory:
                             {
-                                if (P != Category.Primary)
+                                if (P != Category.None)
                                 {
                                     return BlankMenu;
                                 }
                                 return ShopMenu;
                             }
-                        case MenuContext.Main:
+                        case MenuContext.Storage:
                             {
                                 return InventoryMenu;
                             }
@@ -729,22 +729,22 @@ public static class GameUtilities
                             return null;
                     }
                 }
-            case MenuContext.Extra:
+            case MenuContext.Shop:
                 {
                     switch (Previous)
                     {
-                        case MenuContext.Pre:
+                        case MenuContext.Inventory:
                             {
-                                // Upgrade opens only for the primary category once the help mode
+                                // Upgrade opens only for items neither owned nor equipped once the help mode
                                 // has reached 9.
-                                bool Blocked = P != Category.Primary || (int)Z.GetHelpMode() < 9;
+                                bool Blocked = P != Category.None || (int)Z.GetHelpMode() < 9;
                                 if (!Blocked)
                                 {
                                     return UpgradeMenu;
                                 }
                                 return BlankMenu;
                             }
-                        case MenuContext.Extra:
+                        case MenuContext.Shop:
                             {
                                 return QuestMenu;
                             }
@@ -752,7 +752,7 @@ public static class GameUtilities
                             return null;
                     }
                 }
-            case MenuContext.Page:
+            case MenuContext.Other:
                 {
                     return PlaceholderMenu;
                 }
@@ -792,7 +792,7 @@ public static class GameUtilities
             // Get From Store To Inventory
             GardenLevel Level = ((Gardener)H).GetCurrentScene();
             ItemContainer Store = Level.GetLeftSpawner();
-            Store.RemoveCardByGlobalIndex(((IMenuProvider)Var_SelectedEntry).GetGlobalIndex());
+            Store.RemoveCardByGlobalIndex(((IMenuProvider)Var_SelectedEntry).GetMode());
 
             // Sound Effects
             MusicPlayer.Audio.PlaySoundEffect(45);
@@ -815,7 +815,7 @@ public static class GameUtilities
             // The price is truncated to int when deducted, while the check compared the full
             // float.
             Owner.SetCoins(Owner.GetCoins() - (int)Price);
-            Owner.GetCurrentScene().GetRightSpawner().RemoveCardByGlobalIndex(((IMenuProvider)Item).GetGlobalIndex());
+            Owner.GetCurrentScene().GetRightSpawner().RemoveCardByGlobalIndex(((IMenuProvider)Item).GetMode());
             Inventory.TryAddCard(new AttackController(Item));
             Inventory.RaiseCleared();
             MusicPlayer.Audio.PlaySoundEffect(61);
@@ -833,7 +833,7 @@ public static class GameUtilities
         {
             // Get from Inventory to Store
             ItemContainer Inventory = ((Gardener)H).GetInventory();
-            Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Var_SelectedEntry).GetGlobalIndex());
+            Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Var_SelectedEntry).GetMode());
             MusicPlayer.Audio.PlaySoundEffect(45);
             return;
         }
@@ -847,7 +847,7 @@ public static class GameUtilities
         // Coins are added before removal and with no check, so each call pays the sell value.
         Owner.SetCoins(Owner.GetCoins() + ((IMenuProvider)Item).GetSellValue());
         ItemContainer Inventory = ((Gardener)H).GetInventory();
-        Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Item).GetGlobalIndex());
+        Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Item).GetMode());
     }
 
     private static void ExecuteStore(PlayerIndex? X, Base.IDescriptible Var_SelectedEntry, PlatformBase.HeroBase H)
@@ -856,7 +856,7 @@ public static class GameUtilities
         ItemContainer Inventory = ((Gardener)H).GetInventory();
         // The item leaves the inventory before the add is tried, so if the tile inventory refuses
         // it the item is gone.
-        Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Item).GetGlobalIndex());
+        Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Item).GetMode());
         if (((Gardener)H).GetTileInventory().TryAddCard(new AttackController(Item)))
         {
             MusicPlayer.Audio.PlaySoundEffect(68);

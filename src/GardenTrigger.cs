@@ -36,7 +36,7 @@ public sealed class GardenTrigger : PlatformItem
     /// </summary>
     public override void OnPlayerContact(Gardener gardener)
     {
-        gardener.GetInventory().AddItem(new AttackController((IPlayerStats)GetItemTemplate()));
+        gardener.GetInventory().TryAddCard(new AttackController((IPlayerStats)GetItemTemplate()));
         HelpPagesScreen.CheckWeaponUpgrade(gardener, (IPlayerStats)GetItemTemplate());
     }
 

@@ -121,7 +121,7 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		m_items = new AttackController[4];
 		m_activeItemSlot = default(AttackKind);
 		m_tools = new AttackController[4];
-		m_activeToolSlot = AttackCategory.Primary;
+		m_activeToolSlot = AttackCategory.Sword;
 		m_tilePosition = default(Point);
 		m_previousTilePosition = default(Point);
 		m_helpFlags = new HelpFlag[29];
@@ -630,9 +630,9 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 			AttackController item = GetInventory().GetCards()[i];
 			// Inventory cards with a nonzero sequence state replace the loaded slot entries. After
 			// loading, the slots refer to the inventory's own card objects.
-			if (item.GetSequence().__n793bef9c8671553d8a84885a() != 0)
+			if (item.GetSequence().GetCategory() != 0)
 			{
-				m_items[(int)item.GetSequence().__n793bef9c8671553d8a84885a()] = item;
+				m_items[(int)item.GetSequence().GetAttackKind()] = item;
 			}
 		}
 	}
@@ -676,7 +676,7 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		for (int i = 0; i < GetInventory().GetCounts()[6]; i++)
 		{
 			AttackController tool = GetInventory().GetReserveCards()[i];
-			if (tool.GetSequence().__n793bef9c8671553d8a84885a() != 0)
+			if (tool.GetSequence().GetCategory() != 0)
 			{
 				m_tools[(int)tool.GetCategory()] = tool;
 			}
@@ -870,12 +870,12 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 	{
 		// The item already occupying this kind's slot is marked unowned before it is replaced. The
 		// new item is then marked owned, or equipped when it fills the active slot.
-		if (HasItem(item.GetSequence().__n793bef9c8671553d8a84885a()))
+		if (HasItem(item.GetSequence().GetAttackKind()))
 		{
-			m_items[(int)item.GetKind()].GetSequence().__n793bef9c8671553d8a84885a(Category.None);
+			m_items[(int)item.GetKind()].GetSequence().SetValue(Category.None);
 		}
 		m_items[(int)item.GetKind()] = item;
-		item.GetSequence().__n793bef9c8671553d8a84885a(Category.Owned);
+		item.GetSequence().SetValue(Category.Owned);
 		if (item.GetKind() == GetActiveItemSlot())
 		{
 			SetActiveItemSlot(item.GetKind());
@@ -901,12 +901,12 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 	{
 		if (m_items[(int)GetActiveItemSlot()] != null)
 		{
-			m_items[(int)GetActiveItemSlot()].GetSequence().__n793bef9c8671553d8a84885a(Category.Owned);
+			m_items[(int)GetActiveItemSlot()].GetSequence().SetValue(Category.Owned);
 		}
 		m_activeItemSlot = slot;
 		// The new active slot must not be empty, because its item is dereferenced without a check.
 		// The previously active item falls back to owned.
-		m_items[(int)GetActiveItemSlot()].GetSequence().__n793bef9c8671553d8a84885a(Category.Equipped);
+		m_items[(int)GetActiveItemSlot()].GetSequence().SetValue(Category.Equipped);
 		HeroAnimator htu = (HeroAnimator)TextureUpdater;
 		// The sprite is rebuilt only in dungeon mode; in garden mode the tool decides the look.
 		if (htu != null && GetPlayMode() == PlayMode.Dungeon)
@@ -934,10 +934,10 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 	{
 		if (HasTool(tool.GetCategory()))
 		{
-			m_tools[(int)tool.GetCategory()].GetSequence().__n793bef9c8671553d8a84885a(Category.None);
+			m_tools[(int)tool.GetCategory()].GetSequence().SetValue(Category.None);
 		}
 		m_tools[(int)tool.GetCategory()] = tool;
-		tool.GetSequence().__n793bef9c8671553d8a84885a(Category.Owned);
+		tool.GetSequence().SetValue(Category.Owned);
 		if (tool.GetCategory() == GetActiveToolSlot())
 		{
 			SetActiveToolSlot(tool.GetCategory());
@@ -963,10 +963,10 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 	{
 		if (m_tools[(int)GetActiveToolSlot()] != null)
 		{
-			m_tools[(int)GetActiveToolSlot()].GetSequence().__n793bef9c8671553d8a84885a(Category.Owned);
+			m_tools[(int)GetActiveToolSlot()].GetSequence().SetValue(Category.Owned);
 		}
 		m_activeToolSlot = slot;
-		m_tools[(int)GetActiveToolSlot()].GetSequence().__n793bef9c8671553d8a84885a(Category.Equipped);
+		m_tools[(int)GetActiveToolSlot()].GetSequence().SetValue(Category.Equipped);
 		HeroAnimator htu = (HeroAnimator)TextureUpdater;
 		if (htu != null && GetPlayMode() == PlayMode.Garden)
 		{
@@ -995,14 +995,14 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		// The starting weapon kind is offset from 14 by a configuration value. It is equipped in
 		// the primary slot, and a fixed kind-13 tool goes in the secondary slot.
 		AttackController weapon = MenuActions.CreateItem((AttackKind)(14 + GameConfig.asz[0]));
-		weapon.SetCategory(AttackCategory.Primary);
+		weapon.SetCategory(AttackCategory.Sword);
 		GetInventory().TryAddCardToReserveChecked(weapon, reserve);
-		weapon.SetCategory(AttackCategory.Primary);
+		weapon.SetCategory(AttackCategory.Sword);
 		EquipTool(weapon);
-		SetActiveToolSlot(AttackCategory.Primary);
+		SetActiveToolSlot(AttackCategory.Sword);
 		AttackController tool = MenuActions.CreateItem((AttackKind)13);
 		GetInventory().TryAddCardToReserveChecked(tool, reserve);
-		tool.SetCategory(AttackCategory.Secondary);
+		tool.SetCategory(AttackCategory.Fire);
 		EquipTool(tool);
 	}
 

@@ -36,7 +36,7 @@ public sealed class HazardTrigger2 : PlatformItem
 
     public override void OnPlayerContact(Gardener gardener)
     {
-        gardener.GetInventory().AddItem(new AttackController((IPlayerStats)GetItemTemplate()));
+        gardener.GetInventory().TryAddCard(new AttackController((IPlayerStats)GetItemTemplate()));
         // The upgrade check runs after the item is added to the inventory.
         HelpPagesScreen.CheckWeaponUpgrade(gardener, (IPlayerStats)GetItemTemplate());
     }

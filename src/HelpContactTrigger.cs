@@ -36,7 +36,7 @@ public sealed partial class HelpContactTrigger : HeroContactTrigger
 
         // The stats screen is shown every time, whatever the help mode is.
         ServiceLocator.GetDynamicMenuManager().ScreenManager.AddScreen(
-            new StatsScreen(playerIndex, dungeon, MenuContext.Crystal_0_Raw), 
+            new StatsScreen(playerIndex, dungeon, MenuContext.Storage), 
             playerIndex);
     }
 }

@@ -481,16 +481,16 @@ internal sealed class HelpPagesScreen : MenuScreen
         if ((int)concernedPlayer.GetHelpMode() < 10)
         {
             // The advance runs first and the open check runs second. This way a mode that one
-            // event has just reached (for example Tuto_3 → Tuto_4 on Save) can show its page for
+            // event has just reached (for example Tuto_3 → Tuto_4 on Storage) can show its page for
             // that same event.
             bool tuto0Jump = (int)concernedPlayer.GetHelpMode() == 0 && eventid == MenuContext.Shop;
-            if (tuto0Jump || (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_3_PostSave && eventid == MenuContext.Save) ||
-                (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_5_PostSafe && eventid == MenuContext.Safe))
+            if (tuto0Jump || (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_3_PostSave && eventid == MenuContext.Storage) ||
+                (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_5_PostSafe && eventid == MenuContext.Inventory))
                 concernedPlayer.AdvanceHelpMode();
 
             if ((concernedPlayer.GetHelpMode() == EHelpMode.Tuto_1_PreShop && eventid == MenuContext.Shop) ||
-                (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_4_PreSafe && eventid == MenuContext.Save) ||
-                (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_6_PreInventory && eventid == MenuContext.Safe))
+                (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_4_PreSafe && eventid == MenuContext.Storage) ||
+                (concernedPlayer.GetHelpMode() == EHelpMode.Tuto_6_PreInventory && eventid == MenuContext.Inventory))
                 OpenHelpScreen(screenManager, controllingPlayer, concernedPlayer, concernedPlayer.GetHelpMode());
         }
     }
@@ -558,7 +558,7 @@ internal sealed class HelpPagesScreen : MenuScreen
         {
             // Outside the tutorial, a weapon type the player does not own yet raises the
             // new-equipped-weapon hint on the gameplay screen.
-            AttackKind weaponType = _onBonus.GetValue();
+            AttackKind weaponType = _onBonus.GetAttackKind();
 
             if (!concernedPlayer.HasItem(weaponType))
                 GameplayScreen.ms_displayGardenHelp = EHelpMode.NewEquipedWeapon;
@@ -707,7 +707,7 @@ internal sealed class HelpPagesScreen : MenuScreen
 
     public static void CheckWeaponUpgrade(Gardener _concernedPlayer, IPlayerStats _newBonus)
     {
-        AttackKind weaponType = _newBonus.GetValue();
+        AttackKind weaponType = _newBonus.GetAttackKind();
 
         // A weapon type the player does not own raises the new-type hint. An owned type raises the
         // best-weapon hint only if the new bonus costs more than the owned weapon.
@@ -717,7 +717,7 @@ internal sealed class HelpPagesScreen : MenuScreen
             return;
         }
 
-        if (_newBonus.GetPrice() > _concernedPlayer.GetItem(weaponType).GetWeapon().GetPrice())
+        if (_newBonus.GetPrice() > _concernedPlayer.GetItem(weaponType).GetSequence().GetPrice())
             GameplayScreen.ms_displayGardenHelp = EHelpMode.BestWeapon;
     }
 

@@ -1,5 +1,6 @@
 using PlatformBase;
 using Base;
+using Microsoft.Xna.Framework.Graphics;
 
 // TreasureHunt Interfaces
 public interface IMenuProvider : Base.IDescriptible, Base.IDescriptibleBase
@@ -11,4 +12,13 @@ public interface IMenuProvider : Base.IDescriptible, Base.IDescriptibleBase
     void SetMode(int mode);
     int GetMode();
 
+    /// <summary>
+    /// What the item lists show for each entry: icon over its background, the text, and the two
+    /// prices (what selling pays and what buying costs).
+    /// </summary>
+    Texture2D GetIcon();
+    Texture2D GetIconBackground();
+    string GetDescriptionText();
+    int GetSellValue();
+    int GetPrice();
 }

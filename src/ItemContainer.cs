@@ -57,10 +57,10 @@ public sealed class ItemContainer : Base.IBinaryWritable
 		// Uses |= rather than stopping early, so every card sequence and weapon is queried even
 		// after one reports pending.
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Card]; ++i)
-			pending |= this.cards[i].GetSequence().IsPending();
+			pending |= this.cards[i].GetSequence().TryRestoreThumbnail();
 
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Weapon]; ++i)
-			pending |= this.weapons[i].WantsOnUpdateCall();
+			pending |= this.weapons[i].RestoreThumbnailIfLost();
 
 		return pending;
 	}
@@ -75,7 +75,7 @@ public sealed class ItemContainer : Base.IBinaryWritable
 			// Trait index 5 of the generator is moved down by firstZoneTrait to give a zone index.
 			// Example: a trait value of 13 gives zone 3; values below 10 give a negative index and
 			// are skipped.
-			int zoneIndex = weapon.GetGenerator().Traits[5] - firstZoneTrait;
+			int zoneIndex = weapon.GetAppearance().Traits[5] - firstZoneTrait;
 			if (zoneIndex >= 0 && DungeonLevelManager.GetZoneInverted()[zoneIndex])
 				zoneIndices.Add(zoneIndex);
 		}
@@ -86,7 +86,7 @@ public sealed class ItemContainer : Base.IBinaryWritable
 		for (int i = 0; i < this.slotIndices[(int)SlotType.ReserveCard]; ++i)
 		{
 			BuildItem build = (BuildItem)this.reserveCards[i].GetSequence();
-			AttackKind kind = build.GetBuildKind();
+			AttackKind kind = build.GetAttackKind();
 			// Build kinds are numbered from 4, so kind 4 maps to flag 56, kind 5 to flag 57, and
 			// so on.
 			int offset = (int)kind - 4;
@@ -126,7 +126,7 @@ public sealed class ItemContainer : Base.IBinaryWritable
 		{
 			// Only active cards whose sequence state is not zero survive; cards in state zero are
 			// dropped.
-			if (this.cards[i].GetSequence().GetState() != 0)
+			if (this.cards[i].GetSequence().GetCategory() != 0)
 				keptCards.Add(this.cards[i]);
 			this.cards[i] = new AttackController();
 		}
@@ -222,7 +222,7 @@ public sealed class ItemContainer : Base.IBinaryWritable
 		// kept by ApplyPendingChanges, so no card is both dropped and kept.
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Card]; ++i)
 		{
-			if (this.cards[i].GetSequence().GetState() == 0)
+			if (this.cards[i].GetSequence().GetCategory() == 0)
 				spawner.SpawnRandom((ILookupProvider)this.cards[i].GetSequence(), position, count);
 		}
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Weapon]; ++i)
@@ -600,8 +600,8 @@ public sealed class ItemContainer : Base.IBinaryWritable
 	public IMenuProvider GetItemAt(int globalIndex)
 	{
 		// Walks the slots as Trait, Effect, Card, Weapon, Charm, Armor, ReserveCard, Module; this
-		// order differs from the SlotType order GetSlotOffset uses, so a global index from one
-		// need not match the other.
+		// is the SlotType order GetSlotOffset uses, so the index given to SetMode removes the same
+		// item.
 		int slotEnd = 0;
 		int slotStart = 0;
 

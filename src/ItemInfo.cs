@@ -171,17 +171,17 @@ public struct ItemInfo : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 
     #region Stats
 
-    public Texture2D GetIconTexture()
+    public Texture2D GetIcon()
     {
         return GameUtilities.LoadIconTexture(m_Category);
     }
 
-    public Texture2D GetKindOverlay()
+    public Texture2D GetIconBackground()
     {
         return GameUtilities.LoadVariantTexture(m_Category);
     }
 
-    public IntTriple GetKindTriple()
+    public IntTriple GetIntTriple()
     {
         int[] kinds = new int[3];
 
@@ -194,10 +194,10 @@ public struct ItemInfo : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 
     public AttackKind GetAttackKind()
     {
-        return AttackKind.Melee;
+        return AttackKind.Spread;
     }
 
-    public float ComputeWeightedValue()
+    public float GetPower()
     {
         int primaryMin = GameTuning.GetScaledCost(m_Primary.FirstByte, StatKind.Minimum);
         int primaryMax = GameTuning.GetScaledCost(m_Primary.FirstByte, StatKind.Maximum);
@@ -212,10 +212,10 @@ public struct ItemInfo : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
         float secondaryValue = secondaryMin + secondaryLevel / 100f * (secondaryMax - secondaryMin);
 
         float mean = (primaryValue + secondaryValue) / 2f;
-        return mean / GameTuning.HalfStep * GetWeightScale();
+        return mean / GameTuning.HalfStep * GetPowerScale();
     }
 
-    public float GetWeightScale()
+    public float GetPowerScale()
     {
         return SharedUtilities.GetOnyxScale(m_Rare);
     }
@@ -263,17 +263,17 @@ public struct ItemInfo : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
         return SharedUtilities.GetPeridotScale(m_Rare);
     }
 
-    public int GetWaveCount()
+    public int GetMaxLevel()
     {
         return GameTuning.ThirdWave;
     }
 
     public float ComputeTotalScore()
     {
-        return GameUtilities.CalculateRate(ComputeWeightedValue(), GetWaveCount(), GetTimer(), GetDamage());
+        return GameUtilities.CalculateRate(GetPower(), GetMaxLevel(), GetTimer(), GetDamage());
     }
 
-    public int GetLevelIndex()
+    public int GetValue()
     {
         return m_LevelIndex;
     }
@@ -333,7 +333,7 @@ public struct ItemInfo : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
             + StringTable.Get(2071793479);
     }
 
-    public int GetDefaultScore()
+    public int GetSellValue()
     {
         // Sell value sums five interpolated parts. Tertiary and quaternary reuse the secondary
         // kind's range.
@@ -360,9 +360,9 @@ public struct ItemInfo : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
         return (int)(total * GameTuning.Bounce);
     }
 
-    public int GetDefaultLimit()
+    public int GetPrice()
     {
-        return (int)(GetDefaultScore() * GameTuning.Radius);
+        return (int)(GetSellValue() * GameTuning.Radius);
     }
 
     #endregion

@@ -26,7 +26,7 @@ public sealed class ItemPickupTrigger : HazardCollider
         {
             ((PhysicsObjectTracker)this.GetOwner()).Track(collidable);
             MusicPlayer.Audio.PlaySoundEffect(72);
-            int tile = DungeonLevelManager.GetTileGrid()[cellIndex.X][cellIndex.Y].axb();
+            int tile = DungeonLevelManager.GetTileGrid()[cellIndex.X][cellIndex.Y].GetFrameCount();
             // The content state is reset on every tile whose code is not 10.
             bool flag = tile != 10;
             if (flag)

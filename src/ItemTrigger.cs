@@ -33,7 +33,7 @@ public sealed class ItemTrigger : PlatformItem
 
     public override void OnPlayerContact(Gardener gardener)
     {
-        gardener.GetInventory().AddItem((ShopItem3)GetItemTemplate());
+        gardener.GetInventory().TryAddWeapon((ShopItem3)GetItemTemplate());
     }
 
     /// <summary>

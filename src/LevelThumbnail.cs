@@ -115,7 +115,7 @@ public struct LevelThumbnail : IMenuProvider, ILookupProvider, Base.IBinaryWrita
     /// Reports whether a lost render target could be rebuilt. The rebuild is requested twice, once
     /// to test and once to store.
     /// </summary>
-    public bool TryRecreateThumbnail()
+    public bool TryRestoreThumbnail()
     {
         if (GameUtilities.RecreateLostTarget(this.thumbnail, this) != null)
         {
@@ -160,17 +160,17 @@ public struct LevelThumbnail : IMenuProvider, ILookupProvider, Base.IBinaryWrita
         return this.mode;
     }
 
-    public Texture2D GetIconTexture()
+    public Texture2D GetIcon()
     {
         return GameUtilities.LoadIconTexture(this.category);
     }
 
-    public Texture2D GetVariantTexture()
+    public Texture2D GetIconBackground()
     {
         return GameUtilities.LoadVariantTexture(this.category);
     }
 
-    public IntTriple GetColors()
+    public IntTriple GetIntTriple()
     {
         int[] array = new int[3];
         array[0] = (int)this.GetFirstColor();
@@ -253,14 +253,14 @@ public struct LevelThumbnail : IMenuProvider, ILookupProvider, Base.IBinaryWrita
         return SharedUtilities.GetPeridotScale(this.fourthPair);
     }
 
-    public int GetFirstWave()
+    public int GetMaxLevel()
     {
         return GameTuning.FirstWave;
     }
 
     public float GetRate()
     {
-        return GameUtilities.CalculateRate(this.GetPower(), this.GetFirstWave(), this.GetTimer(), this.GetDamage());
+        return GameUtilities.CalculateRate(this.GetPower(), this.GetMaxLevel(), this.GetTimer(), this.GetDamage());
     }
 
     public int GetValue()
@@ -298,7 +298,7 @@ public struct LevelThumbnail : IMenuProvider, ILookupProvider, Base.IBinaryWrita
         this.category = category;
     }
 
-    public Gardener GetGardener()
+    public Gardener GetOwner()
     {
         return this.gardener;
     }
@@ -324,7 +324,7 @@ public struct LevelThumbnail : IMenuProvider, ILookupProvider, Base.IBinaryWrita
     /// second pair's range but use separate weights. The fourth part uses display costs from the
     /// fourth pair. The total is then scaled by Bounce.
     /// </summary>
-    public int GetPrice()
+    public int GetSellValue()
     {
         int num = GameTuning.GetSellValue(this.firstPair.FirstByte, StatKind.Minimum);
         int num2 = GameTuning.GetSellValue(this.firstPair.FirstByte, StatKind.Maximum);
@@ -346,9 +346,9 @@ public struct LevelThumbnail : IMenuProvider, ILookupProvider, Base.IBinaryWrita
         return (int)((float)num15 * GameTuning.Bounce);
     }
 
-    public int GetScaledPrice()
+    public int GetPrice()
     {
-        return (int)((float)this.GetPrice() * GameTuning.Radius);
+        return (int)((float)this.GetSellValue() * GameTuning.Radius);
     }
 
     public MineralType GetFirstColor()

@@ -76,7 +76,7 @@ public static class MenuActions
                     default:
                         return null;
                 }
-            case MenuContext.Preview:
+            case MenuContext.Other:
                 return GameUtilities.PlaceholderMenu;
             default:
                 return null;
@@ -119,7 +119,7 @@ public static class MenuActions
     private static void Purchase(PlayerIndex? playerIndex, IDescriptible descriptible, HeroBase hero)
     {
         BuildItem item = (BuildItem)descriptible;
-        float price = item.GetBuyPrice();
+        float price = item.GetPrice();
         Gardener gardener = (Gardener)hero;
         ItemContainer inventory = ((Gardener)hero).GetInventory();
         // The price is a float but is cut to an int when taken off the coins, so the fractional

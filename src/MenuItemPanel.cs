@@ -201,7 +201,7 @@ using Controls;
             {
                 // Traits and cards get the view object before being added, so display that depends
                 // on it is current.
-                GetItemSource().GetTraits()[i].anc(GetSelectedItemView());
+                GetItemSource().GetTraits()[i].SetHero(GetSelectedItemView());
 
 				AddItem( ref contentPanel ,GetItemSource().GetTraits()[i], itemOrderCounter);
 
@@ -270,7 +270,7 @@ using Controls;
 		{
 			PanelControl itemPanel = new PanelControl();
 
-			Texture2D pic = dataEntry.GetPicture();
+			Texture2D pic = dataEntry.GetIcon();
 
 			if (pic != null)
 			{
@@ -278,8 +278,8 @@ using Controls;
 				// itemHeight times the counter.
 				PanelControl itemImage = itemPanel;
 				TwoLayerSpriteControl frameImage = new TwoLayerSpriteControl();
-				frameImage.PrimaryTexture(dataEntry.GetBackground());
-				frameImage.SecondaryTexture(dataEntry.GetPicture());
+				frameImage.PrimaryTexture(dataEntry.GetIconBackground());
+				frameImage.SecondaryTexture(dataEntry.GetIcon());
 				frameImage.Position = new Vector2(0, itemHeight * itemOrderCounter);
 				frameImage.SetScale(pictureScale);
 				itemImage.AddChild(frameImage);
@@ -292,7 +292,7 @@ using Controls;
 				priceImage.PrimaryTexture(ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.dsy(2071808133)));
 				// The price marker uses one texture when coins cover the cost and another when
 				// they do not.
-				priceImage.SecondaryTexture(GetSelectedItemView().GetCoins() >= dataEntry.GetCost()
+				priceImage.SecondaryTexture(GetSelectedItemView().GetCoins() >= dataEntry.GetPrice()
 					? ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.dsy(2071821467))
 					: ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.dsy(2071821648)));
 				priceImage.Position = new Vector2(0, itemHeight * itemOrderCounter);
@@ -313,7 +313,7 @@ using Controls;
 
 			PanelControl itemText = itemPanel;
 			TextControl textElement = new TextControl();
-			textElement.Text = dataEntry.GetName();
+			textElement.Text = dataEntry.GetDescriptionText();
 			textElement.Font = itemFont;
 			textElement.Color = Color.White;
 			textElement.Position = new Vector2(60, itemHeight * itemOrderCounter);
@@ -324,13 +324,13 @@ using Controls;
 			// column.
 			if (!(dataEntry is BuildItem) && !(dataEntry is ResetGameEntry))
 			{
-				if (!(dataEntry is IPlayerStats) || ((IPlayerStats)dataEntry).GetState() == 0)
+				if (!(dataEntry is IPlayerStats) || ((IPlayerStats)dataEntry).GetCategory() == 0)
 				{
 					if (GetLayoutMode() == LayoutMode.Scores)
 					{
 						PanelControl itemImage = itemPanel;
 						TextControl stringElement = new TextControl();
-						stringElement.Text = dataEntry.GetScore().ToString() + StringTable.dsy(2071815314);
+						stringElement.Text = dataEntry.GetSellValue().ToString() + StringTable.dsy(2071815314);
 						stringElement.Font = itemFont;
 						stringElement.Color = Color.White;
 						stringElement.Position = new Vector2(375, itemHeight * itemOrderCounter);
@@ -341,7 +341,7 @@ using Controls;
 					{
 						PanelControl itemAmount = itemPanel;
 						TextControl stringElement = new TextControl();
-						stringElement.Text = dataEntry.GetCost().ToString() + StringTable.dsy(2071815314);
+						stringElement.Text = dataEntry.GetPrice().ToString() + StringTable.dsy(2071815314);
 						stringElement.Font = itemFont;
 						stringElement.Color = Color.White;
 						stringElement.Position = new Vector2(375, itemHeight * itemOrderCounter);

@@ -37,7 +37,7 @@ public sealed class MineralSellerTrigger : PlatformItem
     public override void OnPlayerContact(Gardener gardener)
     {
         // The template must be a ShopItem2 or the cast throws.
-        gardener.GetInventory().AddItem((ShopItem2)GetItemTemplate());
+        gardener.GetInventory().TryAddArmor((ShopItem2)GetItemTemplate());
         if (gardener.IsQuarterEnergyWarned())
         {
             GameplayScreen.ms_displayGardenHelp = EHelpMode.SellMinerals;

@@ -178,12 +178,12 @@ public struct ObjectData : IMenuProvider, IBinaryWritable, IDescriptible, IDescr
 
     #region Accessors
 
-    public Texture2D GetIconTexture()
+    public Texture2D GetIcon()
     {
         return null;
     }
 
-    public Texture2D GetKindOverlay()
+    public Texture2D GetIconBackground()
     {
         return null;
     }
@@ -214,12 +214,12 @@ public struct ObjectData : IMenuProvider, IBinaryWritable, IDescriptible, IDescr
         return m_Message;
     }
 
-    public int GetDefaultScore()
+    public int GetSellValue()
     {
         return 0;
     }
 
-    public int GetDefaultLimit()
+    public int GetPrice()
     {
         return 0;
     }

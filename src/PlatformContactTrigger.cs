@@ -32,7 +32,7 @@ public sealed class PlatformContactTrigger : HeroContactTrigger
 
         MusicPlayer.Audio.PlaySoundEffect(60);
 
-        ServiceLocator.GetDynamicMenuManager().ScreenManager.AddScreen(new StatsScreen(pIndex, trigger, MenuContext.openSave), pIndex);
+        ServiceLocator.GetDynamicMenuManager().ScreenManager.AddScreen(new StatsScreen(pIndex, trigger, MenuContext.Shop), pIndex);
     }
 
     static private void SaveFound(GardenLevel save, Gardener heroTrigger)
@@ -89,7 +89,7 @@ public sealed class PlatformContactTrigger : HeroContactTrigger
             // Three items for the current zone, using DayTime, DayTime+1 and DayTime+2.
             for( int i = 0; i < 3; i++  )
             {
-                gs.TryAddWeapon(
+                gs.TryAddCard(
                     GameUtilities.GenerateObject(sectorIndex, DayTime + i, 30, 81, sThird));
             }
 
@@ -98,7 +98,7 @@ public sealed class PlatformContactTrigger : HeroContactTrigger
             {
                 for (int i = 0; i < 2; i++)
                 {
-                    gs.TryAddWeapon(
+                    gs.TryAddCard(
                         GameUtilities.GenerateObject(sectorIndex + 1, DayTime + i, 20, 60, sThird));
                 }
             }

@@ -387,11 +387,11 @@ public class PlatformHero : Destructible
         this.m_goldPick = value;
 
         // Once value has been assigned to the field, both sides refer to the same controller, so
-        // the upgrade cost and time are written back onto themselves.
+        // the reloads and charges are written back onto themselves.
         if (this.m_goldPick != null && this.m_goldPick.GetSequence() != null && value != null && value.GetSequence() != null)
         {
-            this.m_goldPick.GetSequence().SetUpgradeCost(value.GetSequence().GetUpgradeCost());
-            this.m_goldPick.GetSequence().SetCurrentUpgradeTime(value.GetSequence().GetCurrentUpgradeTime());
+            this.m_goldPick.GetSequence().SetValue(value.GetSequence().GetValue());
+            this.m_goldPick.GetSequence().SetLevel(value.GetSequence().GetLevel());
         }
     }
 

@@ -56,10 +56,10 @@ public sealed class PromptScreen : GameScreen
 		ContentManager content = base.ScreenManager.Game.Content;
 		backgroundTexture = content.Load<Texture2D>(lu.dsy(2071794086));
 		font = content.Load<SpriteFont>(fontAsset);
-		topKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().cbs((AssetId)11));
-		rightKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().cbs((AssetId)12));
-		bottomKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().cbs((AssetId)13));
-		leftKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().cbs((AssetId)14));
+		topKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)11));
+		rightKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)12));
+		bottomKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)13));
+		leftKeyTexture = content.Load<Texture2D>(ServiceLocator.GetSessionState().GetHint((AssetId)14));
 	}
 
 	public override void HandleInput(InputState input)

@@ -88,7 +88,7 @@ public struct ResetGameEntry : IMenuProvider, Base.IBinaryWritable, Base.IDescri
                        ButtonImage = TreasureHunt.GameplayScreen.ms_buttonB,
                        Icon = TreasureHunt.GameplayScreen.ms_buttonX,
                        Cursor = TreasureHunt.GameplayScreen.ms_buttonY,
-                       Title = GetName(),
+                       Title = GetDescriptionText(),
                        Description = txt_instructions
                    };
     }
@@ -130,23 +130,23 @@ public struct ResetGameEntry : IMenuProvider, Base.IBinaryWritable, Base.IDescri
     {
         return m_CurrentMenuLayer;
     }
-    public Texture2D GetIconTexture()
+    public Texture2D GetIcon()
     {
         return ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.GetString(2071808133));
     }
-    public Texture2D GetGroup()
+    public Texture2D GetIconBackground()
     {
         return ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.GetString(2071833390));
     }
-    public string GetName()
+    public string GetDescriptionText()
     {
         return EntryName;
     }
-    public int GetPrice()
+    public int GetSellValue()
     {
         return 0;
     }
-    public int GetDescriptionValue()
+    public int GetPrice()
     {
         return 0;
     }

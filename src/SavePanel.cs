@@ -183,7 +183,7 @@ public sealed class SaveSlotMenu : StepSelectScrollingPanelControl
 		PanelControl lineArea = lineC;
 		
 		TextControl fileNameText = new TextControl();
-		fileNameText.Text = gameloc.GetDescription();
+		fileNameText.Text = gameloc.GetDescriptionText();
 		fileNameText.Font = m_spriteFontExtraSmall;
 		fileNameText.Color = Microsoft.Xna.Framework.Color.White;
 		fileNameText.Position = new Vector2(60f, (float)(m_lineSpacing * itemIndex));
@@ -492,7 +492,7 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 
 	public IObjectDescription GetGenericDescription()
 	{
-		return GameUtilities.BuildObjectDescription(GetDescription());
+		return GameUtilities.BuildObjectDescription(GetDescriptionText());
 	}
 
 	public Texture2D GetThumbnail()
@@ -500,7 +500,7 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 		return GameUtilities.EnsureRenderTarget(m_thumbnail, this);
 	}
 
-	public bool ReCalcThumbnail()
+	public bool TryRestoreThumbnail()
 	{
 		// RecreateLostTarget runs twice; only the second result is kept.
 		if (GameUtilities.RecreateLostTarget(m_thumbnail, this) != null)
@@ -542,17 +542,17 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 		return m_selectMenuIndex;
 	}
 
-	public Texture2D GetSmallIcon()
+	public Texture2D GetIcon()
 	{
 		return GameUtilities.LoadIconTexture(m_category);
 	}
 
-	public Texture2D GetSmallIconRaw()
+	public Texture2D GetIconBackground()
 	{
 		return GameUtilities.LoadVariantTexture(m_category);
 	}
 
-	public IntTriple GetThumbContainer()
+	public IntTriple GetIntTriple()
 	{
 		int[] data = new int[3];
 		data[0] = (int)GetStrengthKind();
@@ -563,30 +563,30 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 
 	public AttackKind GetAttackKind()
 	{
-		return AttackKind.Player;
+		return AttackKind.Pierce;
 	}
 
-	public float GetRating()
+	public float GetPower()
 	{
-		int strengthMin = GameTuning.GetScaledCost((int)m_strength.FirstByte, StatKind.Min);
-		int strengthMax = GameTuning.GetScaledCost((int)m_strength.FirstByte, StatKind.Max);
+		int strengthMin = GameTuning.GetScaledCost((int)m_strength.FirstByte, StatKind.Minimum);
+		int strengthMax = GameTuning.GetScaledCost((int)m_strength.FirstByte, StatKind.Maximum);
 		int strengthLevel = GetStrengthLevel();
 		// Interpolates between min and max by the level as a percentage, e.g. min 10, max 30,
 		// level 50 gives 20.
 		float strengthCalc = strengthMin + strengthLevel / 100f * (strengthMax - strengthMin);
 
-		int speedMin = GameTuning.GetScaledCost((int)m_speed.FirstByte, StatKind.Min);
-		int speedMax = GameTuning.GetScaledCost((int)m_speed.FirstByte, StatKind.Max);
+		int speedMin = GameTuning.GetScaledCost((int)m_speed.FirstByte, StatKind.Minimum);
+		int speedMax = GameTuning.GetScaledCost((int)m_speed.FirstByte, StatKind.Maximum);
 		// Integer division truncates the average, e.g. levels 10, 10 and 11 give 10.
 		int averageLevel = (GetSpeedLevel() + GetShieldLevel() + GetWeightLevel()) / 3;
 		float speedCalc = speedMin + averageLevel / 100f * (speedMax - speedMin);
 
 		float average = (strengthCalc + speedCalc) / 2f;
 
-		return average / GameTuning.SevenSixths * GetMultiplier();
+		return average / GameTuning.SevenSixths * GetPowerScale();
 	}
 
-	public float GetMultiplier()
+	public float GetPowerScale()
 	{
 		return SharedUtilities.GetOnyxScale(m_grade);
 	}
@@ -634,14 +634,14 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 		return SharedUtilities.GetPeridotScale(m_grade);
 	}
 
-	public int GetLevelFactor()
+	public int GetMaxLevel()
 	{
 		return GameTuning.FifthWave;
 	}
 
 	public float GetRate()
 	{
-		return GameUtilities.CalculateRate(GetRating(), GetLevelFactor(), GetTimer(), GetDamage());
+		return GameUtilities.CalculateRate(GetPower(), GetMaxLevel(), GetTimer(), GetDamage());
 	}
 
 	public int GetValue()
@@ -679,7 +679,7 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 		m_category = category;
 	}
 
-	public Gardener GetGardener()
+	public Gardener GetOwner()
 	{
 		return m_gardener;
 	}
@@ -689,22 +689,22 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 		m_gardener = gardener;
 	}
 
-	public string GetDescription()
+	public string GetDescriptionText()
 	{
 		// Remove(2) and Remove(3) throw when an enum name is shorter than 2 or 3 characters, for
 		// example an undefined value printed as a one-digit number.
 		return "(" + GetLevel().ToString("0") + "," + GetStrengthKind().ToString().Remove(2) + "," + GetSpeedKind().ToString().Remove(2) + "," + GetGradeKind().ToString().Remove(3) + ")";
 	}
 
-	public int GetBaseValue()
+	public int GetSellValue()
 	{
-		int strengthMin = GameTuning.GetSellValue(m_strength.FirstByte, StatKind.Min);
-		int strengthMax = GameTuning.GetSellValue(m_strength.FirstByte, StatKind.Max);
+		int strengthMin = GameTuning.GetSellValue(m_strength.FirstByte, StatKind.Minimum);
+		int strengthMax = GameTuning.GetSellValue(m_strength.FirstByte, StatKind.Maximum);
 		int strengthLevel = GetStrengthLevel();
 		// Each part is truncated to an int before summing, so fractions are lost per stat.
 		int strengthCalc = (int)(strengthMin + strengthLevel / 100f * (strengthMax - strengthMin));
-		int speedMin = GameTuning.GetSellValue(m_speed.FirstByte, StatKind.Min);
-		int speedMax = GameTuning.GetSellValue(m_speed.FirstByte, StatKind.Max);
+		int speedMin = GameTuning.GetSellValue(m_speed.FirstByte, StatKind.Minimum);
+		int speedMax = GameTuning.GetSellValue(m_speed.FirstByte, StatKind.Maximum);
 		int speedLevel = GetSpeedLevel();
 		int shieldLevel = GetShieldLevel();
 		int weightLevel = GetWeightLevel();
@@ -712,17 +712,17 @@ public struct PlayerRecord : IMenuProvider, ILookupProvider, IBinaryWritable, ID
 		// Shield and weight reuse the speed mineral's min and max range.
 		int shieldCalc = (int)(speedMin + shieldLevel / 100f * (speedMax - speedMin));
 		int weightCalc = (int)(speedMin + weightLevel / 100f * (speedMax - speedMin));
-		int gradeMin = GameTuning.GetDisplayCost(m_grade.FirstByte, StatKind.Min);
-		int gradeMax = GameTuning.GetDisplayCost(m_grade.FirstByte, StatKind.Max);
+		int gradeMin = GameTuning.GetDisplayCost(m_grade.FirstByte, StatKind.Minimum);
+		int gradeMax = GameTuning.GetDisplayCost(m_grade.FirstByte, StatKind.Maximum);
 		int gradeLevel = GetGradeLevel();
 		int gradeCalc = (int)(gradeMin + gradeLevel / 100f * (gradeMax - gradeMin));
 		int levelTotal = strengthCalc + speedCalc + shieldCalc + weightCalc + gradeCalc;
 		return (int)(levelTotal * GameTuning.Bounce);
 	}
 
-	public int GetScaledValue()
+	public int GetPrice()
 	{
-		return (int)(GetBaseValue() * GameTuning.Radius);
+		return (int)(GetSellValue() * GameTuning.Radius);
 	}
 
 	public MineralType GetStrengthKind()

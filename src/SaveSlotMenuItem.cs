@@ -141,7 +141,7 @@ public struct SaveSlotMenuItem : IMenuProvider, IDescriptible, IDescriptibleBase
 	public Texture2D GetIcon() { return null; }
 	public Texture2D GetIconBackground() { return null; }
 
-	public string GetMenuDescription()
+	public string GetDescriptionText()
 	{
 		if(this.GetSaveData().kind == ItemKind.Occupied)
 			return this.GetSaveData().prefix;
@@ -150,8 +150,8 @@ public struct SaveSlotMenuItem : IMenuProvider, IDescriptible, IDescriptibleBase
 		return DefaultTitle;
 	}
 
-	public int GetIconLayer() { return 0; }
-	public int GetBackgroundLayer() { return 0; }
+	public int GetSellValue() { return 0; }
+	public int GetPrice() { return 0; }
 
 	private static void PlayUnlistedCallBack(PlayerIndex? pI, IDescriptible Description,
 									   HeroBase player)

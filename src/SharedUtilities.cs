@@ -102,7 +102,7 @@ public static class SharedUtilities
 
 	public static void DecrementIfNotDefault(IPlayerStats stats)
 	{
-		int level = stats.GetLevel();
+		int level = stats.GetValue();
 		// A level equal to RandomSeed is left unchanged.
 		if (level != GameTuning.RandomSeed)
 		{

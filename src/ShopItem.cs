@@ -129,12 +129,12 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		{
 			case MenuContext.Inventory:
 				return BuyMenu;
-			case MenuContext.Ground:
+			case MenuContext.Storage:
 				switch (state)
 				{
 					case MenuContext.Inventory:
 						return EquipMenu;
-					case MenuContext.Ground:
+					case MenuContext.Storage:
 						return PurchaseMenu;
 					default: return null;
 				}
@@ -162,37 +162,37 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		return m_currentSelectionIndex;
 	}
 
-	public Texture2D GetNormalSelectionElement()
+	public Texture2D GetIcon()
 	{
 		return ServiceLocator.GetContentManager().Load<Texture2D>("Art/CircleTemple_menu");
 	}
-	public Texture2D LoadHighlight()
+	public Texture2D GetIconBackground()
 	{
 		return ServiceLocator.GetContentManager().Load<Texture2D>("Art/CircleTempleMain_menu");
 	}
 
-	public string GetShortDescription()
+	public string GetDescriptionText()
 	{
 		return GetItemKind().ToString() + "Treasure";
 	}
 
-	public int GetCurrentAuxEffect()
+	public int GetSellValue()
 	{
 		// Interpolates linearly between the kind's min and max by the second byte as a percent.
 		// With min 10, max 50 and value 25: 10 + 0.25 * 40 = 20.
-		int min = GameTuning.GetDisplayCost(m_data.FirstByte, StatKind.Min);
-		int max = GameTuning.GetDisplayCost(m_data.FirstByte, StatKind.Max);
+		int min = GameTuning.GetDisplayCost(m_data.FirstByte, StatKind.Minimum);
+		int max = GameTuning.GetDisplayCost(m_data.FirstByte, StatKind.Maximum);
 		int value = m_data.SecondByte;
 		return (int)(min + value / 100f * (max - min));
 	}
-	public int GetBonusValue()
+	public int GetPrice()
 	{
 		return 0;
 	}
 	public int GetTotalValue()
 	{
 		// Scaled by the global rate bonus and truncated toward zero.
-		return (int)(GetCurrentAuxEffect() * GameTuning.GetRateBonus());
+		return (int)(GetSellValue() * GameTuning.GetRateBonus());
 	}
 	#endregion
 
@@ -236,7 +236,7 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		ShopItem tree = (ShopItem)descr;
 		Gardener h = (Gardener)hero;
 		// Selling pays the unscaled effect, while consuming gives the rate-scaled total.
-		h.SetCoins(h.GetCoins() + tree.GetCurrentAuxEffect());
+		h.SetCoins(h.GetCoins() + tree.GetSellValue());
 		ItemContainer inventory = h.GetInventory();
 		inventory.RemoveCharmByGlobalIndex(tree.GetMode());
 	}

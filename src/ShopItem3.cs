@@ -140,7 +140,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
             ButtonImage = TreasureHunt.GameplayScreen.ms_buttonB,
             Icon = TreasureHunt.GameplayScreen.ms_buttonX,
             Cursor = TreasureHunt.GameplayScreen.ms_buttonY,
-            Title = this.GetName(),
+            Title = this.GetDescriptionText(),
             Description = Descriptions[this.m_appearance.Traits[5]]
         };
     }
@@ -150,7 +150,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         if (this.m_thumbnail == null)
         {
             SpriteBatch batch = ServiceLocator.GetSpriteRenderer().GetSpriteBatch();
-            RenderTarget2D target = ServiceLocator.GetSpriteRenderer().Compose(batch, this.m_appearance);
+            RenderTarget2D target = ServiceLocator.GetSpriteRenderer().RenderPreview(batch, this.m_appearance);
             this.m_thumbnail = target;
         }
 
@@ -239,12 +239,12 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.Get(2071808133));
     }
 
-    public Texture2D GetSelectedIcon()
+    public Texture2D GetIconBackground()
     {
         return ServiceLocator.GetContentManager().Load<Texture2D>(StringTable.Get(2071808133));
     }
 
-    public string GetName()
+    public string GetDescriptionText()
     {
         // The name index is trait 5 plus 41; up to 50 uses primary color names, 51 to 56 uses
         // secondary color names, and above that no color is added.
@@ -269,7 +269,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return result;
     }
 
-    public int GetValue()
+    public int GetSellValue()
     {
         // Kinds below the tier count get a flat value; later kinds look theirs up in the score
         // table, shifted by the tier count.
@@ -284,7 +284,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
     public int GetPrice()
     {
         // The buying price is the selling value scaled by EnemyRange and cut to an integer.
-        int price = (int)(this.GetValue() * GameTuning.EnemyRange);
+        int price = (int)(this.GetSellValue() * GameTuning.EnemyRange);
         return price;
     }
 
@@ -296,12 +296,12 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         Gardener gardener = (Gardener)hero;
         ShopItem3 shopItem = (ShopItem3)item;
         ItemContainer inventory = gardener.GetInventory();
-        AppearanceGenerator appearance = Gardener.SaveSession.GetAppearance();
+        AppearanceGenerator appearance = Gardener.SaveSession.GetAttributes();
         // Only the kind and color traits are copied onto the saved appearance; its other traits
         // are kept.
         appearance.Traits[5] = shopItem.m_appearance.Traits[5];
         appearance.Traits[8] = shopItem.m_appearance.Traits[8];
-        AppearanceGenerator previous = Gardener.SaveSession.SetAppearance(appearance);
+        AppearanceGenerator previous = Gardener.SaveSession.ExchangeAttributes(appearance);
         inventory.RemoveWeaponByGlobalIndex(shopItem.GetMode());
         // The previously worn appearance goes back into the inventory in place of the equipped
         // item.
@@ -313,7 +313,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
             AttackController controller = (int)gardener.GetPlayMode() == 0 ? gardener.GetActiveItem() : gardener.GetActiveTool();
             // The sprite is composed with the active item in play mode 0, otherwise with the
             // active tool.
-            ServiceLocator.GetSpriteRenderer().Compose(ref animator, controller.GetSequence(), Gardener.SaveSession.GetAppearance(), 0);
+            ServiceLocator.GetSpriteRenderer().RenderLayout(ref animator, controller.GetSequence(), Gardener.SaveSession.GetAttributes(), 0);
         }
 
         MusicPlayer.Audio.PlaySoundEffect(45);
@@ -398,7 +398,7 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         ShopItem3 shopItem = (ShopItem3)item;
         Gardener gardener = (Gardener)hero;
         // An item sells for its value, not its higher purchase price.
-        gardener.SetCoins(gardener.GetCoins() + shopItem.GetValue());
+        gardener.SetCoins(gardener.GetCoins() + shopItem.GetSellValue());
         ItemContainer inventory = ((Gardener)hero).GetInventory();
         inventory.RemoveWeaponByGlobalIndex(shopItem.GetMode());
     }

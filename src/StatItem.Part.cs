@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using PlatformBase;
 
 public partial struct StatItem
@@ -20,9 +21,29 @@ public partial struct StatItem
         return mode;
     }
 
-    public string GetTitle()
+    public Texture2D GetIcon()
+    {
+        return null;
+    }
+
+    public Texture2D GetIconBackground()
+    {
+        return null;
+    }
+
+    public string GetDescriptionText()
     {
         return string.Concat(m_titleKey, Level().ToString());
+    }
+
+    public int GetSellValue()
+    {
+        return 0;
+    }
+
+    public int GetPrice()
+    {
+        return 0;
     }
 
     #endregion

@@ -104,7 +104,7 @@ public partial struct StatItem : IMenuProvider, IBinaryWritable, IDescriptible, 
     /// <returns></returns>
     public IObjectDescription GetGenericDescription()
     {
-        // The title comes from GetTitle, while the description is the shared static key, the same
+        // The title comes from GetDescriptionText, while the description is the shared static key, the same
         // for every level.
         return new ThemeAssets
         {
@@ -115,7 +115,7 @@ public partial struct StatItem : IMenuProvider, IBinaryWritable, IDescriptible, 
             ButtonImage = GameplayScreen.ms_buttonB,
             Icon = GameplayScreen.ms_buttonX,
             Cursor = GameplayScreen.ms_buttonY,
-            Title = GetTitle(),
+            Title = GetDescriptionText(),
             Description = m_descriptionKey,
         };
     }

@@ -154,9 +154,9 @@ public sealed partial class StatsScreen : GameScreen
     {
         // Assumes the hero always has an active item whose skill implements IMenuProvider; a null
         // item or another skill type throws here.
-        ActiveStatsMenu = ((IMenuProvider)Hero.GetActiveItem().GetSkill()).CreateMenu(Hero, MenuContext.Other, MenuContext.Other);
+        ActiveStatsMenu = ((IMenuProvider)Hero.GetActiveItem().GetSequence()).CreateMenu(Hero, MenuContext.Other, MenuContext.Other);
 
-        ActiveStatsMenu.Object = (IDescriptible)Hero.GetActiveItem().GetSkill();
+        ActiveStatsMenu.Object = (IDescriptible)Hero.GetActiveItem().GetSequence();
         ActiveStatsMenu.Hero = (HeroBase)Hero;
         ActiveStatsMenu.Position = SkillMenuPosition;
 
@@ -186,11 +186,11 @@ public sealed partial class StatsScreen : GameScreen
         {
             default:
                 return;
-            case MenuContext.Main:
+            case MenuContext.Inventory:
                 tempMenu = CurrentMenu.GetSelectedItem(ref tempIndex);
                 return;
-            case MenuContext.Ability:
-            case MenuContext.Woman:
+            case MenuContext.Storage:
+            case MenuContext.Shop:
                 tempMenu = OtherMenu.GetSelectedItem(ref tempIndex);
                 return;
         }
@@ -207,13 +207,13 @@ public sealed partial class StatsScreen : GameScreen
         // texture to the sprite batch.
         switch (currentChosenMenu)
         {
-            case MenuContext.Main:
+            case MenuContext.Inventory:
                 Background = Content.Load<Texture2D>(@"Background/backgroundGuide");
             break;
-            case MenuContext.Ability:
+            case MenuContext.Storage:
                 Background = Content.Load<Texture2D>(@"Background/backgroundAbilities");
             break;
-            case MenuContext.Woman:
+            case MenuContext.Shop:
                 Background = Content.Load<Texture2D>(@"Background/backgroundGuide");
             break;
         }
@@ -304,7 +304,7 @@ public sealed partial class StatsScreen : GameScreen
             EyeUpdateIdealDisplayValue(ref keyboardState, ref gamepadState);
 
             // Only the focused panel gets input, so one key press never scrolls both panels.
-            if (FocusedMenu == MenuContext.Main)
+            if (FocusedMenu == MenuContext.Inventory)
                 CurrentMenu.HandleInput(input, ControllingPlayer.Value);
             else
                 OtherMenu.HandleInput(input, ControllingPlayer.Value);
@@ -326,7 +326,7 @@ public sealed partial class StatsScreen : GameScreen
     {
         // The guide screen has only the left panel, so there is nothing to switch focus to;
         // OtherMenu would be null here.
-        if (currentChosenMenu == MenuContext.Main)
+        if (currentChosenMenu == MenuContext.Inventory)
             return;
 
         // Keyboard overrides the stick: Left forces -1 and Right forces +1, and if both are held
@@ -345,7 +345,7 @@ public sealed partial class StatsScreen : GameScreen
         // acts on a real change, so holding the direction does not replay the sound every frame.
         if (gamepadHeading < -0.8f)
         {
-            if (FocusedMenu == MenuContext.Main)
+            if (FocusedMenu == MenuContext.Inventory)
             {
                 FocusedMenu = currentChosenMenu;
                 CurrentMenu.SetHighlighted(false);
@@ -356,9 +356,9 @@ public sealed partial class StatsScreen : GameScreen
                 return;
             }
         }
-        else if (gamepadHeading > 0.8f && FocusedMenu != MenuContext.Main)
+        else if (gamepadHeading > 0.8f && FocusedMenu != MenuContext.Inventory)
         {
-            FocusedMenu = MenuContext.Main;
+            FocusedMenu = MenuContext.Inventory;
             CurrentMenu.SetHighlighted(true);
             OtherMenu.SetHighlighted(false);
             RefreshItemMenu(null, null);
@@ -418,10 +418,10 @@ public sealed partial class StatsScreen : GameScreen
         // side, and the statistics text only on the guide side.
         DrawHeroNPCInfo(MenuRenderer, SecondaryStatsPosition, Hero.GetInventory());
 
-        if (GetSide() == MenuContext.Ability)
+        if (GetSide() == MenuContext.Storage)
             DrawHeroNPCInfo(MenuRenderer, PrimaryStatsPosition, CurrentLevel.GetLeftSpawner());
 
-        if (GetSide() == MenuContext.Main)
+        if (GetSide() == MenuContext.Inventory)
             DrawHeroNPCInfo(MenuRenderer);
 
         if (PokopolyScreenBonusMenu != null)
@@ -569,9 +569,9 @@ public sealed partial class StatsScreen : GameScreen
         CurrentMenu.SetHighlighted(true);
         SetScrollKeys(CurrentMenu);
 
-        // Ability uses the left spawner in detailed layout and Woman the right spawner in standard
+        // Storage uses the left spawner in detailed layout and Shop the right spawner in standard
         // layout. The guide side builds no right panel, so OtherMenu stays whatever it was before.
-        if (GetSide() == MenuContext.Ability)
+        if (GetSide() == MenuContext.Storage)
         {
             selectedIndex = CurrentLevel.GetLeftSpawner().GetTotalCount() == 0 ? -1 : 0;
             highlighted = false;
@@ -581,7 +581,7 @@ public sealed partial class StatsScreen : GameScreen
                 LayoutMode.Detailed, Hero, highlighted));
             SetScrollKeys(OtherMenu);
         }
-        else if (GetSide() == MenuContext.Woman)
+        else if (GetSide() == MenuContext.Shop)
         {
             selectedIndex = CurrentLevel.GetRightSpawner().GetTotalCount() == 0 ? -1 : 0;
             highlighted = false;

@@ -39,7 +39,7 @@ public sealed class MineralPickup : PlatformItem
     /// </summary>
     public override void OnPlayerContact(Gardener player)
     {
-        player.GetInventory().ccl(new AttackController((IPlayerStats)GetItemTemplate()));
+        player.GetInventory().TryAddCard(new AttackController((IPlayerStats)GetItemTemplate()));
         HelpPagesScreen.CheckWeaponUpgrade(player, (IPlayerStats)GetItemTemplate());
     }
 
@@ -82,7 +82,7 @@ public sealed class HazardTrigger : PlatformItem
     /// </summary>
     public override void OnPlayerContact(Gardener player)
     {
-        player.GetInventory().ccm(new AttackController((IPlayerStats)(BuildItem)GetItemTemplate()));
+        player.GetInventory().TryAddCardToReserve(new AttackController((IPlayerStats)(BuildItem)GetItemTemplate()));
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ public sealed class SellZone : PlatformItem
     /// </summary>
     public override void OnPlayerContact(Gardener player)
     {
-        player.GetInventory().ccl((ShopItem)GetItemTemplate());
+        player.GetInventory().TryAddCharm((ShopItem)GetItemTemplate());
         if (player.IsQuarterEnergyWarned())
         {
             TreasureHunt.GameplayScreen.ms_displayGardenHelp = TreasureHunt.EHelpMode.SellMinerals;
@@ -219,7 +219,7 @@ public sealed class ArtifactPickup : PlatformItem
 
     public override void OnPlayerContact(Gardener player)
     {
-        player.GetInventory().ccl(new AttackController((IPlayerStats)GetItemTemplate()));
+        player.GetInventory().TryAddCard(new AttackController((IPlayerStats)GetItemTemplate()));
         HelpPagesScreen.CheckWeaponUpgrade(player, (IPlayerStats)GetItemTemplate());
     }
 

@@ -124,7 +124,7 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return GameUtilities.EnsureRenderTarget(_cachedTexture, this);
     }
 
-    public bool RefreshCachedThumbnail()
+    public bool TryRestoreThumbnail()
     {
         // The lookup runs twice; only the second result is kept.
         if (GameUtilities.RecreateLostTarget(_cachedTexture, this) != null)
@@ -171,17 +171,17 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return _index;
     }
 
-    public Texture2D GetCategoryIcon()
+    public Texture2D GetIcon()
     {
         return GameUtilities.LoadIconTexture(_category);
     }
 
-    public Texture2D GetCategoryBackground()
+    public Texture2D GetIconBackground()
     {
         return GameUtilities.LoadVariantTexture(_category);
     }
 
-    public IntTriple GetStatIds()
+    public IntTriple GetIntTriple()
     {
         IntTriple statIds = new IntTriple(new int[] { (int)GetPowerStat(), (int)GetSpeedStat(), (int)GetRankStat() });
         return statIds;
@@ -189,7 +189,7 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
 
     public AttackKind GetAttackKind()
     {
-        return AttackKind.Melee;
+        return AttackKind.Area;
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
     /// min 10, max 30 and bonus 50 give 20. Power and speed are averaged, then scaled by the rank
     /// factor.
     /// </summary>
-    public float CalculateRating()
+    public float GetPower()
     {
         int minPower = GameTuning.GetScaledCost(_power.FirstByte, StatKind.Minimum);
         int maxPower = GameTuning.GetScaledCost(_power.FirstByte, StatKind.Maximum);
@@ -213,10 +213,10 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         float averageSpeed = minSpeed + speedBonus / 100f * (maxSpeed - minSpeed);
 
         float averagePowerAndSpeed = (averagePower + averageSpeed) / 2f;
-        return averagePowerAndSpeed / GameTuning.InverseStep * GetRatingFactor();
+        return averagePowerAndSpeed / GameTuning.InverseStep * GetPowerScale();
     }
 
-    public float GetRatingFactor()
+    public float GetPowerScale()
     {
         return SharedUtilities.GetOnyxScale(_rank);
     }
@@ -236,10 +236,10 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
 
     public float GetGold()
     {
-        return GameTuning.SeventhDelay * GetGoldFactor();
+        return GameTuning.SeventhDelay * GetGoldScale();
     }
 
-    public float GetGoldFactor()
+    public float GetGoldScale()
     {
         return SharedUtilities.GetTurquoiseScale(_rank);
     }
@@ -264,22 +264,22 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return SharedUtilities.GetPeridotScale(_rank);
     }
 
-    public int GetBaseSlot()
+    public int GetMaxLevel()
     {
         return GameTuning.FirstSlot;
     }
 
     public float GetPerformanceRate()
     {
-        return GameUtilities.CalculateRate(CalculateRating(), GetBaseSlot(), GetTimer(), GetDamage());
+        return GameUtilities.CalculateRate(GetPower(), GetMaxLevel(), GetTimer(), GetDamage());
     }
 
-    public int GetLevel()
+    public int GetValue()
     {
         return _level;
     }
 
-    public int GetExperience()
+    public int GetLevel()
     {
         return _experience;
     }
@@ -345,10 +345,10 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
     }
 
     /// <summary>
-    /// This works like CalculateRating, but each of the seven bonuses is valued on its own and cut
+    /// This works like GetPower, but each of the seven bonuses is valued on its own and cut
     /// to an int before they are summed.
     /// </summary>
-    public int CalculateScore()
+    public int GetSellValue()
     {
         int minPower = GameTuning.GetSellValue(_power.FirstByte, StatKind.Minimum);
         int maxPower = GameTuning.GetSellValue(_power.FirstByte, StatKind.Maximum);
@@ -372,10 +372,10 @@ public struct UnitStats : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
         return (int)(total * GameTuning.Bounce);
     }
 
-    public int GetBuyPrice()
+    public int GetPrice()
     {
         // The buy price derives from the score, so any change to the score changes prices.
-        return (int)(CalculateScore() * GameTuning.Radius);
+        return (int)(GetSellValue() * GameTuning.Radius);
     }
 
     public MineralType GetPowerStat()

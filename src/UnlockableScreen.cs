@@ -256,17 +256,17 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
     {
         return m_menuId;
     }
-    public Texture2D GetBank()
+    public Texture2D GetIcon()
     {
         return ServiceLocator.GetContentManager()
             .Load<Texture2D>( StringTable.Get( 2071808133 ) );
     }
-    public Texture2D GetBankboard()
+    public Texture2D GetIconBackground()
     {
         return ServiceLocator.GetContentManager()
             .Load<Texture2D>( StringTable.Get( 2071808133 ) );
     }
-    public string GetCaption()
+    public string GetDescriptionText()
     {
         return GetItemKind().ToString();
     }
@@ -275,14 +275,14 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
     /// example, min 10, max 50 and quantity 50 give 10 + 0.5 * 40 = 30. Quantity is a byte up to
     /// 255, so 200 gives 10 + 2 * 40 = 90, past the max. The cast truncates toward zero.
     /// </summary>
-    public int GetDefinitivePrice()
+    public int GetSellValue()
     {
-        int lowPrice = GameTuning.GetSellValue( m_data.FirstByte, StatKind.Min );
-        int highPrice = GameTuning.GetSellValue( m_data.FirstByte, StatKind.Max );
+        int lowPrice = GameTuning.GetSellValue( m_data.FirstByte, StatKind.Minimum );
+        int highPrice = GameTuning.GetSellValue( m_data.FirstByte, StatKind.Maximum );
         int quantity = m_data.SecondByte;
         return ( int )( lowPrice + quantity / 100f * ( highPrice - lowPrice ) );
     }
-    public int GetPriceIndex()
+    public int GetPrice()
     {
         return 0;
     }
@@ -337,7 +337,7 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
     {
         ShopItem2 item = ( ShopItem2 )o;
         Gardener gardener = ( Gardener )hero;
-        gardener.SetCoins( gardener.GetCoins() + item.GetDefinitivePrice() );
+        gardener.SetCoins( gardener.GetCoins() + item.GetSellValue() );
         ItemContainer inventory = ( ( Gardener )hero ).GetInventory();
         inventory.RemoveArmorByGlobalIndex( item.GetMode() );
     }

@@ -128,7 +128,7 @@ public struct UpgradeItem : IMenuProvider, IBinaryWritable, IDescriptible, IDesc
             ButtonImage = GameplayScreen.ms_buttonB,
             Icon = GameplayScreen.ms_buttonX,
             Cursor = GameplayScreen.ms_buttonY,
-            Title = GetTitle(),
+            Title = GetDescriptionText(),
             Description = m_descriptionKey,
         };
     }
@@ -226,17 +226,17 @@ public struct UpgradeItem : IMenuProvider, IBinaryWritable, IDescriptible, IDesc
         return null;
     }
 
-    public Texture2D GetSecondaryIcon()
+    public Texture2D GetIconBackground()
     {
         return null;
     }
 
-    public string GetTitle()
+    public string GetDescriptionText()
     {
         return string.Concat(m_titlePrefix, GameTuning.GetChainReward(Level()).ToString());
     }
 
-    public int GetAmount()
+    public int GetSellValue()
     {
         return 0;
     }
@@ -262,7 +262,7 @@ public struct UpgradeItem : IMenuProvider, IBinaryWritable, IDescriptible, IDesc
             // Coins are taken before the spawn and the level change. A purchase that fails only
             // plays sound 68 and changes nothing.
             gardener.SetCoins(gardener.GetCoins() - (int)price);
-            gardener.GetCurrentScene().GetRightSpawner().Spawn(upgrade.GetMode());
+            gardener.GetCurrentScene().GetRightSpawner().RemoveTraitByGlobalIndex(upgrade.GetMode());
             // The stage level is set to this upgrade's level, which makes CreateMenu show the
             // secondary entry for it from then on.
             gardener.SetStageLevel(upgrade.Level());

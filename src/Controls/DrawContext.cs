@@ -18,6 +18,6 @@ namespace Controls
     public class DrawContext
     {
         public virtual Vector2 DrawOffset { get; set; }
-        public virtual object SpriteBatch { get; set; }
+        public virtual SmartSpriteBatch SpriteBatch { get; set; }
     }
 }

@@ -23,6 +23,6 @@ namespace Controls
         public virtual void OnItemChanged(object sender, EventArgs args) { }
         public virtual void OnItemRemoved(object sender, EventArgs e) { }
         public virtual void RemoveChild(Control p0) { }
-        public virtual object ScrollTracker { get; set; }
+        public virtual ScrollTracker ScrollTracker { get; set; }
     }
 }

@@ -16,13 +16,12 @@ using Highscores2;
 
 public enum AttackKind
 {
-    Area,
-    DiggerRemover,
-    Melee,
-    None,
-    Pierce,
-    Player,
+    // The four basic kinds index the hero's item slots (0..3); kinds 4..37 are the build kinds,
+    // numbered like BlockType 102..135.
     Single,
-    Special,
     Spread,
+    Pierce,
+    Area,
+    DiggerRemover = 13,
+    None = 38,
 }

@@ -16,9 +16,7 @@ using Highscores2;
 
 public enum Category
 {
-    Equipped,
     None,
     Owned,
-    Primary,
-    Special,
+    Equipped,
 }

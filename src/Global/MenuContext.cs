@@ -16,20 +16,8 @@ using Highscores2;
 
 public enum MenuContext
 {
-    Ability,
-    Crystal_0_Raw,
-    Extra,
-    Ground,
     Inventory,
-    Main,
-    Other,
-    Page,
-    Pre,
-    Preview,
-    Safe,
-    Save,
-    Shop,
     Storage,
-    Woman,
-    openSave,
+    Shop,
+    Other,
 }

@@ -16,13 +16,13 @@ using Highscores2;
 
 public enum SlotType
 {
-    Armor,
-    Card,
-    Charm,
+    Trait,
     Effect,
+    Card,
+    Weapon,
+    Charm,
+    Armor,
+    ReserveCard,
     Module,
     Relic,
-    ReserveCard,
-    Trait,
-    Weapon,
 }

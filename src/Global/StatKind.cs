@@ -16,12 +16,10 @@ using Highscores2;
 
 public enum StatKind
 {
-    Average,
-    Max,
-    Maximum,
-    Min,
-    Minimum,
     Primary,
     Secondary,
+    Minimum,
+    Maximum,
+    Average,
     Speed,
 }

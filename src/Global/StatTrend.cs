@@ -16,7 +16,7 @@ using Highscores2;
 
 public enum StatTrend
 {
-    Negative,
     Neutral,
     Positive,
+    Negative,
 }

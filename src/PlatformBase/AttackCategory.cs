@@ -17,12 +17,11 @@ namespace PlatformBase
 {
     public enum AttackCategory
     {
-        Bat,
+        // The four tool slots, in the order of the direction keys up, right, down, left.
+        Sword,
         Fire,
         Ice,
+        Bat,
         None,
-        Primary,
-        Secondary,
-        Sword,
     }
 }
