@@ -464,7 +464,7 @@ public sealed partial class StatsScreen : GameScreen
         pokopolyMenuPosition += temporaryOffsetVector;
         pokopolyMenuPosition += temporaryOffsetVector * .5f;
 
-        MenuRenderer.DrawString(MovesLeftFont, "Supercoin : " + GameDataStorage.StorageInfo.SuperCoins, pokopolyMenuPosition,
+        MenuRenderer.DrawString(MovesLeftFont, "Supercoin : " + Hero.GetCoins(), pokopolyMenuPosition,
             pokopolyFontColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 0.5f);
         pokopolyMenuPosition += temporaryOffsetVector;
 

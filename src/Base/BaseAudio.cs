@@ -17,7 +17,7 @@ namespace Base
 {
     public class BaseAudio
     {
-        public static object Instance { get; set; }
+        public static AudioInst Instance { get; set; }
         public static bool MediaPlayerIsPaused() { return default(bool); }
         public static bool MediaPlayerIsPlaying() { return default(bool); }
         public static int MediaPlayerVolumeRecord { get; set; }
