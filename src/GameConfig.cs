@@ -242,7 +242,7 @@ public sealed class GameConfig : SimpleCollisionActor, IDescriptible, IDescripti
 				// The reward kind is 14 plus the member's slot in BlocksOrder. For example, member
 				// 4 maps to slot 2, giving attack kind 16.
 				int garden_activation_message_number = 14 + GameConfig.BlocksOrder[(int)memberIcon.GetMemberModel()];
-				((Gardener)i_character).GetInventory().AddItem(new AttackController(new BuildItem((AttackKind)garden_activation_message_number, GameTuning.TierSeed, GameTuning.Tier)));
+				((Gardener)i_character).GetInventory().TryAddCardToReserve(new AttackController(new BuildItem((AttackKind)garden_activation_message_number, GameTuning.TierSeed, GameTuning.Tier)));
 				return;
 			}
 		}

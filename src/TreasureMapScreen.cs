@@ -559,7 +559,7 @@ public sealed class TreasureMapScreen : GameScreen
             HelpPagesScreen.ShowPortalHelp(this.ScreenManager, this.ControllingPlayer, _hunter);
         }
         // With five or more items the sell help opens on top of the portal help.
-        if (_withHelp && _hunter.GetInventory().GetItemCount() >= 5)
+        if (_withHelp && _hunter.GetInventory().GetUsedCount() >= 5)
         {
             HelpPagesScreen.OpenHelpScreen(this.ScreenManager, this.ControllingPlayer, _hunter, TreasureHunt.EHelpMode.SellBagContent);
         }

@@ -92,7 +92,7 @@ namespace Base
         }
 
         /// <summary>
-        /// A mouse button that went down this frame: 0 left, 1 middle, 2 right.
+        /// A mouse button that went down this frame: 0 left, 1 right, 2 middle.
         /// </summary>
         public bool IsNewMouseButtonPress(int button)
         {
@@ -101,9 +101,9 @@ namespace Base
                 case 0:
                     return CurrentMouseState.LeftButton == ButtonState.Pressed && LastMouseState.LeftButton == ButtonState.Released;
                 case 1:
-                    return CurrentMouseState.MiddleButton == ButtonState.Pressed && LastMouseState.MiddleButton == ButtonState.Released;
-                case 2:
                     return CurrentMouseState.RightButton == ButtonState.Pressed && LastMouseState.RightButton == ButtonState.Released;
+                case 2:
+                    return CurrentMouseState.MiddleButton == ButtonState.Pressed && LastMouseState.MiddleButton == ButtonState.Released;
             }
             return false;
         }

@@ -204,7 +204,7 @@ namespace TreasureHunt
             if (m_hero.GetActiveItem() == null)
             {
                 GiveStartingWeapon();
-                m_hero.GetInventory().Add(default(ResetGameEntry));
+                m_hero.GetInventory().TryAddModule(default(ResetGameEntry));
             }
             // Respawn before reading WorldPosition so the integrator and scroll start at the
             // respawn point.
@@ -234,10 +234,10 @@ namespace TreasureHunt
             HeroAnimator tss = new HeroAnimator(m_hero);
             // Needs an active item; the weapon given above ensures one when the session supplied
             // none.
-            ServiceLocator.GetSpriteRenderer().BuildLayout(
+            ServiceLocator.GetSpriteRenderer().RenderLayout(
                     ref tss,
                     m_hero.GetActiveItem().GetSequence(),
-                    Gardener.SaveSession.GetCount(), 0);
+                    Gardener.SaveSession.GetAttributes(), 0);
             m_hero.TextureUpdater = (ITextureUpdater)tss;
             LoadStaticTextures(Content);
             m_backGroundMapTexture = Content.Load<Texture2D>(StringTable.Get(2071805600));
@@ -325,7 +325,7 @@ namespace TreasureHunt
         {
             bool bShowHelp = true;
             AttackController attack = new AttackController((IPlayerStats)new LevelThumbnail(bShowHelp));
-            m_hero.GetInventory().Add(attack);
+            m_hero.GetInventory().TryAddCard(attack);
             GameUtilities.BuyItem(null, (IDescriptible)attack.GetSequence(), m_hero);
             m_hero.SetActiveItemSlot(attack.GetKind());
         }
