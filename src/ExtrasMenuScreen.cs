@@ -45,8 +45,6 @@ sealed class ExtrasMenuScreen : MenuScreen
         editor_gui.FontScale = .5f;
         editor_gui.SelectedColor = Color.White;
             
-        // Both handlers only build a layouter and open no screen, so selecting either entry
-        // currently has no visible effect.
         editor_go.Selected += new EventHandler<PlayerIndexEventArgs>(this.OnGoToFrontSelected);
         editor_gui.Selected += new EventHandler<PlayerIndexEventArgs>(OnSeeGuiSelected);
 
@@ -58,11 +56,13 @@ sealed class ExtrasMenuScreen : MenuScreen
     void OnGoToFrontSelected(object sender, PlayerIndexEventArgs e)
     {
         IMenuEntriesLayouter gridMenuLayouter = new GridMenuLayouter(6, 150, 150, ScreenLayout.TertiaryButtonPosition);
+        ScreenManager.AddScreen(new AboutScreen(gridMenuLayouter), e.PlayerIndex);
     }
 
     void OnSeeGuiSelected(object sender, PlayerIndexEventArgs e)
     { 
         IMenuEntriesLayouter gridMenuLayouter = new GridMenuLayouter(6, 150, 150, ScreenLayout.TertiaryButtonPosition);
+        ScreenManager.AddScreen(new HighscoreScreen(e.PlayerIndex, Difficulty.Easy, PlatformBase.ScoreSource.LocalHighscore), e.PlayerIndex);
     }
     #endregion
 }

@@ -84,11 +84,11 @@ sealed class MainMenuScreen3 : BuyGameMenuScreen
 
         #region Create And Initialize Exit Menu Entry
 
-        // Only Play, Full Version and Singleplayer are added. The Controls and Multiplayer entries
-        // are built and wired but never added to MenuEntries.
         MenuEntries.Add(PlayMenuEntry);
         MenuEntries.Add(FullVersionMenuEntry);
         MenuEntries.Add(Singleplayer);
+        MenuEntries.Add(ControlsMenuEntry);
+        MenuEntries.Add(Multiplayer);
 
         // In trial mode nothing more happens here. Otherwise, if no Highscores2 network instance
         // exists yet, the exit-trial handling runs now.

@@ -100,11 +100,11 @@ public sealed class SaveSlotMenu : StepSelectScrollingPanelControl
 		// default entry.
 		if (savefiles.Length > GameTuning.StartingLives)
 		{
-			m_itemStack.TryAdd(new SaveSlotMenuItem(new SaveFileInfo(string.Empty, SaveSlotMenuItem.AlternateTitle, string.Empty, GetScreenManager(), m_itemStack, ItemKind.Heading)));
+			m_itemStack.TryAdd(new SaveSlotMenuItem(new SaveFileInfo(string.Empty, SaveSlotMenuItem.AlternateTitle, string.Empty, GetScreenManager(), m_itemStack, ItemKind.Empty)));
 		}
 		else
 		{
-			m_itemStack.TryAdd(new SaveSlotMenuItem(new SaveFileInfo(string.Empty, SaveSlotMenuItem.DefaultTitle, string.Empty, GetScreenManager(), m_itemStack, ItemKind.Default)));
+			m_itemStack.TryAdd(new SaveSlotMenuItem(new SaveFileInfo(string.Empty, SaveSlotMenuItem.DefaultTitle, string.Empty, GetScreenManager(), m_itemStack, ItemKind.Partial)));
 		}
 		List<SaveSlotMenuItem> temp = new List<SaveSlotMenuItem>();
 
@@ -117,7 +117,7 @@ public sealed class SaveSlotMenu : StepSelectScrollingPanelControl
 				string gametype = string.Empty;
 				string version = string.Empty;
 				SplitSaveName(savefiles[i], ref gametype, ref version);
-				temp.Add(new SaveSlotMenuItem(new SaveFileInfo(savefiles[i], gametype, version, GetScreenManager(), m_itemStack, ItemKind.SpecificSave)));
+				temp.Add(new SaveSlotMenuItem(new SaveFileInfo(savefiles[i], gametype, version, GetScreenManager(), m_itemStack, ItemKind.Occupied)));
 			}
 		}
 		// Sorted before adding so, when the list is full, the saves kept are the first ones in

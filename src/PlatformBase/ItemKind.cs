@@ -15,13 +15,14 @@ using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// The kind of a row of the save-slot list: the row that starts a new save, the row shown
+    /// instead when every slot is taken, and a saved game.
+    /// </summary>
     public enum ItemKind
     {
-        Default,
-        Empty,
-        Heading,
-        Occupied,
         Partial,
-        SpecificSave,
+        Empty,
+        Occupied,
     }
 }
