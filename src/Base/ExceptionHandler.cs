@@ -63,16 +63,17 @@ namespace Base
     }
 
     /// <summary>
-    /// Shows the exception log, in the given text scale; cancel closes it.
+    /// Shows the exception log over the screens beneath, darkened by the given opacity; cancel or
+    /// accept closes it.
     /// </summary>
     public class ExceptionInfosScreen : GameScreen
     {
-        float m_scale;
+        float m_opacity;
         string m_text;
 
-        public ExceptionInfosScreen(float scale)
+        public ExceptionInfosScreen(float opacity)
         {
-            m_scale = scale;
+            m_opacity = opacity;
             IsPopup = true;
         }
 
@@ -92,10 +93,10 @@ namespace Base
 
         public override void Draw(GameTime gameTime)
         {
-            ScreenManager.FadeBackBufferToBlack(TransitionAlpha * 2 / 3);
+            ScreenManager.FadeBackBufferToBlack((int)(TransitionAlpha * m_opacity));
             SmartSpriteBatch spriteBatch = ScreenManager.SpriteBatch;
             spriteBatch.Begin();
-            spriteBatch.ScaledDrawString(ScreenManager.Font, m_text, new Vector2(32, 32), Color.White, 0, Vector2.Zero, m_scale, SpriteEffects.None, 0);
+            spriteBatch.ScaledDrawString(ScreenManager.Font, m_text, new Vector2(32, 32), Color.White * (TransitionAlpha / 255f));
             spriteBatch.End();
         }
     }
