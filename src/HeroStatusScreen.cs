@@ -134,7 +134,7 @@ public class HeroStatusScreen : BaseBackgroundScreen
             // before drawing.
             m_buyingTexture = content.Load<Texture2D>(InitGameOverTextures());
         }
-        else if (m_hero.GameStatus == EGameStatus.finish)
+        else if (m_hero.GameStatus == EGameStatus.Finished)
         {
             PlatformanceBaseAudio.Instance.PauseMusic();
             PlatformBaseAudio.Instance.PlayMusic(1);

@@ -131,9 +131,8 @@ public sealed class SaveSlotMenu : StepSelectScrollingPanelControl
 
 	public static void SplitSaveName(string fullFileName, ref string gametype, ref string version)
 	{
-		// Drops a fixed 16-character leading part of the directory name; shorter names throw
-		// ArgumentOutOfRangeException.
-		fullFileName = fullFileName.Remove(0, 16);
+		// Drops the leading part that BuildFullName puts before every slot name.
+		fullFileName = fullFileName.Remove(0, StringTable.dsy(2071804617).Length);
 		string copy = string.Copy(fullFileName);
 		// The game type is everything but the last SuffixLength (24) characters; with a
 		// 40-character name, 16 go above and 24 stay as the version.
@@ -144,13 +143,14 @@ public sealed class SaveSlotMenu : StepSelectScrollingPanelControl
 	}
 
 	/// <summary>
-	/// Produces "-YYYY-MM-DD-hh-mm-ss" from local time, 20 characters, e.g. "-2000-01-02-03-04-05".
+	/// Produces "-d-YYYY-MM-DD-t-hh-mm-ss" from local time, SuffixLength (24) characters, e.g.
+	/// "-d-2000-01-02-t-03-04-05", the layout SaveFileInfo.extractDate reads.
 	/// </summary>
 	public static string BuildTimestamp()
 	{
 		DateTime now = DateTime.Now;
-		return "-" + now.Year.ToString("0000") + "-" + now.Month.ToString("00") + "-"
-				+ now.Day.ToString("00") + "-" + now.Hour.ToString("00") + "-"
+		return "-d-" + now.Year.ToString("0000") + "-" + now.Month.ToString("00") + "-"
+				+ now.Day.ToString("00") + "-t-" + now.Hour.ToString("00") + "-"
 				+ now.Minute.ToString("00") + "-" + now.Second.ToString("00");
 	}
 

@@ -84,13 +84,22 @@ namespace Base
             }
         }
 
+        /// <summary>
+        /// Reads the object back from its file; when there is no such file (a slot not saved yet)
+        /// the object is left as it is.
+        /// </summary>
         public void BinaryDeserialize(IBinaryWritable data, string directory, string fileName)
         {
+            string path = Path.Combine(directory, fileName);
             using (IsolatedStorageFile store = GetStore())
-            using (IsolatedStorageFileStream stream = store.OpenFile(Path.Combine(directory, fileName), FileMode.Open, FileAccess.Read))
-            using (BinaryReader reader = new BinaryReader(stream))
             {
-                data.BinaryRead(reader);
+                if (!store.FileExists(path))
+                    return;
+                using (IsolatedStorageFileStream stream = store.OpenFile(path, FileMode.Open, FileAccess.Read))
+                using (BinaryReader reader = new BinaryReader(stream))
+                {
+                    data.BinaryRead(reader);
+                }
             }
         }
 

@@ -15,13 +15,16 @@ using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// The state of a run: playing, dead (energy gone), finished (the run is over), won (the
+    /// game completed) or canceled (a run ended without a result).
+    /// </summary>
     public enum EGameStatus
     {
+        Playing,
         Dead,
         Finished,
-        Playing,
-        canceled,
-        finish,
         win,
+        canceled,
     }
 }
