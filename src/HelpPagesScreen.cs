@@ -683,12 +683,12 @@ internal sealed class HelpPagesScreen : MenuScreen
         }
 
         if (hasDisabled && hasEnabled)
-            return HelpStatus.MixMode;
+            return HelpStatus.Pending;
 
         if (!hasEnabled)
-            return HelpStatus.DisabledMode;
+            return HelpStatus.Off;
 
-        return HelpStatus.EnabledMode;
+        return HelpStatus.On;
     }
 
     /// <summary>

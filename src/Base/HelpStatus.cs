@@ -15,11 +15,11 @@ using Highscores2;
 
 namespace Base
 {
+    /// <summary>
+    /// The help preference: every tutorial shown (On), none (Off), or some (Pending).
+    /// </summary>
     public enum HelpStatus
     {
-        DisabledMode,
-        EnabledMode,
-        MixMode,
         Off,
         On,
         Pending,
