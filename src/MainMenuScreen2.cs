@@ -164,7 +164,7 @@ internal sealed partial class MainMenuScreen2 : MenuScreen
 		tips.Add(lu.dsy(2071803817));
 		tips.Add(lu.dsy(2071803895));
 		string nextLevel = lu.dsy(2071803710);
-		string entryText = string.Empty;
+		string entryText = tips[new Random().Next(tips.Count)];
 		// The save file must be stored before the gameplay screen is built, in case that screen
 		// reads it while it is built or loaded.
 		GameDataStorage.StorageInfo = saveFile;
