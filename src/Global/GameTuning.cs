@@ -183,10 +183,11 @@ public class GameTuning
         new int[][] { new int[] { 1, 1, 0, 1, 0, 1, 0, 1, 0, 1 }, new int[] { 2, 2, 1, 2, 1, 1, 1, 2, 1, 1 } },
     };
 
-    // Dungeon generation: marker grid steps and extra rounds.
+    // Dungeon generation: marker grid steps, and the rounds of room placement (each round tries
+    // every placer at random spots of the whole map, and only the few on reachable ground hold).
     public static int ShapeKinds = 2;
     public static int ShapeLevels = 2;
-    public static int SpawnChance = 1;
+    public static int SpawnChance = 10;
 
     // Appearance tier of each zone (SettingIndex 51 is tier 0).
     public static SettingIndex[] TileKinds = new SettingIndex[]
@@ -300,9 +301,11 @@ public class GameTuning
 
     /// <summary>
     /// Rows: 0..9 horizontal zone range and pickups, 10..19 vertical zone range and level
-    /// descriptors, 20..27 enemy spawns, 28..33 tile behaviours, 34 electric blocks, 35..51 floor
-    /// decorations, 52..55 the four card types, 56..89 the build kinds, 90..108 the shop
-    /// appearance tiers. Columns: the eleven zones.
+    /// descriptors, 20..27 enemy spawns, 28..33 tile behaviours (spinning and climbing
+    /// platforms), 34 electric blocks, 35..51 tile decorations (moving platforms, obstacles,
+    /// chasers), 52..55 the four card types, 56..89 the build kinds, 90..108 the shop appearance
+    /// tiers. Columns: the eleven zones. Tile rows are rolled out of 10000 per tile, so 10 is one
+    /// tile in a thousand.
     /// </summary>
     private static int[][] BuildPatternTable()
     {
@@ -314,7 +317,7 @@ public class GameTuning
             int tier = Math.Min(zone, 9);
             table[tier][zone] = 100;
             table[10 + tier][zone] = 50;
-            for (int row = 20; row <= 27; row++)
+            for (int row = 20; row <= 51; row++)
                 table[row][zone] = 10;
             table[52][zone] = 40;
             table[53][zone] = 30;
