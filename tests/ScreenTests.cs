@@ -4,6 +4,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
+// The game keeps its state in statics (the screen manager, the saved map), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// The screen stack, menus and the loading screen, run by a real game's screen manager.
 /// </summary>
