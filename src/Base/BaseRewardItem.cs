@@ -1,21 +1,18 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
-
 namespace Base
 {
+    /// <summary>
+    /// A reward the player can be granted once: its title shows in the reward screen and in the
+    /// message shown when it is granted.
+    /// </summary>
     public class BaseRewardItem
     {
+        public BaseRewardItem(string title)
+        {
+            Title = title;
+        }
+
+        public string Title { get; private set; }
+
+        public bool Granted { get; set; }
     }
 }

@@ -1,25 +1,20 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace Base
 {
+    /// <summary>
+    /// Something a dynamic menu can describe: its generic description (title, text, fonts and
+    /// pictures), the background of its thumbnail, and the details only it knows, drawn below
+    /// its text.
+    /// </summary>
     public interface IDescriptible
     {
-        void DrawSpecificDetails(ref Vector2 p0, SpriteBatch p1, SpriteFont p2);
+        /// <summary>
+        /// Draws the details from the position, which it may move down past what it drew.
+        /// </summary>
+        void DrawSpecificDetails(ref Vector2 position, SpriteBatch spriteBatch, SpriteFont font);
         IObjectDescription GetGenericDescription();
         Texture2D GetThumbnailBackground();
-
     }
 }

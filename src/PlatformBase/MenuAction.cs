@@ -1,19 +1,10 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// The action of a dynamic menu entry: the player who pressed, the menu's object, the hero.
+    /// </summary>
     public delegate void MenuAction(PlayerIndex? playerIndex, IDescriptible target, HeroBase hero);
 }
