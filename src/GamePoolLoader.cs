@@ -173,7 +173,7 @@ public sealed partial class GamePoolLoader : MemoryPool
 			});
 		}
 
-		var objectManager = hero.GetCurrentScene ().GetObjectManager ();
+		var objectManager = hero.GetCurrentScene ().GetBehaviorUpdater ();
 		// The primary collider pools take the object manager, while the secondary ones take the
 		// level source. The index ranges 44 to 50 and 51 to 55 must not overlap.
 		InitColliderPools (contentManager, objectManager, 44, ActorSettings.Primary, poolFactor);
@@ -556,11 +556,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 5f);
 		ItemTrigger template = null;
 		InitObjectPoolStructSpace (114, poolSize, () => {
-			template = new ItemTrigger (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new ItemTrigger (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 11;
 			return template;
 		}, () => {
-			var trigger = new ItemTrigger (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var trigger = new ItemTrigger (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			trigger.Layer = 11;
 			return trigger;
 		});
@@ -571,11 +571,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 5f);
 		GardenTrigger template = null;
 		InitObjectPoolStructSpace (105, poolSize, () => {
-			template = new GardenTrigger (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new GardenTrigger (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 10;
 			return template;
 		}, () => {
-			var trigger = new GardenTrigger (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var trigger = new GardenTrigger (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			trigger.Layer = 10;
 			return trigger;
 		});
@@ -586,11 +586,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 5f);
 		HazardTrigger2 template = null;
 		InitObjectPoolStructSpace (106, poolSize, () => {
-			template = new HazardTrigger2 (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new HazardTrigger2 (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 10;
 			return template;
 		}, () => {
-			var trigger = new HazardTrigger2 (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var trigger = new HazardTrigger2 (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			trigger.Layer = 10;
 			return trigger;
 		});
@@ -601,11 +601,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 5f);
 		ArtifactPickup template = null;
 		InitObjectPoolStructSpace (107, poolSize, () => {
-			template = new ArtifactPickup (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new ArtifactPickup (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 10;
 			return template;
 		}, () => {
-			var pickup = new ArtifactPickup (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var pickup = new ArtifactPickup (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			pickup.Layer = 10;
 			return pickup;
 		});
@@ -616,11 +616,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 5f);
 		MineralPickup template = null;
 		InitObjectPoolStructSpace (108, poolSize, () => {
-			template = new MineralPickup (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new MineralPickup (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 10;
 			return template;
 		}, () => {
-			var pickup = new MineralPickup (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var pickup = new MineralPickup (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			pickup.Layer = 10;
 			return pickup;
 		});
@@ -631,11 +631,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 5f);
 		HazardTrigger template = null;
 		InitObjectPoolStructSpace (109, poolSize, () => {
-			template = new HazardTrigger (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new HazardTrigger (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 10;
 			return template;
 		}, () => {
-			var trigger = new HazardTrigger (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var trigger = new HazardTrigger (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			trigger.Layer = 10;
 			return trigger;
 		});
@@ -647,11 +647,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 10f);
 		ResourceBonus template = null;
 		InitObjectPoolStructSpace (112, poolSize, () => {
-			template = new ResourceBonus (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new ResourceBonus (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 17;
 			return template;
 		}, () => {
-			var bonus = new ResourceBonus (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var bonus = new ResourceBonus (contentManager, template.PictureTex, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			bonus.Layer = 17;
 			return bonus;
 		});
@@ -662,12 +662,12 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 10f);
 		SellZone template = null;
 		InitObjectPoolStructSpace (110, poolSize, () => {
-			template = new SellZone (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new SellZone (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 16;
 			return template;
 		}, () => {
 			// Sell zones copy only the collision data from the template, not its picture texture.
-			var zone = new SellZone (contentManager, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var zone = new SellZone (contentManager, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			zone.Layer = 16;
 			return zone;
 		});
@@ -684,11 +684,11 @@ public sealed partial class GamePoolLoader : MemoryPool
 		var poolSize = (int)(factor * 10f);
 		MineralSellerTrigger template = null;
 		InitObjectPoolStructSpace (111, poolSize, () => {
-			template = new MineralSellerTrigger (contentManager, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			template = new MineralSellerTrigger (contentManager, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			template.Layer = 16;
 			return template;
 		}, () => {
-			var seller = new MineralSellerTrigger (contentManager, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetTriggerManager (), this.hero);
+			var seller = new MineralSellerTrigger (contentManager, template.CollisionTex, template.CollisionColorArray, this.hero.GetCurrentScene ().GetAiController (), this.hero);
 			seller.Layer = 16;
 			return seller;
 		});

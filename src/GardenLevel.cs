@@ -284,7 +284,7 @@ public sealed class GardenLevel : DynamicLevel, IBinaryWritable
 
     public static void ClearMarker(GameConfig config, int index)
     {
-        GetFlags()[(int)config.dwj()] = true;
+        GetFlags()[(int)config.GetMemberModel()] = true;
         GetMarkers()[index] = Point.Zero;
         FindLastStonePressed();
     }

@@ -994,7 +994,7 @@ public sealed class Gardener : Hero, IBinaryWritable, IScaleSetter
 		bool reserve = false;
 		// The starting weapon kind is offset from 14 by a configuration value. It is equipped in
 		// the primary slot, and a fixed kind-13 tool goes in the secondary slot.
-		AttackController weapon = MenuActions.CreateItem((AttackKind)(14 + GameConfig.asz[0]));
+		AttackController weapon = MenuActions.CreateItem((AttackKind)(14 + GameConfig.BlocksOrder[0]));
 		weapon.SetCategory(AttackCategory.Sword);
 		GetInventory().TryAddCardToReserveChecked(weapon, reserve);
 		weapon.SetCategory(AttackCategory.Sword);

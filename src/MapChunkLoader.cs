@@ -149,7 +149,7 @@ public sealed class MapChunkLoader : LevelContentBank
                             else if (e.GetSheetRow() >= 18 && e.GetSheetRow() <= 26)
                             {
                                 GameConfig vineG = (GameConfig)m;
-                                vineG.SetPosition(new Point(x, y));
+                                vineG.SetGardenPosition(new Point(x, y));
                             }
 
                             LayerObjectsList.Add(m);

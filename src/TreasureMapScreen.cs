@@ -189,8 +189,8 @@ public sealed class TreasureMapScreen : GameScreen
         // The cursor holds tile coordinates, not world pixels, so the portal position is converted
         // first.
         Point currentAreaCenter = DungeonLevelManager.ToTileCoordinate(new Point(
-            (int)_hunter.GetCurrentScene().GetLeftGate().GetPortal().LocalPosition.X,
-            (int)_hunter.GetCurrentScene().GetLeftGate().GetPortal().LocalPosition.Y));
+            (int)_hunter.GetCurrentScene().GetLeftGate().OwnerChest().LocalPosition.X,
+            (int)_hunter.GetCurrentScene().GetLeftGate().OwnerChest().LocalPosition.Y));
         SetCursorPosition(new Vector2((float)currentAreaCenter.X, (float)currentAreaCenter.Y));
     }
 
@@ -209,10 +209,10 @@ public sealed class TreasureMapScreen : GameScreen
             {
                 Point tile = new Point(x, y);
                 Point worldPosition = DungeonLevelManager.ToWorldPosition(tile);
-                _hunter.GetCurrentScene().GetLeftGate().GetPortal().LocalPosition = new Vector2((float)worldPosition.X, (float)worldPosition.Y);
+                _hunter.GetCurrentScene().GetLeftGate().OwnerChest().LocalPosition = new Vector2((float)worldPosition.X, (float)worldPosition.Y);
                 // The hunter is attached only after the portal has been moved, so the attachment
                 // uses the new position.
-                _hunter.AttachTo(_hunter.GetCurrentScene().GetLeftGate().GetPortal(), false, false);
+                _hunter.AttachTo(_hunter.GetCurrentScene().GetLeftGate().OwnerChest(), false, false);
                 HelpPagesScreen.ClosePortalHelp(this.ScreenManager, this.ControllingPlayer, _hunter);
                 // The screen closes as soon as the portal is placed; the return skips the failure
                 // sound below.
@@ -719,7 +719,7 @@ public sealed class TreasureMapScreen : GameScreen
             DrawEntity(spriteBatch, this._texSky, current, false);
         }
 
-        DrawEntity(spriteBatch, this._texSky, _hunter.GetCurrentScene().GetLeftGate().GetPortal().WorldPosition, false);
+        DrawEntity(spriteBatch, this._texSky, _hunter.GetCurrentScene().GetLeftGate().OwnerChest().WorldPosition, false);
         DrawEntity(spriteBatch, this._texPlayer, _hunter.WorldPosition, true);
         Vector2 vector3, vector4;
         if (_portalPosition != Point.Zero)

@@ -34,7 +34,7 @@ public sealed class TreasureTrigger : HeroContactTrigger
         if (item.CanPlayerContact(gardener))
         {
             MusicPlayer.Audio.PlaySoundEffect(66);
-            SpawnManager spawnManager = gardener.GetCurrentScene().GetSpawnManager();
+            SpawnManager spawnManager = gardener.GetCurrentScene().GetAiController();
             spawnManager.QueueForRemoval(item);
             item.OnPlayerContact(gardener);
         }

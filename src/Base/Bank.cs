@@ -1,25 +1,32 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace Base
 {
-    public class Bank
+    /// <summary>
+    /// A set of level objects that is loaded into a level and unloaded from it together, such as
+    /// one chunk of the map. The bank manager creates banks where the view goes, calls Load once
+    /// a bank is built and Unload when the bank is no longer wanted.
+    /// </summary>
+    public abstract class Bank
     {
-        public virtual void Load() { }
-        public virtual void Load(Collidable p0) { }
-        public virtual void Unload(Drawable unloadObject) { }
-        public virtual void Unload() { }
+        /// <summary>
+        /// Puts the bank's objects into the level.
+        /// </summary>
+        public abstract void Load();
+
+        /// <summary>
+        /// Adds one object to the bank while it is loaded.
+        /// </summary>
+        public abstract void Load(Collidable collidable);
+
+        /// <summary>
+        /// Takes one object out of the bank.
+        /// </summary>
+        public abstract void Unload(Drawable unloadObject);
+
+        /// <summary>
+        /// Takes the bank's objects out of the level.
+        /// </summary>
+        public abstract void Unload();
     }
 }

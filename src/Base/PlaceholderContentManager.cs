@@ -9,8 +9,8 @@ namespace Base
 {
     /// <summary>
     /// A content manager that loads what exists and stands in for what does not: a missing
-    /// texture is a blank placeholder (transparent, with a thin frame so the object shows where
-    /// it is), every font is the one font the game ships, a missing sound is silence.
+    /// texture (or one with an empty name) is a blank placeholder (transparent, with a thin frame
+    /// so the object shows where it is), every font is the one font the game ships, a missing sound is silence.
     /// </summary>
     public class PlaceholderContentManager : ContentManager
     {
@@ -38,7 +38,7 @@ namespace Base
             {
                 return base.Load<T>(assetName);
             }
-            catch (ContentLoadException)
+            catch (Exception e) when (e is ContentLoadException || assetName == string.Empty)
             {
                 object placeholder;
                 if (!placeholders.TryGetValue(assetName, out placeholder))

@@ -84,13 +84,21 @@ namespace Base
             }
         }
 
+        /// <summary>
+        /// Leaves the object as it is when the file is missing: a new save slot has no map and no
+        /// session yet.
+        /// </summary>
         public void BinaryDeserialize(IBinaryWritable data, string directory, string fileName)
         {
             using (IsolatedStorageFile store = GetStore())
-            using (IsolatedStorageFileStream stream = store.OpenFile(Path.Combine(directory, fileName), FileMode.Open, FileAccess.Read))
-            using (BinaryReader reader = new BinaryReader(stream))
             {
-                data.BinaryRead(reader);
+                if (!store.FileExists(Path.Combine(directory, fileName)))
+                    return;
+                using (IsolatedStorageFileStream stream = store.OpenFile(Path.Combine(directory, fileName), FileMode.Open, FileAccess.Read))
+                using (BinaryReader reader = new BinaryReader(stream))
+                {
+                    data.BinaryRead(reader);
+                }
             }
         }
 

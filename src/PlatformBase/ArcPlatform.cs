@@ -1,27 +1,37 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
-    public class ArcPlatform
+    /// <summary>
+    /// A vein of treasure drawn in the rock behind a tile, see-through by the given opacity. It is
+    /// scenery: nothing collides with it.
+    /// </summary>
+    public class ArcPlatform : Collider
     {
-        public ArcPlatform(ContentManager p0, object p1, object p2, object p3, ClusterSet p4, Hero p5, ArcKind p6, int p7) { }
-        public ArcPlatform(ContentManager p0, ClusterSet p1, Hero p2, ArcKind p3, int p4) { }
-        public virtual object CollisionColorArray { get; set; }
-        public virtual object CollisionTex { get; set; }
-        public virtual int Layer { get; set; }
-        public virtual object PictureTex { get; set; }
+        /// <summary>
+        /// The picture of each kind of vein.
+        /// </summary>
+        public static string GetPictureName(ArcKind kind)
+        {
+            return "Dungeon/Vein" + (int)kind;
+        }
+
+        /// <param name="clusterSet">the cluster set of the level it is made for</param>
+        /// <param name="hero">the hero of that level</param>
+        /// <param name="opacity">0 (invisible) to 255 (opaque)</param>
+        public ArcPlatform(ContentManager contentManager, Texture2D picture, Texture2D collision, Color[] collisionColors, ClusterSet clusterSet, Hero hero, ArcKind kind, int opacity)
+            : base(contentManager, picture, collision, collisionColors, null)
+        {
+            TintColor = Color.White * (opacity / 255f);
+        }
+
+        public ArcPlatform(ContentManager contentManager, ClusterSet clusterSet, Hero hero, ArcKind kind, int opacity)
+            : base(contentManager, GetPictureName(kind), GetPictureName(kind), null)
+        {
+            TintColor = Color.White * (opacity / 255f);
+        }
     }
 }

@@ -1,20 +1,8 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
-
 namespace PlatformBase
 {
+    /// <summary>
+    /// A set of level objects that come from a memory pool: it knows the pool.
+    /// </summary>
     public class ClusterSetPooledStruct
     {
         public virtual MemoryPool Pool { get; set; }

@@ -1,23 +1,33 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// A collider that other colliders run into: the level keeps the collidables of its loaded
+    /// objects in its cluster set, and each collision pass tests the moving colliders against
+    /// them. A solid collidable (IsSolid) also stops what runs into it; the others are only
+    /// touched.
+    /// </summary>
     public class Collidable : Collider
     {
-        public Collidable(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, string p4) : base(p0, p1, p2, p3, p4) { }
-        public Collidable(ContentManager p0, string p1, string p2, string p3) : base(p0, p1, p2, p3) { }
+        public Collidable(ContentManager contentManager, Texture2D picture, Texture2D collision, Color[] collisionColors, string name)
+            : base(contentManager, picture, collision, collisionColors, name)
+        {
+        }
+
+        public Collidable(ContentManager contentManager, string pictureName, string collisionName, string name)
+            : base(contentManager, pictureName, collisionName, name)
+        {
+        }
+
+        /// <summary>
+        /// Whether colliders are pushed out of this collidable.
+        /// </summary>
+        public virtual bool IsSolid
+        {
+            get { return false; }
+        }
     }
 }

@@ -1,23 +1,24 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// One contact found by a collision pass: what was touched and how far the mover was pushed
+    /// out of it (zero when the touched thing is not solid).
+    /// </summary>
     public class CollisionStruct
     {
+        /// <summary>
+        /// The gravity of the game, in pixels per frame; its Y is also the top falling speed of
+        /// the heroes.
+        /// </summary>
         public static Vector2 DefaultGravity { get; set; }
+
         public virtual Collidable Object { get; set; }
+
+        /// <summary>
+        /// How far the mover was moved out of Object.
+        /// </summary>
+        public virtual Vector2 Push { get; set; }
     }
 }

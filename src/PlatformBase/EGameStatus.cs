@@ -15,13 +15,17 @@ using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// Where the hero's game stands. A dead hero's game is canceled (game over); a finished one
+    /// ends the run (finish); win is a completed game.
+    /// </summary>
     public enum EGameStatus
     {
+        Playing,
         Dead,
         Finished,
-        Playing,
-        canceled,
-        finish,
         win,
+        canceled = Dead,
+        finish = Finished,
     }
 }

@@ -15,11 +15,14 @@ using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// Which way a collider faces. The upper-case names are the same two values.
+    /// </summary>
     public enum EHor
     {
-        LEFT,
         Left,
-        RIGHT,
         Right,
+        LEFT = Left,
+        RIGHT = Right,
     }
 }

@@ -1,22 +1,17 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// The collider the player steers; menus and contact triggers know the hero by this type.
+    /// </summary>
     public class HeroBase : Collider
     {
-        public HeroBase(ContentManager p0, string p1, string p2) : base(p0, p1, p2, null) { }
+        /// <param name="pictureName">the hero's picture</param>
+        /// <param name="collisionName">the texture whose size is the hero's collision box</param>
+        public HeroBase(ContentManager contentManager, string pictureName, string collisionName)
+            : base(contentManager, pictureName, collisionName, null)
+        {
+        }
     }
 }

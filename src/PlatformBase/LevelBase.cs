@@ -1,24 +1,27 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// A level: a collidable holding the objects shown in it (LayerObjectsList) and its hero.
+    /// </summary>
     public class LevelBase : Collidable
     {
-        public LevelBase(ContentManager p0) : base(p0, null, null, null) { }
+        List<Drawable> m_layerObjectsList = new List<Drawable>();
+
+        public LevelBase(ContentManager contentManager)
+            : base(contentManager, null, null, null)
+        {
+        }
+
         public virtual Collider CurrentHero { get; set; }
-        public virtual List<Drawable> LayerObjectsList { get; set; } = new List<Drawable>();
+
+        public virtual List<Drawable> LayerObjectsList
+        {
+            get { return m_layerObjectsList; }
+            set { m_layerObjectsList = value; }
+        }
     }
 }

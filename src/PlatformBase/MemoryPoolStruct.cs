@@ -1,23 +1,16 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
-
 namespace PlatformBase
 {
+    /// <summary>
+    /// One slot of a memory pool: the object it holds, and whether it is handed out.
+    /// </summary>
     public class MemoryPoolStruct
     {
-        public MemoryPoolStruct() { }
+        public MemoryPoolStruct()
+        {
+        }
+
         public virtual object CurrentPooled { get; set; }
+
+        public virtual bool IsLocked { get; set; }
     }
 }

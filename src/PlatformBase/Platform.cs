@@ -1,23 +1,32 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// Something to stand on and be stopped by: a solid collidable. A hero that lands on a platform
+    /// rides it when it moves.
+    /// </summary>
     public class Platform : Collidable
     {
-        public Platform(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, ClusterSet p4, Collider p5) : base(p0, p1, p2, p3, null) { }
-        public Platform(ContentManager p0, string p1, string p2, ClusterSet p3, Collider p4) : base(p0, p1, p2, null) { }
+        /// <param name="clusterSet">the cluster set of the level it is made for</param>
+        /// <param name="collider">the collider it is made to meet (the hero)</param>
+        public Platform(ContentManager contentManager, Texture2D picture, Texture2D collision, Color[] collisionColors, ClusterSet clusterSet, Collider collider)
+            : base(contentManager, picture, collision, collisionColors, null)
+        {
+        }
+
+        /// <param name="clusterSet">the cluster set of the level it is made for</param>
+        /// <param name="collider">the collider it is made to meet (the hero)</param>
+        public Platform(ContentManager contentManager, string pictureName, string collisionName, ClusterSet clusterSet, Collider collider)
+            : base(contentManager, pictureName, collisionName, null)
+        {
+        }
+
+        public override bool IsSolid
+        {
+            get { return true; }
+        }
     }
 }

@@ -206,8 +206,9 @@ namespace PlatformBase
     }
 
     /// <summary>
-    /// Goes from one limit to the other at a fixed speed; at the end it turns back, or stays when
-    /// it does not loop.
+    /// Goes from one limit to the other at a fixed speed, in pixels per second; at the end it
+    /// turns back, or stays when it does not loop. Without parameters it stays idle until Set.
+    /// Placing it (SetPosition) starts a stopped mover again.
     /// </summary>
     public class LinearPositionUpdater : IPositionUpdater
     {
@@ -228,8 +229,14 @@ namespace PlatformBase
         }
 
         public LinearPositionUpdater(LinearPositionUpdaterParams parameters, bool loop)
-            : this(parameters.Position, parameters.Speed, parameters.Limit1, parameters.Limit2, loop)
         {
+            m_loop = loop;
+            m_stopped = true;
+            if (parameters != null)
+            {
+                Set(parameters);
+                m_loop = loop;
+            }
         }
 
         public void Set(LinearPositionUpdaterParams parameters)
@@ -267,6 +274,7 @@ namespace PlatformBase
         public void SetPosition(Vector2 position)
         {
             m_position = position;
+            m_stopped = false;
         }
 
         public virtual bool Update(GameTime gt)
@@ -275,7 +283,7 @@ namespace PlatformBase
                 return false;
             Vector2 toEnd = m_to - m_position;
             float distance = toEnd.Length();
-            float step = m_speed * FrameTime.Scale(gt);
+            float step = m_speed * (float)gt.ElapsedGameTime.TotalSeconds;
             if (distance <= step || distance == 0)
             {
                 m_position = m_to;
@@ -410,9 +418,13 @@ namespace PlatformBase
         float m_angle;
         int m_direction;
 
+        /// <summary>
+        /// Without parameters it stays at its pivot until Set.
+        /// </summary>
         public CircularPositionUpdater(CircularPositionUpdaterParams parameters)
         {
-            Set(parameters);
+            if (parameters != null)
+                Set(parameters);
         }
 
         public void Set(CircularPositionUpdaterParams parameters)

@@ -1,33 +1,35 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
-    public class SimpleCollisionActor : Movable
+    /// <summary>
+    /// A thing in the level that the hero touches without being stopped: a chest, a sign, a
+    /// pickup. What the touch does is its CurrentContactTrigger, and HandleContact.
+    /// </summary>
+    public class SimpleCollisionActor : Collidable
     {
-        public SimpleCollisionActor(ContentManager p0, Texture2D p1, Texture2D p2, Color[] p3, ClusterSet p4, Collider p5) : base(p0, p1) { CollisionTex = p2; CollisionColorArray = p3; }
-        public SimpleCollisionActor(ContentManager p0, string p1, string p2, ClusterSet p3, Collider p4) : base(p0, p1) { }
-        public virtual Color[] CollisionColorArray { get; set; }
-        public virtual Texture2D CollisionTex { get; set; }
-        public virtual ContactTrigger CurrentContactTrigger { get; set; }
-        public virtual Movable GetBody() { return default(Movable); }
-        public virtual TreasureChestActor GetPortal() { return default(TreasureChestActor); }
-        public virtual bool HandleContact(Collider contactCollider, ref CollisionStruct collisionInformation) { return default(bool); }
-        public virtual Point Offset { get; set; }
-        public virtual void SetPosition(Point p0) { }
-        public static List<int> asz { get; set; }
-        public virtual int dwj() { return default(int); }
+        /// <param name="clusterSet">the cluster set of the level it is made for</param>
+        /// <param name="collider">the collider it is made to meet (the hero)</param>
+        public SimpleCollisionActor(ContentManager contentManager, Texture2D picture, Texture2D collision, Color[] collisionColors, ClusterSet clusterSet, Collider collider)
+            : base(contentManager, picture, collision, collisionColors, null)
+        {
+        }
+
+        /// <param name="clusterSet">the cluster set of the level it is made for</param>
+        /// <param name="collider">the collider it is made to meet (the hero)</param>
+        public SimpleCollisionActor(ContentManager contentManager, string pictureName, string collisionName, ClusterSet clusterSet, Collider collider)
+            : base(contentManager, pictureName, collisionName, null)
+        {
+        }
+
+        /// <summary>
+        /// The movable that carries the actor in the level: the actor itself.
+        /// </summary>
+        public virtual Movable GetBody()
+        {
+            return this;
+        }
     }
 }

@@ -1,23 +1,36 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>
+    /// A picture with a place in the world: LocalPosition, in world pixels, is the top left of its
+    /// picture.
+    /// </summary>
     public class TextureContainer : Drawable
     {
-        public TextureContainer(ContentManager p0, string p1) : base(p0, p1) { }
-        public virtual Vector2 LocalPosition { get; set; }
+        Vector2 m_localPosition;
+
+        public TextureContainer(ContentManager contentManager, string pictureName)
+            : base(contentManager, pictureName)
+        {
+        }
+
+        public virtual Vector2 LocalPosition
+        {
+            get { return m_localPosition; }
+            set { m_localPosition = value; }
+        }
+
+        protected override Rectangle DrawRectangle
+        {
+            get
+            {
+                Rectangle rectangle = base.DrawRectangle;
+                rectangle.Offset((int)System.Math.Round(LocalPosition.X), (int)System.Math.Round(LocalPosition.Y));
+                return rectangle;
+            }
+        }
     }
 }
