@@ -47,12 +47,10 @@ public class ScreenTests
     }
 
     /// <summary>
-    /// The game's own screen manager, after its first frame, emptied of the start screens.
+    /// The game's own screen manager (the game of TestGame, run on its thread), emptied.
     /// </summary>
     static ScreenManager NewScreenManager()
     {
-        MainGame game = new MainGame();
-        game.RunOneFrame();
         ScreenManager manager = GameStateManagementGame.screenManager;
         foreach (GameScreen screen in manager.GetScreens())
             manager.RemoveScreen(screen);
@@ -69,66 +67,75 @@ public class ScreenTests
     [Fact]
     public void OnlyTheTopScreenGetsInputAndScreensUnderAFullScreenAreCovered()
     {
-        ScreenManager manager = NewScreenManager();
-        List<string> log = new List<string>();
-        TestScreen bottom = new TestScreen("bottom", log, false);
-        TestScreen middle = new TestScreen("middle", log, false);
-        TestScreen popup = new TestScreen("popup", log, true);
-        manager.AddScreen(bottom, null);
-        manager.AddScreen(middle, null);
-        manager.AddScreen(popup, null);
+        TestGame.Run(game =>
+        {
+            ScreenManager manager = NewScreenManager();
+            List<string> log = new List<string>();
+            TestScreen bottom = new TestScreen("bottom", log, false);
+            TestScreen middle = new TestScreen("middle", log, false);
+            TestScreen popup = new TestScreen("popup", log, true);
+            manager.AddScreen(bottom, null);
+            manager.AddScreen(middle, null);
+            manager.AddScreen(popup, null);
 
-        manager.Update(new GameTime());
+            manager.Update(new GameTime());
 
-        Assert.Equal(new[] { "update popup", "input popup", "update middle", "update bottom" }, log);
-        Assert.False(middle.Covered);
-        Assert.True(bottom.Covered);
+            Assert.Equal(new[] { "update popup", "input popup", "update middle", "update bottom" }, log);
+            Assert.False(middle.Covered);
+            Assert.True(bottom.Covered);
+        });
     }
 
     [Fact]
     public void MenuSelectionWrapsAcceptRunsTheSelectedEntryAndCancelCloses()
     {
-        ScreenManager manager = NewScreenManager();
-        TestMenu menu = new TestMenu();
-        manager.AddScreen(menu, PlayerIndex.One);
-        List<int> chosen = new List<int>();
-        for (int i = 0; i < 3; i++)
+        TestGame.Run(game =>
         {
-            int index = i;
-            MenuEntryText entry = new MenuEntryText("entry", null, 20);
-            entry.Selected += (sender, e) => chosen.Add(index);
-            menu.Add(entry);
-        }
+            ScreenManager manager = NewScreenManager();
+            TestMenu menu = new TestMenu();
+            manager.AddScreen(menu, PlayerIndex.One);
+            List<int> chosen = new List<int>();
+            for (int i = 0; i < 3; i++)
+            {
+                int index = i;
+                MenuEntryText entry = new MenuEntryText("entry", null, 20);
+                entry.Selected += (sender, e) => chosen.Add(index);
+                menu.Add(entry);
+            }
 
-        menu.HandleInput(Press(Keys.Up));
-        Assert.Equal(2, menu.Selected);
-        menu.HandleInput(Press(Keys.Down));
-        Assert.Equal(0, menu.Selected);
-        menu.HandleInput(Press(Keys.Down));
-        menu.HandleInput(Press(Keys.Enter));
-        Assert.Equal(new[] { 1 }, chosen);
+            menu.HandleInput(Press(Keys.Up));
+            Assert.Equal(2, menu.Selected);
+            menu.HandleInput(Press(Keys.Down));
+            Assert.Equal(0, menu.Selected);
+            menu.HandleInput(Press(Keys.Down));
+            menu.HandleInput(Press(Keys.Enter));
+            Assert.Equal(new[] { 1 }, chosen);
 
-        menu.HandleInput(Press(Keys.Escape));
-        Assert.True(menu.IsExiting);
+            menu.HandleInput(Press(Keys.Escape));
+            Assert.True(menu.IsExiting);
+        });
     }
 
     [Fact]
     public void TheLoadingScreenHandsOverOnceTheOtherScreensAreGone()
     {
-        ScreenManager manager = NewScreenManager();
-        List<string> log = new List<string>();
-        TestScreen old = new TestScreen("old", log, false);
-        TestScreen next = new TestScreen("next", log, false);
-        manager.AddScreen(old, null);
-
-        LoadingScreen.Load(manager, false, null, string.Empty, "gui", next);
-        Assert.True(old.IsExiting);
-        for (int frame = 0; frame < 100 && manager.GetScreens()[0] != next; frame++)
+        TestGame.Run(game =>
         {
-            manager.Update(new GameTime(System.TimeSpan.Zero, System.TimeSpan.FromSeconds(0.1)));
-            manager.Draw(new GameTime());
-        }
+            ScreenManager manager = NewScreenManager();
+            List<string> log = new List<string>();
+            TestScreen old = new TestScreen("old", log, false);
+            TestScreen next = new TestScreen("next", log, false);
+            manager.AddScreen(old, null);
 
-        Assert.Equal(new GameScreen[] { next }, manager.GetScreens());
+            LoadingScreen.Load(manager, false, null, string.Empty, "gui", next);
+            Assert.True(old.IsExiting);
+            for (int frame = 0; frame < 100 && manager.GetScreens()[0] != next; frame++)
+            {
+                manager.Update(new GameTime(System.TimeSpan.Zero, System.TimeSpan.FromSeconds(0.1)));
+                manager.Draw(new GameTime());
+            }
+
+            Assert.Equal(new GameScreen[] { next }, manager.GetScreens());
+        });
     }
 }
