@@ -174,11 +174,14 @@ public class GameTuning
     public static int ShotCost = 30;
     public static int ReloadFrames = 81;
 
-    // Shop stock per spawner kind: pairs of rows, minimum then maximum count for each column
+    // Shop stock per spawner kind (one entry per SpawnerActor.ActorKind, five): pairs of rows, minimum then maximum count for each column
     // (charms of the previous, this and the next zone, cards of this and the next zone, two
     // relics, build cards of this and the next zone, appearances).
     public static List<int[][]> ShapeSets = new List<int[][]>
     {
+        new int[][] { new int[] { 1, 1, 0, 1, 0, 1, 0, 1, 0, 1 }, new int[] { 2, 2, 1, 2, 1, 1, 1, 2, 1, 1 } },
+        new int[][] { new int[] { 1, 1, 0, 1, 0, 1, 0, 1, 0, 1 }, new int[] { 2, 2, 1, 2, 1, 1, 1, 2, 1, 1 } },
+        new int[][] { new int[] { 1, 1, 0, 1, 0, 1, 0, 1, 0, 1 }, new int[] { 2, 2, 1, 2, 1, 1, 1, 2, 1, 1 } },
         new int[][] { new int[] { 1, 1, 0, 1, 0, 1, 0, 1, 0, 1 }, new int[] { 2, 2, 1, 2, 1, 1, 1, 2, 1, 1 } },
         new int[][] { new int[] { 1, 1, 0, 1, 0, 1, 0, 1, 0, 1 }, new int[] { 2, 2, 1, 2, 1, 1, 1, 2, 1, 1 } },
     };
