@@ -1,23 +1,11 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using PlatformBase;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace Base
 {
+    /// <summary>An object that writes itself to a binary stream and reads itself back.</summary>
     public interface IBinaryWritable
     {
-        void BinaryRead(BinaryReader p0);
-        void BinaryWrite(BinaryWriter p0);
+        void BinaryRead(BinaryReader reader);
+        void BinaryWrite(BinaryWriter writer);
     }
 }

@@ -1,22 +1,8 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
-
 namespace PlatformBase
 {
+    /// <summary>The short name of a map kind, as the game names it.</summary>
     public class EnumShortGameNameAttribute : System.Attribute
     {
-        public EnumShortGameNameAttribute(string p0) { }
+        public EnumShortGameNameAttribute(string name) { }
     }
 }

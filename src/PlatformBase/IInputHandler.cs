@@ -1,23 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Base;
-using PlatformanceBase;
-using PlatformBaseDataTypes;
-using Controls;
-using Highscores2;
 
 namespace PlatformBase
 {
+    /// <summary>A level object that handles the hero's action button when he touches it.</summary>
     public interface IInputHandler
     {
-        void HandleAPressed(Hero p0, CollisionStruct p1);
+        void HandleAPressed(Hero hero, CollisionStruct collision);
         bool OnlyResolveAButtonIfHasBeenReleased();
     }
 }
