@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// The event wiring of the stats screen: the panels follow their containers, the item menu
-/// follows the contents, and the skill menu follows the active item.
+/// follows the contents and the selection, and the skill menu follows the active item.
 /// </summary>
 public sealed partial class StatsScreen
 {
@@ -39,6 +39,7 @@ public sealed partial class StatsScreen
         container.AddClearedHandler(panel.OnItemChanged);
         container.AddItemAddedHandler(RefreshItemMenu);
         container.AddChangedHandler(RefreshItemMenu);
+        panel.ScrollTracker.SelectionChanged += RefreshItemMenu;
     }
 
     void DetachPanelHandlers(MenuItemPanel panel)
@@ -49,6 +50,7 @@ public sealed partial class StatsScreen
         container.RemoveClearedHandler(panel.OnItemChanged);
         container.RemoveItemAddedHandler(RefreshItemMenu);
         container.RemoveChangedHandler(RefreshItemMenu);
+        panel.ScrollTracker.SelectionChanged -= RefreshItemMenu;
     }
 
     #endregion

@@ -60,7 +60,8 @@ namespace Base
         }
 
         /// <summary>
-        /// A transparent square framed in a colour taken from the asset's name.
+        /// A transparent square framed in a colour taken from the asset's name. The frame lies one
+        /// pixel inside the edge, so a source rectangle reaching past the texture stays clear.
         /// </summary>
         Texture2D CreateTexture(string assetName)
         {
@@ -70,12 +71,12 @@ namespace Base
             int hash = assetName.GetHashCode();
             Color frame = new Color(128 + (hash & 127), 128 + ((hash >> 8) & 127), 128 + ((hash >> 16) & 127));
             Color[] pixels = new Color[size * size];
-            for (int i = 0; i < size; i++)
+            for (int i = 1; i < size - 1; i++)
             {
-                pixels[i] = frame;
-                pixels[(size - 1) * size + i] = frame;
-                pixels[i * size] = frame;
-                pixels[i * size + size - 1] = frame;
+                pixels[size + i] = frame;
+                pixels[(size - 2) * size + i] = frame;
+                pixels[i * size + 1] = frame;
+                pixels[i * size + size - 2] = frame;
             }
             texture.SetData(pixels);
             texture.Name = assetName;
