@@ -10,9 +10,9 @@ public sealed class MemberIconContactTrigger : PlatformBase.HeroContactTrigger
 	/// </summary>
 	static DescriptionMenuItem actionInformation = new DescriptionMenuItem(ServiceLocator.GetDynamicMenuManager(), null, null, null, null);
 	/// <summary>
-	/// Shows the intro screen.
+	/// Shows the intro screen; its second action takes the member's reward (GameConfig.Activate).
 	/// </summary>
-	static DescriptionMenuItem actionUnlock = new DescriptionMenuItem(ServiceLocator.GetDynamicMenuManager(), StringTable.GetLocalizedString(2071826892), null, ShowIntroScreen, null);
+	static DescriptionMenuItem actionUnlock = new DescriptionMenuItem(ServiceLocator.GetDynamicMenuManager(), StringTable.GetLocalizedString(2071826892), null, ShowIntroScreen, GameConfig.Activate);
 
 	public MemberIconContactTrigger(GameConfig icon, Gardener gardener, GardenModel gardenModel, MemberModel memberModel)
 		: base(new IContactABRunItem[] { actionInformation, actionUnlock }, typeof(GameConfig), icon, gardener)

@@ -1,0 +1,193 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Base;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using PlatformBase;
+using Xunit;
+
+/// <summary>
+/// The stats screen, the shop, the storage and the item menus, on the hero of a new game loaded
+/// as GameplayScreen loads it, driven by key presses as the screens get them.
+/// </summary>
+public class ItemTests
+{
+    static Gardener NewGame(MainGame game)
+    {
+        ScreenManager screens = GameStateManagementGame.screenManager;
+        foreach (GameScreen screen in screens.GetScreens())
+            screens.RemoveScreen(screen);
+        SaveFileInfo slot = new SaveFileInfo(string.Empty, "ItemTest", string.Empty, null, null, ItemKind.Occupied);
+        slot.BuildFullName();
+        GameDataStorage.StorageInfo = slot;
+        // The look and name the preview screen hands on.
+        Gardener.SaveSession = new ObjectData(new AppearanceGenerator(new int[9]), "1");
+        TreasureHunt.GameplayScreen gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
+        gameplay.LoadingScreen = LoadingScreen.Load(screens, false, PlayerIndex.One, string.Empty, null, gameplay);
+        FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
+            game.RunOneFrame();
+        game.RunOneFrame();
+        return (Gardener)heroField.GetValue(gameplay);
+    }
+
+    static InputState Press(Keys key)
+    {
+        InputState input = new InputState();
+        input.CurrentKeyboardStates[0] = new KeyboardState(key);
+        return input;
+    }
+
+    static T Top<T>() where T : GameScreen
+    {
+        return (T)GameStateManagementGame.screenManager.GetScreens().Last();
+    }
+
+    /// <summary>
+    /// The stats screen on the given side (a tutorial page may open over it).
+    /// </summary>
+    static StatsScreen OpenStats(MainGame game, Gardener hero, MenuContext side)
+    {
+        GameStateManagementGame.screenManager.AddScreen(new StatsScreen(PlayerIndex.One, hero, side), PlayerIndex.One);
+        game.RunOneFrame();
+        return GameStateManagementGame.screenManager.GetScreens().OfType<StatsScreen>().Last();
+    }
+
+    static void Select(StatsScreen stats, int index)
+    {
+        for (int i = 0; i < index; i++)
+            stats.HandleInput(Press(Keys.Down));
+    }
+
+    /// <summary>
+    /// A shop item as the shop platform stocks them, at the given price.
+    /// </summary>
+    static AttackController ShopCard()
+    {
+        return GameUtilities.GenerateObject(2, 1, 30, 81, false);
+    }
+
+    [Fact]
+    public void InTheGardenAToolFromTheInventoryIsAssignedToTheAttackSlotItsKeyNames()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = NewGame(game);
+            // The first garden member gives the starting tools; stepping onto a garden tile then
+            // turns the hero to the garden, where tools are used.
+            hero.SetupStartingItems();
+            typeof(Gardener).GetMethod("TogglePlayMode", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hero, null);
+            Assert.Equal(PlayMode.Garden, hero.GetPlayMode());
+            AttackController tool = MenuActions.CreateItem((AttackKind)16);
+            Assert.True(hero.GetInventory().TryAddCardToReserve(tool));
+
+            StatsScreen stats = OpenStats(game, hero, MenuContext.Inventory);
+            // The tool is the last before the reset entry; the item menu follows the selection.
+            Select(stats, hero.GetInventory().GetTotalCount() - 2);
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            PromptScreen prompt = Top<PromptScreen>();
+            prompt.HandleInput(Press(KeyMappings.PrimaryKeys[12]));
+
+            Assert.Same(tool, hero.GetTool((AttackCategory)1));
+            Assert.Equal((AttackCategory)1, tool.GetCategory());
+        });
+    }
+
+    [Fact]
+    public void TheShopSellsForCoinsAndRefusesWhenTheyAreShortOrTheBagIsFull()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = NewGame(game);
+            ItemContainer shop = hero.GetCurrentScene().GetRightSpawner();
+            ItemContainer inventory = hero.GetInventory();
+            Assert.True(shop.TryAddCard(ShopCard()));
+            int price = shop.GetItemAt(0).GetPrice();
+            int owned = inventory.GetTotalCount();
+
+            // Too few coins: nothing moves.
+            hero.SetCoins(price - 1);
+            StatsScreen stats = OpenStats(game, hero, MenuContext.Shop);
+            stats.HandleInput(Press(Keys.Left));
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            Assert.Equal(price - 1, hero.GetCoins());
+            Assert.Equal(1, shop.GetTotalCount());
+            Assert.Equal(owned, inventory.GetTotalCount());
+
+            // Enough coins but a full bag: nothing moves either.
+            hero.SetCoins(price + 7);
+            int capacity = inventory.GetCapacity();
+            inventory.SetCapacity(inventory.GetUsedCount());
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            Assert.Equal(price + 7, hero.GetCoins());
+            Assert.Equal(1, shop.GetTotalCount());
+
+            // Enough coins and room: the price is paid and the item changes hands.
+            inventory.SetCapacity(capacity);
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            Assert.Equal(7, hero.GetCoins());
+            Assert.Equal(0, shop.GetTotalCount());
+            Assert.Equal(owned + 1, inventory.GetTotalCount());
+        });
+    }
+
+    [Fact]
+    public void AnItemIsStoredAndTakenBackAndAfterTheTutorialSoldForItsSellValue()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = NewGame(game);
+            ItemContainer inventory = hero.GetInventory();
+            ItemContainer storage = hero.GetCurrentScene().GetLeftSpawner();
+            Assert.True(inventory.TryAddCard(ShopCard()));
+            int owned = inventory.GetTotalCount();
+            int index = inventory.GetCounts()[(int)SlotType.Card] - 1;
+
+            StatsScreen stats = OpenStats(game, hero, MenuContext.Storage);
+            Select(stats, index);
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            Assert.Equal(owned - 1, inventory.GetTotalCount());
+            Assert.Equal(1, storage.GetTotalCount());
+
+            stats.HandleInput(Press(Keys.Left));
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            Assert.Equal(owned, inventory.GetTotalCount());
+            Assert.Equal(0, storage.GetTotalCount());
+            stats.ExitScreen();
+
+            // The shop buys from the inventory once the tutorial is through.
+            while ((int)hero.GetHelpMode() < 9)
+                hero.AdvanceHelpMode();
+            int sellValue = inventory.GetItemAt(index).GetSellValue();
+            hero.SetCoins(3);
+            stats = OpenStats(game, hero, MenuContext.Shop);
+            Select(stats, index);
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            Assert.Equal(3 + sellValue, hero.GetCoins());
+            Assert.Equal(owned - 1, inventory.GetTotalCount());
+        });
+    }
+
+    [Fact]
+    public void TheResetEntryAsksAndOnlyAnAcceptedConfirmationEmptiesTheEnergy()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = NewGame(game);
+            double energy = hero.GetEnergy();
+            Assert.True(energy > 0);
+            StatsScreen stats = OpenStats(game, hero, MenuContext.Inventory);
+            // The reset entry is the last item of a new game's inventory.
+            Select(stats, hero.GetInventory().GetTotalCount() - 1);
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            MessageMenuScreen confirm = Top<MessageMenuScreen>();
+            confirm.HandleInput(Press(Keys.Escape));
+            Assert.Equal(energy, hero.GetEnergy());
+
+            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            Top<MessageMenuScreen>().HandleInput(Press(Keys.Enter));
+            Assert.Equal(0d, hero.GetEnergy());
+        });
+    }
+}
