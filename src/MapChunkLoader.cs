@@ -123,7 +123,11 @@ public sealed class MapChunkLoader : LevelContentBank
                             Movable m = (Movable)GetPool().GetLockObject(58 + e.GetSheetRow());
                             m.LocalPosition = posv;
 
-                            if (e.GetSheetRow() == 7)
+                            if (e.GetSheetRow() == 1)
+                            {
+                                ((TreasureChestActor)m).OwnerChest(((GardenLevel)gbm.CurrentLevel).GetLeftGate());
+                            }
+                            else if (e.GetSheetRow() == 7)
                             {
                                 ((HelpSignActor)m).LinkedData(((GardenLevel)gbm.CurrentLevel).GetLeftSpawner());
                             }

@@ -30,6 +30,7 @@ namespace Base
         bool otherScreenHasFocus;
         ScreenManager screenManager;
         PlayerIndex? controllingPlayer;
+        ContentManager content;
 
         /// <summary>
         /// A popup lies over the screens beneath it, which then stay visible.
@@ -109,11 +110,17 @@ namespace Base
         }
 
         /// <summary>
-        /// The game's content manager, which the screens load their art, fonts and sounds from.
+        /// The screen's own content manager, which it loads its art, fonts and sounds from and
+        /// unloads when it goes, leaving the game's content to the other screens.
         /// </summary>
         public ContentManager Content
         {
-            get { return screenManager.Game.Content; }
+            get
+            {
+                if (content == null)
+                    content = new PlaceholderContentManager(screenManager.Game.Services, screenManager.Game.Content.RootDirectory);
+                return content;
+            }
         }
 
         public virtual void LoadContent() { }
