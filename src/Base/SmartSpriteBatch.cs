@@ -6,6 +6,8 @@ namespace Base
     /// <summary>
     /// A SpriteBatch that can also draw in the game's virtual screen (VirtualWidth x
     /// VirtualHeight), scaled to the back buffer: the Scaled methods take virtual coordinates.
+    /// A texture or text not set (HeroStatusScreen's result art outside its three statuses) draws
+    /// nothing.
     /// </summary>
     public class SmartSpriteBatch : SpriteBatch
     {
@@ -38,7 +40,8 @@ namespace Base
 
         public void ScaledDraw(Texture2D texture, Rectangle destination, Color color)
         {
-            Draw(texture, ToScreen(destination), color);
+            if (texture != null)
+                Draw(texture, ToScreen(destination), color);
         }
 
         public void ScaledDraw(Texture2D texture, Vector2 position, Rectangle? source, Color color, float rotation, Vector2 origin, Vector2 scale, SpriteEffects effects, float layerDepth)
@@ -56,7 +59,8 @@ namespace Base
         public void ScaledDrawString(SpriteFont font, string text, Vector2 position, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float layerDepth)
         {
             Vector2 screenScale = Scale;
-            DrawString(font, text, position * screenScale, color, rotation, origin, scale * screenScale, effects, layerDepth);
+            if (text != null)
+                DrawString(font, text, position * screenScale, color, rotation, origin, scale * screenScale, effects, layerDepth);
         }
     }
 }

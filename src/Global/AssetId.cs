@@ -40,6 +40,6 @@ public enum AssetId
     RightStick,
     Start,
     TC16,
-    TC6,
-    TC7,
+    TC6 = 6,
+    TC7 = 7,
 }
