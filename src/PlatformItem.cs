@@ -66,6 +66,14 @@ public class PlatformItem : Collider
         return false;
     }
 
+    /// <summary>
+    /// The contact trigger asks this; an item answers with CanCollect.
+    /// </summary>
+    public override bool CanPlayerContact(Gardener player)
+    {
+        return CanCollect(player);
+    }
+
     public SpawnManager GetSpawner()
     {
         return spawner;

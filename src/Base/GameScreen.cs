@@ -30,6 +30,7 @@ namespace Base
         bool otherScreenHasFocus;
         ScreenManager screenManager;
         PlayerIndex? controllingPlayer;
+        ContentManager screenContent;
 
         /// <summary>
         /// A popup lies over the screens beneath it, which then stay visible.
@@ -109,11 +110,18 @@ namespace Base
         }
 
         /// <summary>
-        /// The game's content manager, which the screens load their art, fonts and sounds from.
+        /// The screen's own content manager, under the game's content root: a screen may unload it
+        /// when it goes (GameplayScreen, StatsScreen) without taking the game's shared content
+        /// (ServiceLocator's, the sounds) with it.
         /// </summary>
         public ContentManager Content
         {
-            get { return screenManager.Game.Content; }
+            get
+            {
+                if (screenContent == null)
+                    screenContent = new PlaceholderContentManager(screenManager.Game.Services, screenManager.Game.Content.RootDirectory);
+                return screenContent;
+            }
         }
 
         public virtual void LoadContent() { }

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Base;
+using Controls;
+using Highscores2;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using PlatformBase;
+using Xunit;
+
+/// <summary>
+/// A new game played by the game's own screens: pickups, death, the trial offer, the results and
+/// the highscores.
+/// </summary>
+public class PlayAndDeathTests
+{
+    /// <summary>
+    /// A new slot loaded as the slot list does, run until its hero stands in the level.
+    /// </summary>
+    static Gardener StartGameplay(Game game, string slotName)
+    {
+        ScreenManager screens = GameStateManagementGame.screenManager;
+        foreach (GameScreen screen in screens.GetScreens())
+            screens.RemoveScreen(screen);
+        SaveFileInfo slot = new SaveFileInfo(string.Empty, slotName, string.Empty, null, null, ItemKind.Occupied);
+        slot.BuildFullName();
+        GameDataStorage.StorageInfo = slot;
+        TreasureHunt.GameplayScreen gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
+        gameplay.LoadingScreen = LoadingScreen.Load(screens, false, PlayerIndex.One, string.Empty, null, gameplay);
+        FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
+            game.RunOneFrame();
+        Gardener hero = (Gardener)heroField.GetValue(gameplay);
+        for (int i = 0; i < 120 && hero.Parent == null; i++)
+            game.RunOneFrame();
+        TreasureHunt.GameplayScreen.ms_displayGardenHelp = TreasureHunt.EHelpMode.Count;
+        return hero;
+    }
+
+    static GameScreen RunUntil(Game game, string screenType, int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            GameScreen screen = GameStateManagementGame.screenManager.GetScreens().FirstOrDefault(s => s.GetType().Name == screenType);
+            if (screen != null)
+                return screen;
+            game.RunOneFrame();
+        }
+        throw new Exception(screenType + " did not open");
+    }
+
+    static InputState Press(Keys key)
+    {
+        InputState input = new InputState();
+        input.CurrentKeyboardStates[0] = new KeyboardState(key);
+        return input;
+    }
+
+    static IEnumerable<string> Texts(Control control)
+    {
+        TextControl text = control as TextControl;
+        if (text != null)
+            yield return text.Text;
+        FieldInfo children = typeof(Control).GetField("children", BindingFlags.NonPublic | BindingFlags.Instance);
+        foreach (Control child in (List<Control>)children.GetValue(control))
+            foreach (string s in Texts(child))
+                yield return s;
+    }
+
+    [Fact]
+    public void APickupTouchedByTheHeroGoesIntoTheInventoryAndLeavesTheLevel()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = StartGameplay(game, "PickupTest");
+            int weapons = hero.GetInventory().GetCounts()[(int)SlotType.Weapon];
+            SpawnManager spawner = hero.GetCurrentScene().GetAiController();
+            spawner.SpawnAt(new ShopItem3(ShopItem3.CreateAppearance(0)), new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y), Vector2.Zero);
+            for (int i = 0; i < 10; i++)
+                game.RunOneFrame();
+
+            Assert.Equal(weapons + 1, hero.GetInventory().GetCounts()[(int)SlotType.Weapon]);
+            Assert.Empty(spawner.GetActiveObjects());
+        });
+    }
+
+    [Fact]
+    public void AnItemRefusingTheHeroStaysInTheLevel()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = StartGameplay(game, "FullBagTest");
+            ItemContainer inventory = hero.GetInventory();
+            while (!hero.CheckBagFull())
+                inventory.TryAddWeapon(new ShopItem3(ShopItem3.CreateAppearance(0)));
+            int weapons = inventory.GetCounts()[(int)SlotType.Weapon];
+            SpawnManager spawner = hero.GetCurrentScene().GetAiController();
+            spawner.SpawnAt(new ShopItem3(ShopItem3.CreateAppearance(0)), new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y), Vector2.Zero);
+            for (int i = 0; i < 10; i++)
+                game.RunOneFrame();
+
+            Assert.Equal(weapons, inventory.GetCounts()[(int)SlotType.Weapon]);
+            Assert.Single(spawner.GetActiveObjects());
+        });
+    }
+
+    [Fact]
+    public void InTrialADeathOffersTheFullGameBuyingLeavesTheTrialAndTheScoredRunLeadsToTheMainMenu()
+    {
+        TestGame.Run(game =>
+        {
+            Marketplace.SetPurchasedForTest(false);
+            Gardener hero = StartGameplay(game, "TrialDeathTest");
+            // The saved scores are set aside, so ten earlier runs do not hide this one.
+            FieldInfo localField = typeof(Storage).GetField("localHighscores", BindingFlags.NonPublic | BindingFlags.Instance);
+            object saved = localField.GetValue(Storage.Instance);
+            localField.SetValue(Storage.Instance, new List<Highscore>());
+            try
+            {
+                hero.SetEnergy(0d);
+                RunUntil(game, "TrialExpiryScreen", 10);
+                Assert.Equal(EGameStatus.Dead, hero.GameStatus);
+                GameScreen offer = RunUntil(game, "TrialUpgradeScreen", 400);
+                game.RunOneFrame();
+                offer.HandleInput(Press(Keys.Enter));
+                RunUntil(game, "PlayMenuScreen", 400);
+
+                Assert.True(GameStateManagementGame.IsTrialMode());
+                Assert.Equal(EGameStatus.Finished, hero.GameStatus);
+                Assert.Contains(GameStateManagementGame.screenManager.GetScreens(), s => s.GetType() == typeof(HeroStatusScreen));
+                Highscore score = Assert.Single(DefaultHighscoreStorage.Create(null, false).QueryLocalHighscores(null, Difficulty.Easy.ToString(), null, null, null, 10));
+                Assert.Equal(-hero.NbHits, score.Score);
+
+                GameStateManagementGame.screenManager.AddScreen(new HighscoreScreen(PlayerIndex.One, Difficulty.Easy, ScoreSource.LocalHighscore), PlayerIndex.One);
+                HighscoreScreen highscores = (HighscoreScreen)RunUntil(game, "HighscoreScreen", 1);
+                Assert.Contains(score.Gamertag, Texts(highscores.RootControl));
+                highscores.ExitScreen();
+
+                RunUntil(game, "PlayMenuScreen", 1).HandleInput(Press(Keys.Enter));
+                RunUntil(game, "MainMenuScreen3", 400);
+            }
+            finally
+            {
+                localField.SetValue(Storage.Instance, saved);
+                Storage.Instance.StartSaving();
+            }
+        });
+    }
+
+    [Fact]
+    public void InTheFullGameADeathDropsTheInventoryAndTheHeroRespawnsAndPlaysOn()
+    {
+        TestGame.Run(game =>
+        {
+            Marketplace.SetPurchasedForTest(true);
+            try
+            {
+                Gardener hero = StartGameplay(game, "FullDeathTest");
+                hero.GetInventory().TryAddWeapon(new ShopItem3(ShopItem3.CreateAppearance(0)));
+                hero.SetEnergy(0d);
+                RunUntil(game, "TrialExpiryScreen", 10);
+                Assert.Equal(0, hero.GetInventory().GetCounts()[(int)SlotType.Weapon]);
+                Assert.False(hero.Visible);
+
+                RunUntil(game, "TrialUpgradeScreen", 400).HandleInput(Press(Keys.Escape));
+                for (int i = 0; i < 300 && !hero.Visible; i++)
+                    game.RunOneFrame();
+
+                Assert.Equal(EGameStatus.Playing, hero.GameStatus);
+                Assert.True(hero.Visible);
+                Assert.Equal(hero.GetMaxEnergy() / 10, hero.GetEnergy(), 3);
+                Assert.DoesNotContain(GameStateManagementGame.screenManager.GetScreens(), s => s is HeroStatusScreen);
+            }
+            finally
+            {
+                Marketplace.SetPurchasedForTest(false);
+            }
+        });
+    }
+}
