@@ -107,6 +107,28 @@ public class PlayAndDeathTests
     }
 
     [Fact]
+    public void TheAttackKeysPickOnlyACategoryTheHeroHas()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = StartGameplay(game, "AttackKeysTest");
+            GameScreen gameplay = GameStateManagementGame.screenManager.GetScreens().First(s => s is TreasureHunt.GameplayScreen);
+            AttackKind start = hero.GetActiveItemSlot();
+            BytePair stat = new BytePair(0, 10);
+            IPlayerStats spread = new ItemInfo(stat, stat, stat, stat, stat, (int)GameTuning.ThirdWaveSeed, (int)GameTuning.ThirdWave);
+            // F1 to F4 pick the kinds in their order: F2 the spread kind, which the hero lacks.
+            Keys key = KeyMappings.PrimaryKeys[11 + (int)AttackKind.Spread];
+
+            gameplay.HandleInput(Press(key));
+            Assert.Equal(start, hero.GetActiveItemSlot());
+            gameplay.HandleInput(new InputState());
+            hero.EquipItem(new AttackController(spread));
+            gameplay.HandleInput(Press(key));
+            Assert.Equal(AttackKind.Spread, hero.GetActiveItemSlot());
+        });
+    }
+
+    [Fact]
     public void InTrialADeathOffersTheFullGameBuyingLeavesTheTrialAndTheScoredRunLeadsToTheMainMenu()
     {
         TestGame.Run(game =>
