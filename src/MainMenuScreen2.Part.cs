@@ -1,15 +1,19 @@
 internal sealed partial class MainMenuScreen2
 {
 	/// <summary>
-	/// The context menu follows the selected slot.
+	/// The context menu follows the selected slot; a removed slot rebuilds the list, then the menu.
 	/// </summary>
 	private void bmf()
 	{
 		GetMenu().ScrollTracker.SelectionChanged += OpenContextMenu;
+		GetMenu().GetItems().AddItemsChanged(GetMenu().OnItemRemoved);
+		GetMenu().GetItems().AddItemsChanged(OpenContextMenu);
 	}
 
 	private void bmh()
 	{
 		GetMenu().ScrollTracker.SelectionChanged -= OpenContextMenu;
+		GetMenu().GetItems().RemoveItemsChanged(GetMenu().OnItemRemoved);
+		GetMenu().GetItems().RemoveItemsChanged(OpenContextMenu);
 	}
 }

@@ -263,7 +263,7 @@ public sealed class MenuItemList
 	}
 
 	/// <summary>
-	/// Shifts later slots down by one but does not change the count, so the caller must adjust it.
+	/// Shifts later slots down by one and counts one less.
 	/// </summary>
 	public void RemoveAt(int location)
 	{
@@ -271,6 +271,7 @@ public sealed class MenuItemList
 		{
 			m_allData[i] = m_allData[i + 1];
 		}
+		SetCount(GetCount() - 1);
 		StackChanged();
 	}
 

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Base;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using PlatformBase;
+using Xunit;
+
+/// <summary>
+/// Progress goes to a slot directory named after the hero and the time of the save, and an
+/// occupied slot's "play" brings the map and the session back.
+/// </summary>
+public class SaveProgressTests
+{
+    static Gardener Play(MainGame game, SaveFileInfo slot)
+    {
+        GameDataStorage.StorageInfo = slot;
+        TreasureHunt.GameplayScreen gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
+        gameplay.LoadingScreen = LoadingScreen.Load(GameStateManagementGame.screenManager, false, PlayerIndex.One, string.Empty, null, gameplay);
+        FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
+            game.RunOneFrame();
+        return (Gardener)heroField.GetValue(gameplay);
+    }
+
+    static byte[] Bytes(IBinaryWritable data)
+    {
+        MemoryStream stream = new MemoryStream();
+        data.BinaryWrite(new BinaryWriter(stream));
+        return stream.ToArray();
+    }
+
+    static string[] Slots(string prefix)
+    {
+        return GameDataStorage.GetRootDirectories().Where(d => d.Contains(prefix)).ToArray();
+    }
+
+    [Fact]
+    public void TheGuardSavesTheGameAndTheSlotsPlayBringsItBack()
+    {
+        TestGame.Run(game =>
+        {
+            string name = "Saver" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // The look and its name, as the preview screen hands them on.
+            Gardener.SaveSession = new ObjectData(1, 2, 3, 0, 0, 0, 0, 0, 0, "Ann");
+            Gardener hero = Play(game, new SaveFileInfo(string.Empty, name, string.Empty, null, null, ItemKind.Occupied));
+            GardenLevel level = hero.GetCurrentScene();
+            hero.SetCoins(321);
+            hero.GetInventory().TryAddNewTrait(3);
+            Vector2 fromGate = new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y) - level.GetLeftGate().LocalPosition;
+            level.GetLeftGate().LocalPosition += new Vector2(120, 0);
+            byte[] map = Bytes(GameDataStorage.BinaryState);
+            int traits = hero.GetInventory().GetUsedCount();
+            Vector2 gate = level.GetLeftGate().LocalPosition;
+
+            // The hero touches the guard and presses its menu key.
+            GuardActor guard = new GuardActor(game.Content, null, hero);
+            DynamicMenuManager menus = ServiceLocator.GetDynamicMenuManager();
+            menus.EnterFrame();
+            guard.CurrentContactTrigger.OnContact(hero);
+            menus.EndFrame(new GameTime());
+            InputState enter = new InputState();
+            enter.CurrentKeyboardStates[0] = new KeyboardState(KeyMappings.PrimaryKeys[5]);
+            menus.HandleInput(PlayerIndex.One, enter);
+
+            string saved = Assert.Single(Slots(name));
+            Assert.Equal(GameDataStorage.StorageInfo.name, saved);
+
+            // The slot list reads the name back, and its play loads the slot.
+            string prefix = string.Empty, key = string.Empty;
+            SaveSlotMenu.SplitSaveName(saved, ref prefix, ref key);
+            Gardener back = Play(game, new SaveFileInfo(saved, prefix, key, null, null, ItemKind.Occupied));
+            Assert.Equal(map, Bytes(GameDataStorage.BinaryState));
+            Assert.Equal(321, back.GetCoins());
+            Assert.Equal(traits, back.GetInventory().GetUsedCount());
+            Assert.Equal("Ann", Gardener.GetSaveSession().GetDescriptionText());
+            Assert.Equal(gate, back.GetCurrentScene().GetLeftGate().LocalPosition);
+            Assert.Equal(gate + fromGate, new Vector2(back.WorldPosition.X, back.WorldPosition.Y));
+            new Serializer().TestDeleteDir(saved);
+        });
+    }
+}
