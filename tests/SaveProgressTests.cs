@@ -78,7 +78,61 @@ public class SaveProgressTests
             Assert.Equal("Ann", Gardener.GetSaveSession().GetDescriptionText());
             Assert.Equal(gate, back.GetCurrentScene().GetLeftGate().LocalPosition);
             Assert.Equal(gate + fromGate, new Vector2(back.WorldPosition.X, back.WorldPosition.Y));
-            new Serializer().TestDeleteDir(saved);
+
+            // Saving again writes the slot under the new time and only then drops the old
+            // directory: one directory is left, with both files, even within the same second.
+            System.Threading.Thread.Sleep(1100);
+            GameDataStorage.SaveSessionAndGetPath(back.GetCurrentScene());
+            GameDataStorage.SaveSessionAndGetPath(back.GetCurrentScene());
+            string again = Assert.Single(Slots(name));
+            Assert.NotEqual(saved, again);
+            Assert.Equal(2, GameDataStorage.GetUserStore().GetFileNames(again + "/*").Length);
+            new Serializer().TestDeleteDir(again);
+        });
+    }
+
+    static InputState Press(Keys key)
+    {
+        InputState input = new InputState();
+        input.CurrentKeyboardStates[0] = new KeyboardState(key);
+        return input;
+    }
+
+    [Fact]
+    public void DeletingASlotAsksThenRemovesItsDirectoryAndItsRow()
+    {
+        TestGame.Run(game =>
+        {
+            SaveFileInfo slot = new SaveFileInfo(string.Empty, "Gone" + Guid.NewGuid().ToString("N").Substring(0, 8), SaveSlotMenu.BuildTimestamp(), null, null, ItemKind.Occupied);
+            slot.BuildFullName();
+            new Serializer().BinarySerialize(new ItemContainer(10), slot.name, glbStrings.glbLastPlayerSaveStr);
+
+            ScreenManager manager = GameStateManagementGame.screenManager;
+            foreach (GameScreen screen in manager.GetScreens())
+                manager.RemoveScreen(screen);
+            GameScreen slots = (GameScreen)Activator.CreateInstance(typeof(MainGame).Assembly.GetType("MainMenuScreen2"),
+                PlayerIndex.One, new GridMenuLayouter(1, 100, 100, ScreenLayout.ScreenCenter));
+            manager.AddScreen(slots, PlayerIndex.One);
+            MenuItemList rows = ((SaveSlotMenu)slots.GetType().GetMethod("GetMenu").Invoke(slots, null)).GetItems();
+            int count = rows.GetCount();
+            int index = Array.FindIndex(rows.GetRawItems(), r => r.GetSaveData().name == slot.name);
+            for (int i = 0; i < index; i++)
+                slots.HandleInput(Press(Keys.Down));
+
+            // Cancel keeps the slot; accept deletes it.
+            slots.HandleInput(Press(KeyMappings.PrimaryKeys[18]));
+            manager.GetScreens().Last().HandleInput(Press(Keys.Escape));
+            Assert.Contains(slot.name, GameDataStorage.GetRootDirectories());
+            slots.HandleInput(Press(KeyMappings.PrimaryKeys[18]));
+            manager.GetScreens().Last().HandleInput(Press(Keys.Enter));
+
+            Assert.DoesNotContain(slot.name, GameDataStorage.GetRootDirectories());
+            Assert.Equal(count - 1, rows.GetCount());
+            Assert.DoesNotContain(rows.GetRawItems().Take(rows.GetCount()), r => r.GetSaveData().name == slot.name);
+            // The context menu follows to the row now selected.
+            DynamicMenu context = (DynamicMenu)slots.GetType().GetMethod("GetContextMenu").Invoke(slots, null);
+            Assert.NotEqual(slot.name, ((SaveSlotMenuItem)context.Object).GetSaveData().name);
+            manager.RemoveScreen(slots);
         });
     }
 }
