@@ -31,7 +31,6 @@ namespace Base
         string[] musicNames;
         Song[] songs;
         SoundEffect[] sounds;
-        DelaySoundName[] soundNames;
         int[] soundDelays;
         int currentTrack = -1;
         Random random = new Random();
@@ -43,7 +42,6 @@ namespace Base
             songs = new Song[musicNames.Length];
             sounds = new SoundEffect[soundNames.Length];
             soundDelays = new int[soundNames.Length];
-            this.soundNames = soundNames;
             for (int i = 0; i < soundNames.Length; i++)
             {
                 sounds[i] = content.Load<SoundEffect>(soundNames[i].Name);
@@ -116,9 +114,6 @@ namespace Base
         {
             if (index < 0 || index >= sounds.Length || sounds[index] == null)
                 return;
-            // A screen that unloads the game's content disposes the sound; it is loaded again.
-            if (sounds[index].IsDisposed)
-                sounds[index] = content.Load<SoundEffect>(soundNames[index].Name);
             SoundEffectInstance instance = sounds[index].CreateInstance();
             if (soundDelays[index] <= 0)
             {
