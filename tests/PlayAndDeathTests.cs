@@ -107,6 +107,26 @@ public class PlayAndDeathTests
     }
 
     [Fact]
+    public void AnEnemyMovesAndHurtsTheHeroItTouches()
+    {
+        TestGame.Run(game =>
+        {
+            // This slot name seeds a map with an enemy near the start.
+            Gardener hero = StartGameplay(game, "abc");
+            EnemyMover enemy = hero.GetCurrentScene().LayerObjectsList.OfType<EnemyMover>().First();
+            Vector2 start = enemy.LocalPosition;
+            for (int i = 0; i < 30; i++)
+                game.RunOneFrame();
+            Assert.NotEqual(start, enemy.LocalPosition);
+
+            double energy = hero.GetEnergy();
+            enemy.LocalPosition = new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y);
+            game.RunOneFrame();
+            Assert.True(hero.GetEnergy() < energy);
+        });
+    }
+
+    [Fact]
     public void TheAttackKeysPickOnlyACategoryTheHeroHas()
     {
         TestGame.Run(game =>
