@@ -11,9 +11,28 @@ using Xunit;
 /// The stats screen, the shop, the storage and the item menus, on the hero of a new game loaded
 /// as GameplayScreen loads it, driven by key presses as the screens get them.
 /// </summary>
-public class ItemTests
+public class ItemTests : IDisposable
 {
-    static Gardener NewGame(MainGame game)
+    /// <summary>
+    /// The screens and the pending help a test leaves are taken off, so the next test's gameplay
+    /// is not covered.
+    /// </summary>
+    internal static void ClearScreens()
+    {
+        TestGame.Run(game =>
+        {
+            TreasureHunt.GameplayScreen.ms_displayGardenHelp = TreasureHunt.EHelpMode.Count;
+            foreach (GameScreen screen in GameStateManagementGame.screenManager.GetScreens())
+                GameStateManagementGame.screenManager.RemoveScreen(screen);
+        });
+    }
+
+    public void Dispose()
+    {
+        ClearScreens();
+    }
+
+    internal static Gardener NewGame(MainGame game)
     {
         ScreenManager screens = GameStateManagementGame.screenManager;
         foreach (GameScreen screen in screens.GetScreens())
@@ -32,14 +51,14 @@ public class ItemTests
         return (Gardener)heroField.GetValue(gameplay);
     }
 
-    static InputState Press(Keys key)
+    internal static InputState Press(Keys key)
     {
         InputState input = new InputState();
         input.CurrentKeyboardStates[0] = new KeyboardState(key);
         return input;
     }
 
-    static T Top<T>() where T : GameScreen
+    internal static T Top<T>() where T : GameScreen
     {
         return (T)GameStateManagementGame.screenManager.GetScreens().Last();
     }
