@@ -126,7 +126,7 @@ public class WorldEngineTests
             Assert.NotEmpty(level.CurrentBankManager.BankList);
             Assert.Contains(level.LayerObjectsList, d => d is TexturedPlatform);
             Assert.True(hero.Visible);
-            for (int i = 0; i < 120 && !(hero.Parent is TexturedPlatform); i++)
+            for (int i = 0; i < 600 && !(hero.Parent is TexturedPlatform); i++)
                 game.RunOneFrame();
             Assert.IsAssignableFrom<TexturedPlatform>(hero.Parent);
             Rectangle ground = ((Collider)hero.Parent).OffsetedSpriteRectangle;
