@@ -36,9 +36,9 @@ public class GardenMemberTests : System.IDisposable
             first.SetGardenPosition(new Point(3, 4));
             GardenLevel.SetFirstUnsetIndex(2);
             Touch(menus, first, hero);
-            menus.HandleInput(PlayerIndex.One, ItemTests.Press(KeyMappings.PrimaryKeys[5]));
+            menus.HandleInput(PlayerIndex.One, TestGame.Press(KeyMappings.PrimaryKeys[5]));
             Assert.Equal("IntroScreen", GameStateManagementGame.screenManager.GetScreens().Last().GetType().Name);
-            menus.HandleInput(PlayerIndex.One, ItemTests.Press(KeyMappings.PrimaryKeys[8]));
+            menus.HandleInput(PlayerIndex.One, TestGame.Press(KeyMappings.PrimaryKeys[8]));
             Assert.Equal(54, GameDataStorage.BinaryState.tiles[3][4].GetSheetRow());
             Assert.False(first.Visible);
             Assert.NotNull(hero.GetTool(AttackCategory.Sword));
@@ -49,7 +49,7 @@ public class GardenMemberTests : System.IDisposable
             GardenLevel.SetFirstUnsetIndex(4);
             int reserve = hero.GetInventory().GetCounts()[(int)SlotType.ReserveCard];
             Touch(menus, later, hero);
-            menus.HandleInput(PlayerIndex.One, ItemTests.Press(KeyMappings.PrimaryKeys[8]));
+            menus.HandleInput(PlayerIndex.One, TestGame.Press(KeyMappings.PrimaryKeys[8]));
             Assert.Equal(54, GameDataStorage.BinaryState.tiles[5][6].GetSheetRow());
             Assert.Equal(reserve + 1, hero.GetInventory().GetCounts()[(int)SlotType.ReserveCard]);
             Assert.Equal((AttackKind)(14 + GameConfig.BlocksOrder[4]), hero.GetInventory().GetReserveCards()[reserve].GetKind());

@@ -61,14 +61,14 @@ public class HelpTests : System.IDisposable
             Assert.Equal((object)EHelpMode.Tuto_1_PreShop, Call(page, "GetHelpMode"));
             page.Update(Later, false, false);
 
-            page.HandleInput(ItemTests.Press(Keys.Escape));
+            page.HandleInput(TestGame.Press(Keys.Escape));
             Assert.Single(HelpScreens());
-            page.HandleInput(ItemTests.Press(Keys.Enter));
+            page.HandleInput(TestGame.Press(Keys.Enter));
             Assert.Equal((object)1, Call(page, "GetPageIndex"));
 
             // The entry beside "next" switches this tutorial off.
-            page.HandleInput(ItemTests.Press(Keys.Right));
-            page.HandleInput(ItemTests.Press(Keys.Enter));
+            page.HandleInput(TestGame.Press(Keys.Right));
+            page.HandleInput(TestGame.Press(Keys.Enter));
             Assert.Empty(HelpScreens());
             Assert.Equal(HelpFlag.DisabledMode, hero.GetTileStates()[(int)EHelpMode.Tuto_1_PreShop]);
             Open(hero, EHelpMode.Tuto_1_PreShop);
@@ -95,14 +95,14 @@ public class HelpTests : System.IDisposable
             Gardener hero = ItemTests.NewGame(game);
             Open(hero, EHelpMode.Garden);
             GameScreen page = HelpScreens().Single();
-            page.HandleInput(ItemTests.Press(Keys.Escape));
+            page.HandleInput(TestGame.Press(Keys.Escape));
             Assert.Empty(HelpScreens());
             Assert.Equal(HelpStatus.On, Status(hero));
 
             hero.GetTileStates()[(int)EHelpMode.Garden] = HelpFlag.DisabledMode;
             Assert.Equal(HelpStatus.Pending, Status(hero));
             ToggleMenuEntry toggle = new ToggleMenuEntry(game.Content.Load<Microsoft.Xna.Framework.Graphics.SpriteFont>("gui"), 22, hero);
-            new Menu(toggle).HandleInput(ItemTests.Press(Keys.Enter));
+            new Menu(toggle).HandleInput(TestGame.Press(Keys.Enter));
             Assert.Equal(HelpStatus.Off, Status(hero));
             Assert.EndsWith(ToggleMenuEntry.OffLabel, toggle.Text);
             Open(hero, EHelpMode.Gem);

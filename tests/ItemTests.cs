@@ -37,30 +37,12 @@ public class ItemTests : IDisposable
         ScreenManager screens = GameStateManagementGame.screenManager;
         foreach (GameScreen screen in screens.GetScreens())
             screens.RemoveScreen(screen);
-        SaveFileInfo slot = new SaveFileInfo(string.Empty, "ItemTest", string.Empty, null, null, ItemKind.Occupied);
-        slot.BuildFullName();
-        GameDataStorage.StorageInfo = slot;
         // The look and name the preview screen hands on.
         Gardener.SaveSession = new ObjectData(new AppearanceGenerator(new int[9]), "1");
-        TreasureHunt.GameplayScreen gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
-        gameplay.LoadingScreen = LoadingScreen.Load(screens, false, PlayerIndex.One, string.Empty, null, gameplay);
-        FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
-        for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
-            game.RunOneFrame();
+        TreasureHunt.GameplayScreen gameplay;
+        Gardener hero = TestGame.StartGameplay(game, TestGame.NewSlot("ItemTest"), out gameplay);
         game.RunOneFrame();
-        return (Gardener)heroField.GetValue(gameplay);
-    }
-
-    internal static InputState Press(Keys key)
-    {
-        InputState input = new InputState();
-        input.CurrentKeyboardStates[0] = new KeyboardState(key);
-        return input;
-    }
-
-    internal static T Top<T>() where T : GameScreen
-    {
-        return (T)GameStateManagementGame.screenManager.GetScreens().Last();
+        return hero;
     }
 
     /// <summary>
@@ -76,7 +58,7 @@ public class ItemTests : IDisposable
     static void Select(StatsScreen stats, int index)
     {
         for (int i = 0; i < index; i++)
-            stats.HandleInput(Press(Keys.Down));
+            stats.HandleInput(TestGame.Press(Keys.Down));
     }
 
     /// <summary>
@@ -104,9 +86,9 @@ public class ItemTests : IDisposable
             StatsScreen stats = OpenStats(game, hero, MenuContext.Inventory);
             // The tool is the last before the reset entry; the item menu follows the selection.
             Select(stats, hero.GetInventory().GetTotalCount() - 2);
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
-            PromptScreen prompt = Top<PromptScreen>();
-            prompt.HandleInput(Press(KeyMappings.PrimaryKeys[12]));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
+            PromptScreen prompt = TestGame.Top<PromptScreen>();
+            prompt.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[12]));
 
             Assert.Same(tool, hero.GetTool((AttackCategory)1));
             Assert.Equal((AttackCategory)1, tool.GetCategory());
@@ -128,8 +110,8 @@ public class ItemTests : IDisposable
             // Too few coins: nothing moves.
             hero.SetCoins(price - 1);
             StatsScreen stats = OpenStats(game, hero, MenuContext.Shop);
-            stats.HandleInput(Press(Keys.Left));
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            stats.HandleInput(TestGame.Press(Keys.Left));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
             Assert.Equal(price - 1, hero.GetCoins());
             Assert.Equal(1, shop.GetTotalCount());
             Assert.Equal(owned, inventory.GetTotalCount());
@@ -138,13 +120,13 @@ public class ItemTests : IDisposable
             hero.SetCoins(price + 7);
             int capacity = inventory.GetCapacity();
             inventory.SetCapacity(inventory.GetUsedCount());
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
             Assert.Equal(price + 7, hero.GetCoins());
             Assert.Equal(1, shop.GetTotalCount());
 
             // Enough coins and room: the price is paid and the item changes hands.
             inventory.SetCapacity(capacity);
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
             Assert.Equal(7, hero.GetCoins());
             Assert.Equal(0, shop.GetTotalCount());
             Assert.Equal(owned + 1, inventory.GetTotalCount());
@@ -165,12 +147,12 @@ public class ItemTests : IDisposable
 
             StatsScreen stats = OpenStats(game, hero, MenuContext.Storage);
             Select(stats, index);
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
             Assert.Equal(owned - 1, inventory.GetTotalCount());
             Assert.Equal(1, storage.GetTotalCount());
 
-            stats.HandleInput(Press(Keys.Left));
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            stats.HandleInput(TestGame.Press(Keys.Left));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
             Assert.Equal(owned, inventory.GetTotalCount());
             Assert.Equal(0, storage.GetTotalCount());
             stats.ExitScreen();
@@ -182,7 +164,7 @@ public class ItemTests : IDisposable
             hero.SetCoins(3);
             stats = OpenStats(game, hero, MenuContext.Shop);
             Select(stats, index);
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
             Assert.Equal(3 + sellValue, hero.GetCoins());
             Assert.Equal(owned - 1, inventory.GetTotalCount());
         });
@@ -199,13 +181,13 @@ public class ItemTests : IDisposable
             StatsScreen stats = OpenStats(game, hero, MenuContext.Inventory);
             // The reset entry is the last item of a new game's inventory.
             Select(stats, hero.GetInventory().GetTotalCount() - 1);
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
-            MessageMenuScreen confirm = Top<MessageMenuScreen>();
-            confirm.HandleInput(Press(Keys.Escape));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
+            MessageMenuScreen confirm = TestGame.Top<MessageMenuScreen>();
+            confirm.HandleInput(TestGame.Press(Keys.Escape));
             Assert.Equal(energy, hero.GetEnergy());
 
-            stats.HandleInput(Press(KeyMappings.PrimaryKeys[5]));
-            Top<MessageMenuScreen>().HandleInput(Press(Keys.Enter));
+            stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
+            TestGame.Top<MessageMenuScreen>().HandleInput(TestGame.Press(Keys.Enter));
             Assert.Equal(0d, hero.GetEnergy());
         });
     }

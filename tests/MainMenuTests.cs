@@ -9,17 +9,10 @@ using Xunit;
 /// </summary>
 public class MainMenuTests
 {
-    static InputState Press(Keys key)
-    {
-        InputState input = new InputState();
-        input.CurrentKeyboardStates[0] = new KeyboardState(key);
-        return input;
-    }
-
     static GameScreen Choose(GameScreen menu, params Keys[] keys)
     {
         foreach (Keys key in keys)
-            menu.HandleInput(Press(key));
+            menu.HandleInput(TestGame.Press(key));
         return GameStateManagementGame.screenManager.GetScreens().Last();
     }
 

@@ -24,15 +24,8 @@ public class PlayAndDeathTests
         ScreenManager screens = GameStateManagementGame.screenManager;
         foreach (GameScreen screen in screens.GetScreens())
             screens.RemoveScreen(screen);
-        SaveFileInfo slot = new SaveFileInfo(string.Empty, slotName, string.Empty, null, null, ItemKind.Occupied);
-        slot.BuildFullName();
-        GameDataStorage.StorageInfo = slot;
-        TreasureHunt.GameplayScreen gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
-        gameplay.LoadingScreen = LoadingScreen.Load(screens, false, PlayerIndex.One, string.Empty, null, gameplay);
-        FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
-        for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
-            game.RunOneFrame();
-        Gardener hero = (Gardener)heroField.GetValue(gameplay);
+        TreasureHunt.GameplayScreen gameplay;
+        Gardener hero = TestGame.StartGameplay((MainGame)game, TestGame.NewSlot(slotName), out gameplay);
         for (int i = 0; i < 120 && hero.Parent == null; i++)
             game.RunOneFrame();
         TreasureHunt.GameplayScreen.ms_displayGardenHelp = TreasureHunt.EHelpMode.Count;
@@ -49,13 +42,6 @@ public class PlayAndDeathTests
             game.RunOneFrame();
         }
         throw new Exception(screenType + " did not open");
-    }
-
-    static InputState Press(Keys key)
-    {
-        InputState input = new InputState();
-        input.CurrentKeyboardStates[0] = new KeyboardState(key);
-        return input;
     }
 
     static IEnumerable<string> Texts(Control control)
@@ -139,11 +125,11 @@ public class PlayAndDeathTests
             // F1 to F4 pick the kinds in their order: F2 the spread kind, which the hero lacks.
             Keys key = KeyMappings.PrimaryKeys[11 + (int)AttackKind.Spread];
 
-            gameplay.HandleInput(Press(key));
+            gameplay.HandleInput(TestGame.Press(key));
             Assert.Equal(start, hero.GetActiveItemSlot());
             gameplay.HandleInput(new InputState());
             hero.EquipItem(new AttackController(spread));
-            gameplay.HandleInput(Press(key));
+            gameplay.HandleInput(TestGame.Press(key));
             Assert.Equal(AttackKind.Spread, hero.GetActiveItemSlot());
         });
     }
@@ -166,7 +152,7 @@ public class PlayAndDeathTests
                 Assert.Equal(EGameStatus.Dead, hero.GameStatus);
                 GameScreen offer = RunUntil(game, "TrialUpgradeScreen", 400);
                 game.RunOneFrame();
-                offer.HandleInput(Press(Keys.Enter));
+                offer.HandleInput(TestGame.Press(Keys.Enter));
                 RunUntil(game, "PlayMenuScreen", 400);
 
                 Assert.True(GameStateManagementGame.IsTrialMode());
@@ -180,7 +166,7 @@ public class PlayAndDeathTests
                 Assert.Contains(score.Gamertag, Texts(highscores.RootControl));
                 highscores.ExitScreen();
 
-                RunUntil(game, "PlayMenuScreen", 1).HandleInput(Press(Keys.Enter));
+                RunUntil(game, "PlayMenuScreen", 1).HandleInput(TestGame.Press(Keys.Enter));
                 RunUntil(game, "MainMenuScreen3", 400);
             }
             finally
@@ -206,7 +192,7 @@ public class PlayAndDeathTests
                 Assert.Equal(0, hero.GetInventory().GetCounts()[(int)SlotType.Weapon]);
                 Assert.False(hero.Visible);
 
-                RunUntil(game, "TrialUpgradeScreen", 400).HandleInput(Press(Keys.Escape));
+                RunUntil(game, "TrialUpgradeScreen", 400).HandleInput(TestGame.Press(Keys.Escape));
                 for (int i = 0; i < 300 && !hero.Visible; i++)
                     game.RunOneFrame();
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Base;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -16,13 +15,8 @@ public class SaveProgressTests
 {
     static Gardener Play(MainGame game, SaveFileInfo slot)
     {
-        GameDataStorage.StorageInfo = slot;
-        TreasureHunt.GameplayScreen gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
-        gameplay.LoadingScreen = LoadingScreen.Load(GameStateManagementGame.screenManager, false, PlayerIndex.One, string.Empty, null, gameplay);
-        FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
-        for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
-            game.RunOneFrame();
-        return (Gardener)heroField.GetValue(gameplay);
+        TreasureHunt.GameplayScreen gameplay;
+        return TestGame.StartGameplay(game, slot, out gameplay);
     }
 
     static byte[] Bytes(IBinaryWritable data)
@@ -91,13 +85,6 @@ public class SaveProgressTests
         });
     }
 
-    static InputState Press(Keys key)
-    {
-        InputState input = new InputState();
-        input.CurrentKeyboardStates[0] = new KeyboardState(key);
-        return input;
-    }
-
     [Fact]
     public void DeletingASlotAsksThenRemovesItsDirectoryAndItsRow()
     {
@@ -117,14 +104,14 @@ public class SaveProgressTests
             int count = rows.GetCount();
             int index = Array.FindIndex(rows.GetRawItems(), r => r.GetSaveData().name == slot.name);
             for (int i = 0; i < index; i++)
-                slots.HandleInput(Press(Keys.Down));
+                slots.HandleInput(TestGame.Press(Keys.Down));
 
             // Cancel keeps the slot; accept deletes it.
-            slots.HandleInput(Press(KeyMappings.PrimaryKeys[18]));
-            manager.GetScreens().Last().HandleInput(Press(Keys.Escape));
+            slots.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[18]));
+            manager.GetScreens().Last().HandleInput(TestGame.Press(Keys.Escape));
             Assert.Contains(slot.name, GameDataStorage.GetRootDirectories());
-            slots.HandleInput(Press(KeyMappings.PrimaryKeys[18]));
-            manager.GetScreens().Last().HandleInput(Press(Keys.Enter));
+            slots.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[18]));
+            manager.GetScreens().Last().HandleInput(TestGame.Press(Keys.Enter));
 
             Assert.DoesNotContain(slot.name, GameDataStorage.GetRootDirectories());
             Assert.Equal(count - 1, rows.GetCount());

@@ -57,13 +57,6 @@ public class ScreenTests
         return manager;
     }
 
-    static InputState Press(Keys key)
-    {
-        InputState input = new InputState();
-        input.CurrentKeyboardStates[0] = new KeyboardState(key);
-        return input;
-    }
-
     [Fact]
     public void OnlyTheTopScreenGetsInputAndScreensUnderAFullScreenAreCovered()
     {
@@ -103,15 +96,15 @@ public class ScreenTests
                 menu.Add(entry);
             }
 
-            menu.HandleInput(Press(Keys.Up));
+            menu.HandleInput(TestGame.Press(Keys.Up));
             Assert.Equal(2, menu.Selected);
-            menu.HandleInput(Press(Keys.Down));
+            menu.HandleInput(TestGame.Press(Keys.Down));
             Assert.Equal(0, menu.Selected);
-            menu.HandleInput(Press(Keys.Down));
-            menu.HandleInput(Press(Keys.Enter));
+            menu.HandleInput(TestGame.Press(Keys.Down));
+            menu.HandleInput(TestGame.Press(Keys.Enter));
             Assert.Equal(new[] { 1 }, chosen);
 
-            menu.HandleInput(Press(Keys.Escape));
+            menu.HandleInput(TestGame.Press(Keys.Escape));
             Assert.True(menu.IsExiting);
         });
     }

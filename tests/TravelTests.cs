@@ -14,13 +14,6 @@ public class TravelTests
 {
     static TreasureHunt.GameplayScreen s_gameplay;
 
-    static InputState Press(params Keys[] keys)
-    {
-        InputState input = new InputState();
-        input.CurrentKeyboardStates[0] = new KeyboardState(keys);
-        return input;
-    }
-
     /// <summary>
     /// A gameplay screen alone on the stack (started once, again if a test left it).
     /// </summary>
@@ -29,9 +22,7 @@ public class TravelTests
         ScreenManager screens = GameStateManagementGame.screenManager;
         if (s_gameplay == null || !screens.GetScreens().Contains(s_gameplay))
         {
-            SaveFileInfo slot = new SaveFileInfo(string.Empty, "TravelTest", string.Empty, null, null, ItemKind.Occupied);
-            slot.BuildFullName();
-            GameDataStorage.StorageInfo = slot;
+            GameDataStorage.StorageInfo = TestGame.NewSlot("TravelTest");
             s_gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
             s_gameplay.LoadingScreen = LoadingScreen.Load(screens, false, PlayerIndex.One, string.Empty, null, s_gameplay);
         }
@@ -45,11 +36,6 @@ public class TravelTests
         return (Gardener)heroField.GetValue(s_gameplay);
     }
 
-    static T Top<T>() where T : GameScreen
-    {
-        return (T)GameStateManagementGame.screenManager.GetScreens().Last();
-    }
-
     /// <summary>
     /// The hero touches the chest and presses the grab key (Enter) of the menu it offers.
     /// </summary>
@@ -59,7 +45,7 @@ public class TravelTests
         menus.EnterFrame();
         chest.CurrentContactTrigger.OnContact(hero);
         menus.EndFrame(new GameTime());
-        menus.HandleInput(PlayerIndex.One, Press(Keys.Enter));
+        menus.HandleInput(PlayerIndex.One, TestGame.Press(Keys.Enter));
     }
 
     static Vector2 AttachOffset(Gardener hero)
@@ -73,15 +59,15 @@ public class TravelTests
         TestGame.Run(game =>
         {
             Play(game);
-            s_gameplay.HandleInput(Press(Keys.Escape));
-            GameScreen pause = Top<GameScreen>();
+            s_gameplay.HandleInput(TestGame.Press(Keys.Escape));
+            GameScreen pause = TestGame.Top<GameScreen>();
             Assert.Equal("PauseMenuScreen", pause.GetType().Name);
             long paused = Time.GetTotalPlayedTime();
             Thread.Sleep(30);
             Assert.Equal(paused, Time.GetTotalPlayedTime());
             Assert.Equal(BaseAudio.Instance.CurrentTrack >= 0, BaseAudio.MediaPlayerIsPaused());
 
-            pause.HandleInput(Press(Keys.Enter));
+            pause.HandleInput(TestGame.Press(Keys.Enter));
             Thread.Sleep(30);
             Assert.True(pause.IsExiting);
             Assert.True(Time.GetTotalPlayedTime() > paused);
@@ -95,17 +81,17 @@ public class TravelTests
         TestGame.Run(game =>
         {
             Play(game);
-            s_gameplay.HandleInput(Press(Keys.Escape));
-            GameScreen pause = Top<GameScreen>();
+            s_gameplay.HandleInput(TestGame.Press(Keys.Escape));
+            GameScreen pause = TestGame.Top<GameScreen>();
             Assert.Equal("PauseMenuScreen", pause.GetType().Name);
-            pause.HandleInput(Press(Keys.Up));
-            pause.HandleInput(Press(Keys.Enter));
-            Top<MessageMenuScreen>().HandleInput(Press(Keys.Escape));
+            pause.HandleInput(TestGame.Press(Keys.Up));
+            pause.HandleInput(TestGame.Press(Keys.Enter));
+            TestGame.Top<MessageMenuScreen>().HandleInput(TestGame.Press(Keys.Escape));
             Assert.Contains(s_gameplay, GameStateManagementGame.screenManager.GetScreens());
             Assert.DoesNotContain(GameStateManagementGame.screenManager.GetScreens(), s => s is LoadingScreen);
 
-            pause.HandleInput(Press(Keys.Enter));
-            Top<MessageMenuScreen>().HandleInput(Press(Keys.Enter));
+            pause.HandleInput(TestGame.Press(Keys.Enter));
+            TestGame.Top<MessageMenuScreen>().HandleInput(TestGame.Press(Keys.Enter));
             for (int i = 0; i < 300 && !(GameStateManagementGame.screenManager.GetScreens().Last().GetType().Name == "MainMenuScreen3"); i++)
                 game.RunOneFrame();
             GameScreen[] screens = GameStateManagementGame.screenManager.GetScreens();
@@ -119,26 +105,26 @@ public class TravelTests
         TestGame.Run(game =>
         {
             Gardener hero = Play(game);
-            s_gameplay.HandleInput(Press(Keys.M));
-            TreasureMapScreen map = Top<TreasureMapScreen>();
+            s_gameplay.HandleInput(TestGame.Press(Keys.M));
+            TreasureMapScreen map = TestGame.Top<TreasureMapScreen>();
             Point heroTile = DungeonLevelManager.ToTileCoordinates(hero.WorldPosition.X, hero.WorldPosition.Y);
             Assert.Equal(new Vector2(heroTile.X, heroTile.Y), map.GetCursorPosition());
 
             // The press that opened the map does nothing there.
-            map.HandleInput(Press(Keys.M));
-            map.HandleInput(Press());
+            map.HandleInput(TestGame.Press(Keys.M));
+            map.HandleInput(TestGame.Press());
             Assert.Contains(map, GameStateManagementGame.screenManager.GetScreens());
 
-            map.HandleInput(Press(Keys.Right));
+            map.HandleInput(TestGame.Press(Keys.Right));
             Vector2 step = map.GetCursorPosition() - new Vector2(heroTile.X, heroTile.Y);
             Assert.True(step.X > 0 && step.Y == 0);
-            map.HandleInput(Press(Keys.Tab));
+            map.HandleInput(TestGame.Press(Keys.Tab));
             Vector2 before = map.GetCursorPosition();
-            map.HandleInput(Press(Keys.Down));
+            map.HandleInput(TestGame.Press(Keys.Down));
             Assert.Equal(step.X / 2, map.GetCursorPosition().Y - before.Y);
 
-            map.HandleInput(Press(Keys.M));
-            map.HandleInput(Press());
+            map.HandleInput(TestGame.Press(Keys.M));
+            map.HandleInput(TestGame.Press());
             Assert.DoesNotContain(map, GameStateManagementGame.screenManager.GetScreens());
         });
     }
@@ -155,13 +141,13 @@ public class TravelTests
             hero.LocalPosition = mapChest.LocalPosition;
 
             Grab(mapChest, hero);
-            TreasureMapScreen map = Top<TreasureMapScreen>();
-            map.HandleInput(Press(Keys.Enter));
-            map.HandleInput(Press());
+            TreasureMapScreen map = TestGame.Top<TreasureMapScreen>();
+            map.HandleInput(TestGame.Press(Keys.Enter));
+            map.HandleInput(TestGame.Press());
 
             // No marker near the map's corner: refused, the map stays.
             map.SetCursorPosition(new Vector2(2, 2));
-            map.HandleInput(Press(Keys.Enter));
+            map.HandleInput(TestGame.Press(Keys.Enter));
             Assert.Contains(map, GameStateManagementGame.screenManager.GetScreens());
             Assert.Equal(mapChest.LocalPosition, hero.LocalPosition);
 
@@ -170,8 +156,8 @@ public class TravelTests
             Point marker = level.LayerObjectsList.OfType<TreasureChestActor>().Where(c => c != mapChest && c.Visible)
                 .Select(c => DungeonLevelManager.ToTileCoordinate(c.WorldPosition)).First(t => !engine.IsAreaClear(t.X, t.Y, 2));
             map.SetCursorPosition(new Vector2(marker.X, marker.Y));
-            map.HandleInput(Press());
-            map.HandleInput(Press(Keys.Enter));
+            map.HandleInput(TestGame.Press());
+            map.HandleInput(TestGame.Press(Keys.Enter));
             Assert.DoesNotContain(map, GameStateManagementGame.screenManager.GetScreens());
             Point portalTile = DungeonLevelManager.ToTileCoordinate(new Point((int)portal.LocalPosition.X, (int)portal.LocalPosition.Y));
             Assert.Equal(1, GameDataStorage.BinaryState.tiles[portalTile.X][portalTile.Y].GetSheetRow());

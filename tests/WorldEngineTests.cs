@@ -6,6 +6,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
 using Base;
 using PlatformBase;
 using Xunit;
@@ -60,6 +61,42 @@ static class TestGame
         if (error != null)
             ExceptionDispatchInfo.Capture(error).Throw();
     }
+
+    /// <summary>
+    /// The input of one frame with the keys held down.
+    /// </summary>
+    public static InputState Press(params Keys[] keys)
+    {
+        InputState input = new InputState();
+        input.CurrentKeyboardStates[0] = new KeyboardState(keys);
+        return input;
+    }
+
+    public static T Top<T>() where T : GameScreen
+    {
+        return (T)GameStateManagementGame.screenManager.GetScreens().Last();
+    }
+
+    public static SaveFileInfo NewSlot(string name)
+    {
+        SaveFileInfo slot = new SaveFileInfo(string.Empty, name, string.Empty, null, null, ItemKind.Occupied);
+        slot.BuildFullName();
+        return slot;
+    }
+
+    /// <summary>
+    /// The slot loaded as the slot list does, run until GameplayScreen has made its hero.
+    /// </summary>
+    public static Gardener StartGameplay(MainGame game, SaveFileInfo slot, out TreasureHunt.GameplayScreen gameplay)
+    {
+        GameDataStorage.StorageInfo = slot;
+        gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
+        gameplay.LoadingScreen = LoadingScreen.Load(GameStateManagementGame.screenManager, false, PlayerIndex.One, string.Empty, null, gameplay);
+        FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
+            game.RunOneFrame();
+        return (Gardener)heroField.GetValue(gameplay);
+    }
 }
 
 public class WorldEngineTests
@@ -109,16 +146,8 @@ public class WorldEngineTests
     {
         TestGame.Run(game =>
         {
-            ScreenManager screens = GameStateManagementGame.screenManager;
-            SaveFileInfo slot = new SaveFileInfo(string.Empty, "EngineTest", string.Empty, null, null, ItemKind.Occupied);
-            slot.BuildFullName();
-            GameDataStorage.StorageInfo = slot;
-            TreasureHunt.GameplayScreen gameplay = new TreasureHunt.GameplayScreen(PlayerIndex.One);
-            gameplay.LoadingScreen = LoadingScreen.Load(screens, false, PlayerIndex.One, string.Empty, null, gameplay);
-            FieldInfo heroField = typeof(TreasureHunt.GameplayScreen).GetField("m_hero", BindingFlags.NonPublic | BindingFlags.Instance);
-            for (int i = 0; i < 300 && heroField.GetValue(gameplay) == null; i++)
-                game.RunOneFrame();
-            Gardener hero = (Gardener)heroField.GetValue(gameplay);
+            TreasureHunt.GameplayScreen gameplay;
+            Gardener hero = TestGame.StartGameplay(game, TestGame.NewSlot("EngineTest"), out gameplay);
             GardenLevel level = hero.GetCurrentScene();
             game.RunOneFrame();
 
