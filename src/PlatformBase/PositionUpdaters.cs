@@ -35,7 +35,6 @@ namespace PlatformBase
         float m_friction;
         float m_maxFallSpeed;
         float m_inputX;
-        bool m_onGround;
 
         public bool IsActive { get; set; }
 
@@ -93,14 +92,6 @@ namespace PlatformBase
         }
 
         /// <summary>
-        /// True from a downward repulse until the next move.
-        /// </summary>
-        public bool IsOnGround
-        {
-            get { return m_onGround; }
-        }
-
-        /// <summary>
         /// The input: horizontal from -1 (left) to 1 (right), vertical unused here.
         /// </summary>
         public virtual void HandleEntry(float horizontal, float vertical, float factor)
@@ -139,7 +130,6 @@ namespace PlatformBase
             m_speed.Y = Math.Min(m_speed.Y + m_gravity * dt, fallLimit);
 
             m_position += m_speed * dt;
-            m_onGround = false;
             return true;
         }
 
@@ -165,7 +155,6 @@ namespace PlatformBase
         {
             if (m_speed.Y > 0)
                 m_speed.Y = 0;
-            m_onGround = true;
         }
 
         /// <summary>
