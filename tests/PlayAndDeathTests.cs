@@ -113,6 +113,34 @@ public class PlayAndDeathTests
     }
 
     [Fact]
+    public void TheHerosShotHurtsAnEnemyAndAnEnemysShotHurtsTheHero()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = StartGameplay(game, "abc");
+            EnemyMover enemy = hero.GetCurrentScene().LayerObjectsList.OfType<EnemyMover>().First();
+            double health = enemy.GetHealth();
+            hero.TryUseItem(false, false);
+            Vector2 ahead = new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y) + 20 * hero.Direction;
+            for (int i = 0; i < 20 && enemy.GetHealth() == health; i++)
+            {
+                enemy.LocalPosition = ahead;
+                game.RunOneFrame();
+            }
+            Assert.True(enemy.GetHealth() < health);
+
+            // The level's shots are the enemies'; one reaching the hero costs him its power.
+            enemy.Visible = false;
+            double energy = hero.GetEnergy();
+            SpawnManager2 enemies = ((DungeonLevelManager)hero.GetCurrentScene().CurrentBankManager).GetLevelSource();
+            enemies.SpawnObject(TileKind.SingleShot, new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y), Vector2.Zero, 1000f).Brightness(5f);
+            game.RunOneFrame();
+            game.RunOneFrame();
+            Assert.Equal(energy - 5, hero.GetEnergy(), 3);
+        });
+    }
+
+    [Fact]
     public void TheAttackKeysPickOnlyACategoryTheHeroHas()
     {
         TestGame.Run(game =>

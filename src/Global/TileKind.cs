@@ -36,18 +36,18 @@ public enum TileKind
     Wall6 = 42,
     Wall7 = 43,
 
-    // Hazard collider pools: the hero's from 44, the level's from 51.
-    SingleShot = 44,
-    SpreadShot = 45,
-    PierceShot = 46,
-    AreaShot = 47,
+    // Hazard collider pools: the hero's from 44 (he fires the alternate shots), the level's from 51.
+    SingleShotAlt = 44,
+    SpreadShotAlt = 45,
+    PierceShotAlt = 46,
+    AreaShotAlt = 47,
     EffectBurst = 48,
     SpecialShot = 49,
     BlockShot = 50,
-    SingleShotAlt = 51,
-    SpreadShotAlt = 52,
-    PierceShotAlt = 53,
-    AreaShotAlt = 54,
+    SingleShot = 51,
+    SpreadShot = 52,
+    PierceShot = 53,
+    AreaShot = 54,
     EffectGlow = 55,
 
     // Actor pools, 58 + sheet row.
