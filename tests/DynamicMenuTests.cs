@@ -15,6 +15,8 @@ public class DynamicMenuTests
         public void DrawSpecificDetails(ref Vector2 position, SpriteBatch spriteBatch, SpriteFont font) { }
         public IObjectDescription GetGenericDescription() { return new ThemeAssets(); }
         public Texture2D GetThumbnailBackground() { return null; }
+        public Texture2D GetThumbnail() { return null; }
+        public int GetLayer() { return Layer; }
     }
 
     sealed class Run

@@ -6,9 +6,9 @@ namespace Base
     /// <summary>
     /// Something a dynamic menu can describe: its generic description (title, text, fonts and
     /// pictures), the background of its thumbnail, and the details only it knows, drawn below
-    /// its text.
+    /// its text. Its thumbnail is drawn with the description, so it is an IDescriptibleBase too.
     /// </summary>
-    public interface IDescriptible
+    public interface IDescriptible : IDescriptibleBase
     {
         /// <summary>
         /// Draws the details from the position, which it may move down past what it drew.
