@@ -101,6 +101,7 @@ static class TestGame
 
 public class WorldEngineTests
 {
+    const int S = PlaceholderContentManager.PlaceholderSize;
     static readonly GameTime Frame = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0));
 
     sealed class CountingTrigger : ContactTrigger
@@ -111,7 +112,7 @@ public class WorldEngineTests
 
     /// <summary>
     /// A level with a hero on a gravity updater, its collision pass set as GameplayScreen does.
-    /// The placeholder textures make 32x32 boxes.
+    /// The placeholder textures make boxes of PlaceholderSize, S here.
     /// </summary>
     static DynamicLevel MakeLevel(Game game, Vector2 heroPosition, out Hero hero)
     {
@@ -181,7 +182,7 @@ public class WorldEngineTests
             Platform platform = AddPlatform(level, 100, 200);
 
             Step(level, 60);
-            Assert.Equal(new Point(100, 168), hero.WorldPosition);
+            Assert.Equal(new Point(100, 200 - S), hero.WorldPosition);
             Assert.Same(platform, hero.Parent);
             Assert.Contains(hero.CollisionStructList, c => c.Object == platform);
 
@@ -189,7 +190,7 @@ public class WorldEngineTests
             platform.PositionUpdater = new LinearPositionUpdater(new Vector2(100, 200), 60f, new Vector2(100, 200), new Vector2(400, 200), false);
             Step(level, 60);
             Assert.Equal(new Point(160, 200), platform.WorldPosition);
-            Assert.Equal(new Point(160, 168), hero.WorldPosition);
+            Assert.Equal(new Point(160, 200 - S), hero.WorldPosition);
         });
     }
 
@@ -199,10 +200,10 @@ public class WorldEngineTests
         TestGame.Run(game =>
         {
             Hero hero;
-            DynamicLevel level = MakeLevel(game, new Vector2(0, 68), out hero);
-            for (int x = 0; x <= 160; x += 32)
+            DynamicLevel level = MakeLevel(game, new Vector2(0, 100 - S), out hero);
+            for (int x = 0; x <= 5 * S; x += S)
                 AddPlatform(level, x, 100);
-            AddPlatform(level, 128, 68);
+            AddPlatform(level, 4 * S, 100 - S);
             Step(level, 2);
 
             for (int i = 0; i < 60; i++)
@@ -210,7 +211,7 @@ public class WorldEngineTests
                 hero.HandleEntry(1f, 0f, 1f / 60);
                 Step(level, 1);
             }
-            Assert.Equal(new Point(96, 68), hero.WorldPosition);
+            Assert.Equal(new Point(3 * S, 100 - S), hero.WorldPosition);
             Assert.Equal(0f, ((GravityPositionUpdater)hero.PositionUpdater).SpeedX);
             Assert.NotNull(hero.Parent);
 
@@ -220,7 +221,7 @@ public class WorldEngineTests
             DynamicLevel edge = MakeLevel(game, new Vector2(-30, 0), out faller);
             AddPlatform(edge, 0, 200);
             Step(edge, 60);
-            Assert.Equal(new Point(-30, 168), faller.WorldPosition);
+            Assert.Equal(new Point(-30, 200 - S), faller.WorldPosition);
         });
     }
 
@@ -239,7 +240,7 @@ public class WorldEngineTests
             level.LayerObjectsList.Add(chest);
 
             Step(level, 30);
-            Assert.Equal(new Point(0, 68), hero.WorldPosition);
+            Assert.Equal(new Point(0, 100 - S), hero.WorldPosition);
             int touches = trigger.Count;
             Assert.InRange(touches, 1, 30);
             Assert.Contains(hero.CollisionStructList, c => c.Object == chest);

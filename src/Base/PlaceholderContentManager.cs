@@ -15,7 +15,13 @@ namespace Base
     public class PlaceholderContentManager : ContentManager
     {
         public const string DefaultFontName = "Fonts/Default";
-        public const int PlaceholderSize = 32;
+
+        /// <summary>
+        /// Four fifths of a 60-pixel tile: the boxes of a wall of placeholder tiles leave gaps
+        /// narrower than any placeholder, so nothing falls through them, and a one-tile passage
+        /// still has room for one.
+        /// </summary>
+        public const int PlaceholderSize = 48;
 
         Dictionary<string, object> placeholders = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         ContentManager fontContent;
