@@ -76,8 +76,8 @@ internal sealed class KeyBindingsScreen : MenuScreen
 
         base.LoadContent();
 
-        // Bindings are reset each time the screen opens, before the key textures are loaded from
-        // them.
+        // The live bindings are the options' own table, so opening the screen keeps them; the key
+        // textures are loaded from them. R restores the defaults.
         KeyMappings.Reset();
 
 

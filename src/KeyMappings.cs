@@ -80,7 +80,6 @@ public static class KeyMappings
 
     public static void Reset()
     {
-        RestoreDefaultKeys();
     }
 
     /// <summary>

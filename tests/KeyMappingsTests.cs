@@ -1,3 +1,6 @@
+using System;
+using Base;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -15,12 +18,34 @@ public class KeyMappingsTests
     }
 
     [Fact]
-    public void ResetRestoresTheDefaults()
+    public void ABindingSurvivesReopeningTheKeyBindingsScreenAndRRestoresTheDefaults()
     {
-        KeyMappings.PrimaryKeys[4] = Keys.Q;
-        KeyMappings.Reset();
-        Assert.Equal(Keys.Space, KeyMappings.PrimaryKeys[4]);
-        Assert.NotSame(KeyMappings.DefaultKeys, KeyMappings.PrimaryKeys);
+        TestGame.Run(game =>
+        {
+            KeyMappings.RestoreDefaultKeys();
+            ScreenManager manager = GameStateManagementGame.screenManager;
+            Func<GameScreen> open = () =>
+            {
+                GameScreen screen = (GameScreen)Activator.CreateInstance(typeof(MainGame).Assembly.GetType("KeyBindingsScreen"),
+                    new GridMenuLayouter(1, 0, 40, Vector2.Zero));
+                manager.AddScreen(screen, PlayerIndex.One);
+                return screen;
+            };
+            GameScreen bindings = open();
+            // C opens the list, Enter waits for a key on the first entry (up), W is bound to it.
+            foreach (Keys key in new[] { Keys.C, Keys.Enter, Keys.W, Keys.Escape, Keys.Escape })
+                bindings.HandleInput(TestGame.Press(key));
+            manager.RemoveScreen(bindings);
+            Assert.Equal(Keys.W, KeyMappings.PrimaryKeys[0]);
+
+            bindings = open();
+            Assert.Equal(Keys.W, KeyMappings.PrimaryKeys[0]);
+            bindings.HandleInput(TestGame.Press(Keys.R));
+            Assert.Equal(Keys.Up, KeyMappings.PrimaryKeys[0]);
+            Assert.NotSame(KeyMappings.DefaultKeys, KeyMappings.PrimaryKeys);
+            manager.RemoveScreen(bindings);
+            GameDataStorage.SaveKeyboardConfig();
+        });
     }
 
     [Fact]
