@@ -646,7 +646,7 @@ internal sealed class HelpPagesScreen : MenuScreen
     public static void ResetFlags(ref HelpFlag[] _counteredStats)
     {
         for (int noTimeHelp = 0; noTimeHelp <= 10; ++noTimeHelp)
-            _counteredStats[10] = HelpFlag.NoShowMode;
+            _counteredStats[noTimeHelp] = HelpFlag.NoShowMode;
 
         // Slots 11 through 28 (the in-play hints) are set back to enabled.
         for (int playTutoHelp = 11; playTutoHelp <= 28; ++playTutoHelp)
@@ -683,12 +683,12 @@ internal sealed class HelpPagesScreen : MenuScreen
         }
 
         if (hasDisabled && hasEnabled)
-            return HelpStatus.Pending;
+            return HelpStatus.MixMode;
 
         if (!hasEnabled)
-            return HelpStatus.Off;
+            return HelpStatus.DisabledMode;
 
-        return HelpStatus.On;
+        return HelpStatus.EnabledMode;
     }
 
     /// <summary>

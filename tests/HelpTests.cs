@@ -18,7 +18,8 @@ public class HelpTests : System.IDisposable
         ItemTests.ClearScreens();
     }
 
-    static readonly GameTime Later = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(2));
+    // A hint page holds its entries back for 1.5 s; it counts the milliseconds part of each frame.
+    static readonly GameTime Later = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(999));
 
     sealed class Menu : MenuScreen
     {
@@ -49,7 +50,7 @@ public class HelpTests : System.IDisposable
     }
 
     [Fact]
-    public void ATutorialPagesForwardIgnoresCancelAndOnceSwitchedOffStaysOffAlsoInTheSavedHero()
+    public void ATutorialPagesForwardIgnoresCancelAndATipSwitchedOffStaysOffAlsoInTheSavedHero()
     {
         TestGame.Run(game =>
         {
@@ -65,30 +66,36 @@ public class HelpTests : System.IDisposable
             Assert.Single(HelpScreens());
             page.HandleInput(TestGame.Press(Keys.Enter));
             Assert.Equal((object)1, Call(page, "GetPageIndex"));
+            // The tutorials (slots 0 to 10) are not counted and offer no switch-off.
+            Assert.Equal(HelpFlag.NoShowMode, hero.GetTileStates()[(int)EHelpMode.Tuto_1_PreShop]);
+            foreach (GameScreen screen in GameStateManagementGame.screenManager.GetScreens())
+                GameStateManagementGame.screenManager.RemoveScreen(screen);
 
-            // The entry beside "next" switches this tutorial off.
+            // A tip's page has the switch-off entry beside "next".
+            Open(hero, EHelpMode.Gem);
+            page = HelpScreens().Single();
+            page.Update(Later, false, false);
+            page.Update(Later, false, false);
             page.HandleInput(TestGame.Press(Keys.Right));
             page.HandleInput(TestGame.Press(Keys.Enter));
             Assert.Empty(HelpScreens());
-            Assert.Equal(HelpFlag.DisabledMode, hero.GetTileStates()[(int)EHelpMode.Tuto_1_PreShop]);
-            Open(hero, EHelpMode.Tuto_1_PreShop);
+            Assert.Equal(HelpFlag.DisabledMode, hero.GetTileStates()[(int)EHelpMode.Gem]);
+            Open(hero, EHelpMode.Gem);
             Assert.Empty(HelpScreens());
 
             // Saved and read back, as the slot keeps the hero.
-            foreach (GameScreen screen in GameStateManagementGame.screenManager.GetScreens().OfType<StatsScreen>())
-                GameStateManagementGame.screenManager.RemoveScreen(screen);
             MemoryStream saved = new MemoryStream();
             hero.BinaryWrite(new BinaryWriter(saved));
-            hero.GetTileStates()[(int)EHelpMode.Tuto_1_PreShop] = HelpFlag.EnabledMode;
+            hero.GetTileStates()[(int)EHelpMode.Gem] = HelpFlag.EnabledMode;
             saved.Position = 0;
             hero.BinaryRead(new BinaryReader(saved));
-            Open(hero, EHelpMode.Tuto_1_PreShop);
+            Open(hero, EHelpMode.Gem);
             Assert.Empty(HelpScreens());
         });
     }
 
     [Fact]
-    public void AHintPageClosesOnCancelAndThePauseToggleTurnsAllHintsOffWhenSomeAreOff()
+    public void AHintPageClosesOnCancelAndThePauseToggleSwitchesTheHintsOffAndOnAgain()
     {
         TestGame.Run(game =>
         {
@@ -97,16 +104,25 @@ public class HelpTests : System.IDisposable
             GameScreen page = HelpScreens().Single();
             page.HandleInput(TestGame.Press(Keys.Escape));
             Assert.Empty(HelpScreens());
-            Assert.Equal(HelpStatus.On, Status(hero));
+            Assert.Equal(HelpStatus.EnabledMode, Status(hero));
 
+            // Some hints off: the toggle switches all of them off.
             hero.GetTileStates()[(int)EHelpMode.Garden] = HelpFlag.DisabledMode;
-            Assert.Equal(HelpStatus.Pending, Status(hero));
+            Assert.Equal(HelpStatus.MixMode, Status(hero));
             ToggleMenuEntry toggle = new ToggleMenuEntry(game.Content.Load<Microsoft.Xna.Framework.Graphics.SpriteFont>("gui"), 22, hero);
-            new Menu(toggle).HandleInput(TestGame.Press(Keys.Enter));
-            Assert.Equal(HelpStatus.Off, Status(hero));
-            Assert.EndsWith(ToggleMenuEntry.OffLabel, toggle.Text);
+            Menu pause = new Menu(toggle);
+            pause.HandleInput(TestGame.Press(Keys.Enter));
+            Assert.Equal(HelpStatus.DisabledMode, Status(hero));
+            Assert.EndsWith(ToggleMenuEntry.OnLabel, toggle.Text);
             Open(hero, EHelpMode.Gem);
             Assert.Empty(HelpScreens());
+
+            // Selected again, it switches them all on.
+            pause.HandleInput(TestGame.Press(Keys.Enter));
+            Assert.Equal(HelpStatus.EnabledMode, Status(hero));
+            Assert.EndsWith(ToggleMenuEntry.OffLabel, toggle.Text);
+            Open(hero, EHelpMode.Gem);
+            Assert.Single(HelpScreens());
         });
     }
 

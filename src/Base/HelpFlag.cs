@@ -1,8 +1,9 @@
 namespace Base
 {
     /// <summary>
-    /// A help page's flag. A new hero's flags start enabled (the default value): ResetFlags sets
-    /// only the hint slots, and the tutorial pages open while their flag is not disabled.
+    /// A help page's flag. A new hero's ResetFlags marks the tutorials (slots 0 to 10) NoShowMode:
+    /// they open, offer no switch-off and are left out of the help status; the hints (11 to 28)
+    /// start enabled. A page opens while its flag is not disabled.
     /// </summary>
     public enum HelpFlag
     {
