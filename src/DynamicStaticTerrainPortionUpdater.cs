@@ -71,7 +71,7 @@ internal sealed class FloorPatchGenerator : RoomPlacer
             for (int y = 0; y < Height; y++)
             {
                 // EmptyTile, SolidTileA, UpgradeTile and LadderTileA cells keep their board type,
-                // and every other kind is cleared to BlockType.None.
+                // and every other kind is cleared to BlockType.None and made the home zone 0.
                 if (TheWalls[y * Width + x] != EmptyTile && TheWalls[y * Width + x] != SolidTileA && TheWalls[y * Width + x] != UpgradeTile && TheWalls[y * Width + x] != LadderTileA)
                 {
                     // The row below is read only for UndefinedTile cells, which never occur in the
@@ -82,6 +82,7 @@ internal sealed class FloorPatchGenerator : RoomPlacer
                         int Xcoord = x + TL_WorldPosition.X;
                         int Ycoord = y + TL_WorldPosition.Y;
                         GameDataStorage.BinaryState.tiles[Xcoord][Ycoord].SetSlot(BlockType.None);
+                        GameDataStorage.BinaryState.tiles[Xcoord][Ycoord].SetMinValue(0);
                     }
                 }
             }

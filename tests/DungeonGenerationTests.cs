@@ -121,6 +121,41 @@ public class DungeonGenerationTests
     }
 
     [Fact]
+    public void TheStartRoomIsTheHomeZoneThatTheRingLeavesOpen()
+    {
+        LoadLevel(NewSlot(), "amy");
+        TileMap map = GameDataStorage.BinaryState;
+        Point room = DungeonLevelManager.GetCenterTile() + new Point(DungeonLevelManager.GetScaledBorder(), 0);
+
+        // The shop (sheet row 3) and the help sign (row 7) stand free, and so do the garden's
+        // spawn point and the new game's start beside the guard.
+        Point shop = room, sign = room + new Point(-5, 0), spawn = room + new Point(-1, 0), start = room + new Point(8, 5);
+        Assert.Equal(3, map.tiles[shop.X][shop.Y].GetSheetRow());
+        Assert.Equal(7, map.tiles[sign.X][sign.Y].GetSheetRow());
+        foreach (Point free in new[] { shop, sign, spawn, start })
+        {
+            Assert.Equal(BlockType.None, map.tiles[free.X][free.Y].GetSlot());
+            Assert.Equal(0, map.tiles[free.X][free.Y].GetMinValue());
+        }
+        // Zone 0 is the room's open cells, 21 by 25 round its centre, and only those.
+        int home = 0;
+        for (int x = 0; x < map.width; x++)
+        {
+            for (int y = 0; y < map.height; y++)
+            {
+                if (map.tiles[x][y].GetMinValue() == 0)
+                {
+                    home++;
+                    Assert.InRange(x - room.X, -10, 10);
+                    Assert.InRange(y - room.Y, -12, 12);
+                    Assert.Equal(BlockType.None, map.tiles[x][y].GetSlot());
+                }
+            }
+        }
+        Assert.True(home > 200);
+    }
+
+    [Fact]
     public void ARoomIsPlacedOnlyInsideTheMapOnFreeGroundWithItsStartReached()
     {
         LoadLevel(NewSlot(), "Ada");

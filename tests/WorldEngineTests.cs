@@ -85,6 +85,29 @@ static class TestGame
     }
 
     /// <summary>
+    /// Puts the hero on the nearest tile of the zone that he can stand on with the given open
+    /// height, and runs until he stands there (the start room is the home zone 0, where energy
+    /// refills).
+    /// </summary>
+    public static void StandInZone(MainGame game, Gardener hero, int zone, int headroom = 1)
+    {
+        ItemData[][] tiles = GameDataStorage.BinaryState.tiles;
+        Point from = DungeonLevelManager.ToTileCoordinate(hero.WorldPosition);
+        for (int r = 1; r < 40; r++)
+            for (int x = from.X - r; x <= from.X + r; x++)
+                for (int y = from.Y - r; y <= from.Y + r; y++)
+                    if (tiles[x][y].GetMinValue() == zone && tiles[x][y + 1].GetSlot() != BlockType.None
+                        && Enumerable.Range(y - headroom, headroom + 1).All(h => tiles[x][h].GetSlot() == BlockType.None))
+                    {
+                        hero.Detach();
+                        hero.LocalPosition = new Vector2(x, y) * DungeonLevelManager.TileSize + new Vector2(6, 6);
+                        for (int i = 0; i < 120 && (hero.GetTileState() != zone || hero.Parent == null); i++)
+                            game.RunOneFrame();
+                        return;
+                    }
+    }
+
+    /// <summary>
     /// The slot loaded as the slot list does, run until GameplayScreen has made its hero.
     /// </summary>
     public static Gardener StartGameplay(MainGame game, SaveFileInfo slot, out TreasureHunt.GameplayScreen gameplay)
