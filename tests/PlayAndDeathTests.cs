@@ -118,6 +118,7 @@ public class PlayAndDeathTests
         TestGame.Run(game =>
         {
             Gardener hero = StartGameplay(game, "abc");
+            TestGame.StandInZone(game, hero, 2);
             EnemyMover enemy = hero.GetCurrentScene().LayerObjectsList.OfType<EnemyMover>().First();
             double health = enemy.GetHealth();
             hero.TryUseItem(false, false);
@@ -137,6 +138,60 @@ public class PlayAndDeathTests
             game.RunOneFrame();
             game.RunOneFrame();
             Assert.Equal(energy - 5, hero.GetEnergy(), 3);
+        });
+    }
+
+    /// <summary>
+    /// Space pressed in play, again at the top of each jump, then the frames until the hero
+    /// stands again; the height he rose to.
+    /// </summary>
+    static void LandOn(MainGame game, Gardener hero, float ground)
+    {
+        for (int i = 0; i < 300 && !(hero.Parent != null && hero.WorldVector.Y >= ground - 0.5f); i++)
+            game.RunOneFrame();
+        Assert.Equal(ground, hero.WorldVector.Y, 0);
+    }
+
+    static float JumpAndLand(MainGame game, Gardener hero, int presses)
+    {
+        GameScreen gameplay = GameStateManagementGame.screenManager.GetScreens().First(s => s is TreasureHunt.GameplayScreen);
+        GravityPositionUpdater updater = (GravityPositionUpdater)hero.PositionUpdater;
+        float ground = hero.WorldVector.Y, top = ground;
+        for (int press = 0; press < presses; press++)
+        {
+            gameplay.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[4]));
+            for (int i = 0; i < 100 && (i == 0 || updater.SpeedY < 0); i++)
+            {
+                game.RunOneFrame();
+                top = Math.Min(top, hero.WorldVector.Y);
+            }
+        }
+        LandOn(game, hero, ground);
+        return ground - top;
+    }
+
+    [Fact]
+    public void APlainJumpLandsUnhurtTwoJumpsClimbTwoTilesAndALongFallHurts()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = StartGameplay(game, "JumpTest");
+            TestGame.StandInZone(game, hero, 2, 7);
+            double energy = hero.GetEnergy();
+
+            // A jump rises one and a half tiles and lands at the speed it left with.
+            Assert.InRange(JumpAndLand(game, hero, 1), 80, 95);
+            Assert.Equal(energy, hero.GetEnergy());
+            // Pressed again at the top, the second jump takes him over a two-tile step.
+            Assert.True(JumpAndLand(game, hero, 2) > 2 * DungeonLevelManager.TileSize + 40);
+            Assert.Equal(energy, hero.GetEnergy());
+
+            // Six tiles down, the landing is faster than GravityJetUpdater lets pass.
+            float ground = hero.WorldVector.Y;
+            hero.Detach();
+            hero.LocalPosition -= new Vector2(0, 6 * DungeonLevelManager.TileSize);
+            LandOn(game, hero, ground);
+            Assert.True(hero.GetEnergy() < energy);
         });
     }
 
@@ -169,6 +224,8 @@ public class PlayAndDeathTests
         {
             Marketplace.SetPurchasedForTest(false);
             Gardener hero = StartGameplay(game, "TrialDeathTest");
+            // Out of the start room, where energy refills.
+            TestGame.StandInZone(game, hero, 2);
             // The saved scores are set aside, so ten earlier runs do not hide this one.
             FieldInfo localField = typeof(Storage).GetField("localHighscores", BindingFlags.NonPublic | BindingFlags.Instance);
             object saved = localField.GetValue(Storage.Instance);
@@ -214,6 +271,7 @@ public class PlayAndDeathTests
             try
             {
                 Gardener hero = StartGameplay(game, "FullDeathTest");
+                TestGame.StandInZone(game, hero, 2);
                 hero.GetInventory().TryAddWeapon(new ShopItem3(ShopItem3.CreateAppearance(0)));
                 hero.SetEnergy(0d);
                 RunUntil(game, "TrialExpiryScreen", 10);

@@ -23,7 +23,9 @@ namespace Base
         {
             GameStatus = EGameStatus.Playing;
             Completion = PlatformanceCompletionEnum.Create();
-            JumpSpeed = 8f;
+            // The enemies' jump is PlatformHero's -6.46, Gardener's single jump (-1.7 x JumpSpeed)
+            // at 3.8.
+            JumpSpeed = 3.8f;
         }
 
         public virtual List<CollisionStruct> CollisionStructList

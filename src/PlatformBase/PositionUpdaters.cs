@@ -16,9 +16,13 @@ namespace PlatformBase
     }
 
     /// <summary>
-    /// Walks and falls: the input sets the horizontal speed (reached at a rate set by
+    /// Walks and falls: the input sets the horizontal speed (reached at the acceleration times
     /// NervesRatio), gravity pulls down to a top falling speed, and the repulses stop the motion
     /// into whatever was hit. A downward repulse means the movable stands on something.
+    /// Speeds are in pixels per frame; the gravity (CollisionStruct.DefaultGravity, (0, 14)) is the
+    /// speed it adds each second, a quarter of a pixel per frame at 60 frames a second. So the
+    /// enemies' jump of 6.46 (PlatformHero) rises one and a half tiles, and only a fall of more
+    /// than four tiles lands faster than the 11 that GravityJetUpdater.DownRepulse lets pass.
     /// </summary>
     public class GravityPositionUpdater : IPositionUpdater
     {
@@ -30,8 +34,8 @@ namespace PlatformBase
         protected Vector2 m_position;
         protected Vector2 m_speed;
         float m_walkSpeed;
-        Vector2 m_maxSpeed;
-        float m_gravity;
+        protected Vector2 m_gravity;
+        float m_acceleration;
         float m_friction;
         float m_maxFallSpeed;
         float m_inputX;
@@ -39,17 +43,18 @@ namespace PlatformBase
         public bool IsActive { get; set; }
 
         /// <param name="walkSpeed">horizontal speed at full input</param>
-        /// <param name="maxSpeed">top speeds; its Y is the top falling speed</param>
-        /// <param name="gravity">downward acceleration per frame</param>
-        /// <param name="friction">horizontal slowing per frame without input, 0 to 1</param>
-        /// <param name="maxFallSpeed">top falling speed when maxSpeed gives none</param>
-        public GravityPositionUpdater(Vector2 position, Vector2 speed, float walkSpeed, Vector2 maxSpeed, float gravity, float friction, float maxFallSpeed)
+        /// <param name="gravity">the speed the pull adds each second</param>
+        /// <param name="acceleration">horizontal speed gained per frame towards the input's speed,
+        /// times NervesRatio</param>
+        /// <param name="friction">horizontal slowing per frame without input, in percent</param>
+        /// <param name="maxFallSpeed">top falling speed</param>
+        public GravityPositionUpdater(Vector2 position, Vector2 speed, float walkSpeed, Vector2 gravity, float acceleration, float friction, float maxFallSpeed)
         {
             m_position = position;
             m_speed = speed;
             m_walkSpeed = walkSpeed;
-            m_maxSpeed = maxSpeed;
             m_gravity = gravity;
+            m_acceleration = acceleration;
             m_friction = MathHelper.Clamp(friction / 100f, 0, 1);
             m_maxFallSpeed = maxFallSpeed;
             IsActive = true;
@@ -116,7 +121,7 @@ namespace PlatformBase
             float dt = FrameTime.Scale(gameTime);
 
             float target = m_inputX * m_walkSpeed;
-            float step = m_walkSpeed / Math.Max(NervesRatio * 6f, 1f) * dt;
+            float step = m_acceleration * NervesRatio * dt;
             if (m_inputX == 0)
                 m_speed.X *= (float)Math.Pow(1 - Math.Max(m_friction, 0.2f), dt);
             else if (m_speed.X < target)
@@ -126,8 +131,8 @@ namespace PlatformBase
             if (Math.Abs(m_speed.X) < 0.01f)
                 m_speed.X = 0;
 
-            float fallLimit = m_maxSpeed.Y > 0 ? m_maxSpeed.Y : m_maxFallSpeed;
-            m_speed.Y = Math.Min(m_speed.Y + m_gravity * dt, fallLimit);
+            m_speed += m_gravity * (float)gameTime.ElapsedGameTime.TotalSeconds;
+            m_speed.Y = Math.Min(m_speed.Y, m_maxFallSpeed);
 
             m_position += m_speed * dt;
             return true;
@@ -167,7 +172,8 @@ namespace PlatformBase
     }
 
     /// <summary>
-    /// Gravity movement that may also fly up while the jet pack is allowed and up is held.
+    /// Gravity movement that may also fly up while the jet pack is allowed and up is held: the jet
+    /// pushes up twice as hard as the pull, so the movable rises as fast as it would fall.
     /// </summary>
     public class GravityJetPositionUpdater : GravityPositionUpdater
     {
@@ -175,8 +181,8 @@ namespace PlatformBase
 
         public bool IsJetPackAllowed { get; set; }
 
-        public GravityJetPositionUpdater(Vector2 position, Vector2 speed, float walkSpeed, Vector2 maxSpeed, float gravity, float friction, float maxFallSpeed)
-            : base(position, speed, walkSpeed, maxSpeed, gravity, friction, maxFallSpeed)
+        public GravityJetPositionUpdater(Vector2 position, Vector2 speed, float walkSpeed, Vector2 gravity, float acceleration, float friction, float maxFallSpeed)
+            : base(position, speed, walkSpeed, gravity, acceleration, friction, maxFallSpeed)
         {
         }
 
@@ -189,7 +195,7 @@ namespace PlatformBase
         public override bool Update(GameTime gameTime)
         {
             if (IsJetPackAllowed && m_inputY > 0 && IsActive)
-                m_speed.Y -= 2 * FrameTime.Scale(gameTime);
+                m_speed -= 2 * m_gravity * (float)gameTime.ElapsedGameTime.TotalSeconds;
             return base.Update(gameTime);
         }
     }
