@@ -28,10 +28,13 @@ public class GardenMemberTests : System.IDisposable
         TestGame.Run(game =>
         {
             Gardener hero = ItemTests.NewGame(game);
+            // The member icons stand in the dungeon's zones.
+            TestGame.StandInZone(game, hero, 2);
             GamePoolLoader pool = ((LevelContentBank)hero.GetCurrentScene().CurrentBankManager.BankList[0]).GetPool();
             DynamicMenuManager menus = ServiceLocator.GetDynamicMenuManager();
 
-            // The first member gives the starting tools.
+            // The first member gives a new set of the starting tools.
+            AttackController kit = hero.GetTool(AttackCategory.Sword);
             GameConfig first = (GameConfig)pool.GetLockObject(76);
             first.SetGardenPosition(new Point(3, 4));
             GardenLevel.SetFirstUnsetIndex(2);
@@ -42,6 +45,7 @@ public class GardenMemberTests : System.IDisposable
             Assert.Equal(54, GameDataStorage.BinaryState.tiles[3][4].GetSheetRow());
             Assert.False(first.Visible);
             Assert.NotNull(hero.GetTool(AttackCategory.Sword));
+            Assert.NotSame(kit, hero.GetTool(AttackCategory.Sword));
 
             // A later member gives its own item.
             GameConfig later = (GameConfig)pool.GetLockObject(80);

@@ -75,9 +75,8 @@ public class ItemTests : IDisposable
         TestGame.Run(game =>
         {
             Gardener hero = NewGame(game);
-            // The first garden member gives the starting tools; stepping onto a garden tile then
-            // turns the hero to the garden, where tools are used.
-            hero.SetupStartingItems();
+            // A new hero has the starting tools; stepping onto a garden tile turns him to the
+            // garden, where tools are used.
             typeof(Gardener).GetMethod("TogglePlayMode", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hero, null);
             Assert.Equal(PlayMode.Garden, hero.GetPlayMode());
             AttackController tool = MenuActions.CreateItem((AttackKind)16);

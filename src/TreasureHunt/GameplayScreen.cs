@@ -205,6 +205,8 @@ namespace TreasureHunt
             {
                 GiveStartingWeapon();
                 m_hero.GetInventory().TryAddModule(default(ResetGameEntry));
+                // The starting tools, which entering the garden equips.
+                m_hero.SetupStartingItems();
             }
             // Respawn before reading WorldPosition so the integrator and scroll start at the
             // respawn point.
