@@ -59,6 +59,7 @@ public class HelpTests : System.IDisposable
             GameStateManagementGame.screenManager.AddScreen(new StatsScreen(PlayerIndex.One, hero, MenuContext.Shop), PlayerIndex.One);
             game.RunOneFrame();
             GameScreen page = HelpScreens().Single();
+            Assert.Same(page, GameStateManagementGame.screenManager.GetScreens().Last());
             Assert.Equal((object)EHelpMode.Tuto_1_PreShop, Call(page, "GetHelpMode"));
             page.Update(Later, false, false);
 

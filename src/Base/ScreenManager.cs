@@ -138,10 +138,12 @@ namespace Base
             screen.ScreenManager = this;
             screen.IsExiting = false;
 
+            // Added before its content loads, so a screen that its LoadContent opens (a help page
+            // over the stats screen) comes above it.
+            screens.Add(screen);
+
             if (isInitialized)
                 screen.LoadContent();
-
-            screens.Add(screen);
         }
 
         public virtual void RemoveScreen(GameScreen screen)
