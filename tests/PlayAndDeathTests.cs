@@ -142,8 +142,7 @@ public class PlayAndDeathTests
     }
 
     /// <summary>
-    /// Space pressed in play, again at the top of each jump, then the frames until the hero
-    /// stands again; the height he rose to.
+    /// The frames until the hero stands on the ground he left.
     /// </summary>
     static void LandOn(MainGame game, Gardener hero, float ground)
     {
@@ -152,6 +151,10 @@ public class PlayAndDeathTests
         Assert.Equal(ground, hero.WorldVector.Y, 0);
     }
 
+    /// <summary>
+    /// Space pressed in play, again at the top of each jump, then the frames until the hero
+    /// stands again; the height he rose to.
+    /// </summary>
     static float JumpAndLand(MainGame game, Gardener hero, int presses)
     {
         GameScreen gameplay = GameStateManagementGame.screenManager.GetScreens().First(s => s is TreasureHunt.GameplayScreen);
