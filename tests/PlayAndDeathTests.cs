@@ -97,13 +97,18 @@ public class PlayAndDeathTests
     {
         TestGame.Run(game =>
         {
-            // This slot name seeds a map with an enemy near the start.
+            // This slot name seeds a map with an enemy near the start. The touch is tried outside
+            // the start room, whose refill gives back what it takes, and before the enemy can
+            // fly into the room, which takes it out of the level.
             Gardener hero = StartGameplay(game, "abc");
-            EnemyMover enemy = hero.GetCurrentScene().LayerObjectsList.OfType<EnemyMover>().First();
+            TestGame.StandInZone(game, hero, 2);
+            List<Drawable> layer = hero.GetCurrentScene().LayerObjectsList;
+            EnemyMover enemy = layer.OfType<EnemyMover>().First();
             Vector2 start = enemy.LocalPosition;
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < 30 && enemy.LocalPosition == start; i++)
                 game.RunOneFrame();
             Assert.NotEqual(start, enemy.LocalPosition);
+            Assert.Contains(enemy, layer);
 
             double energy = hero.GetEnergy();
             enemy.LocalPosition = new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y);
