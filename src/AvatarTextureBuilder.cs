@@ -153,10 +153,9 @@ public sealed class AvatarTextureBuilder : TextureBuilder {
   /// Строит текстуры основы.
   /// </summary>
   private void BuildTail(AppearanceGenerator set, int cur) {
-    // X comes from Traits[0] while Y comes from Traits[1], so the column and the row are chosen by
-    // different traits. For example, with Traits[0]=2 and Traits[1]=6, the rectangle starts at
-    // (120, 30).
-    Rectangle sourceRectangle1 = new Rectangle(ToPos(set.Traits[0], blockSize).X, ToPos(set.Traits[1], blockSize).Y, blockSize.X, blockSize.Y);
+    // Both coordinates come from Traits[0], so the column and the row are chosen by the same
+    // trait. For example, with Traits[0]=7, the rectangle starts at (120, 30).
+    Rectangle sourceRectangle1 = new Rectangle(ToPos(set.Traits[0], blockSize).X, ToPos(set.Traits[0], blockSize).Y, blockSize.X, blockSize.Y);
     // Six base entries share one rectangle and accent colour across slots 0–5. Each frame set then
     // picks one of them as its body pose.
     mainTurbine = new TextureBuilderEntry(0, sourceRectangle1, new Vector2(0.0f, 36), 1f, set.GetAccentColor(cur));
