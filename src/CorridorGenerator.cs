@@ -174,10 +174,10 @@ public sealed partial class CorridorGenerator : RoomPlacer
 
 		if (!measureOnly)
 		{
-			ApplyTiles(new Point(x, y), 6, 5, endTiles);
+			ApplyTiles(new Point(x, y), 6, 6, endTiles);
 		}
 		x += 6;
-		y += 5;
+		y += 6;
 		ExtendBounds(x, y, ref minX, ref maxX, ref minY, ref maxY);
 
 		if (measureOnly)
