@@ -194,6 +194,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		ComputeCumulativeWeights(ref m_InsideWeights, ref m_InsideTotals);
 		ComputeCumulativeWeights(ref m_HalfWeights, ref m_HalfTotals);
 		ComputeCumulativeWeights(ref m_SideWeights, ref m_LeftTotals);
+		m_RightTotals = (int[])m_LeftTotals.Clone();
 		GenerateLevel();
 		InitializeScoreTable();
 	}
@@ -230,7 +231,10 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	public void RemoveFromLevel(PlatformBase.Collidable collidable)
 	{
 		MapChunkLoader bank = FindBank((PlatformBase.Movable)collidable);
-		((Base.Bank)bank).Unload(collidable);
+		if (bank != null)
+		{
+			((Base.Bank)bank).Unload(collidable);
+		}
 		((PlatformBase.LevelBase)CurrentLevel).LayerObjectsList.Remove(collidable);
 	}
 
