@@ -124,9 +124,9 @@ public sealed partial class EnemyMover : BouncingPlatform
 
         // Upper speed limit check
         if (Math.Abs(((BouncingPositionUpdater)PositionUpdater).SpeedX) > GameTuning.WeightFloor)
-            ((BouncingPositionUpdater)PositionUpdater).SpeedX = GameTuning.WeightFloor;
+            ((BouncingPositionUpdater)PositionUpdater).SpeedX = Math.Sign(((BouncingPositionUpdater)PositionUpdater).SpeedX) * GameTuning.WeightFloor;
         if (Math.Abs(((BouncingPositionUpdater)PositionUpdater).SpeedY) > GameTuning.WeightFloor)
-            ((BouncingPositionUpdater)PositionUpdater).SpeedY = GameTuning.WeightFloor;
+            ((BouncingPositionUpdater)PositionUpdater).SpeedY = Math.Sign(((BouncingPositionUpdater)PositionUpdater).SpeedY) * GameTuning.WeightFloor;
 
         base.SetScale(refreshTimer);
     }

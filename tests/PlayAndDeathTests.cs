@@ -114,6 +114,15 @@ public class PlayAndDeathTests
             enemy.LocalPosition = new Vector2(hero.WorldPosition.X, hero.WorldPosition.Y);
             game.RunOneFrame();
             Assert.True(hero.GetEnergy() < energy);
+
+            // A hit slows an enemy flying left or up faster than the limit to it, and does not
+            // turn it.
+            BouncingPositionUpdater flight = (BouncingPositionUpdater)enemy.PositionUpdater;
+            flight.SpeedX = -2 * GameTuning.WeightFloor;
+            flight.SpeedY = -2 * GameTuning.WeightFloor;
+            enemy.SetScale(0f);
+            Assert.Equal(-GameTuning.WeightFloor, flight.SpeedX);
+            Assert.Equal(-GameTuning.WeightFloor, flight.SpeedY);
         });
     }
 
