@@ -249,8 +249,9 @@ public sealed class GameHud
         {
             var handleType = m_session.GetPlayMode();
             // If a slot is not owned, the offset moves one ViewWidth step in the scroll direction
-            // and the loop tries again. It only ends once some slot is owned, so it never exits if
-            // the player owns none.
+            // and the loop tries again. It ends once some slot is owned, or after all four slots
+            // have been tried without success.
+            int attempts = 0;
             while (true) //we always need to select an item
             {
                 m_selectedIndex = -(currentMouseState.ScrollWheelValue + m_mouseScrollOffset) / GameTuning.ViewWidth;
@@ -265,6 +266,7 @@ public sealed class GameHud
                     (handleType == PlayMode.Challenger && GetSession().HasTool((AttackCategory)m_selectedIndex));
 
                 if (canUseNewFO) break; //ok we can use it
+                if (++attempts >= 4) return;
 
                 int decalVal = (currentMouseState.ScrollWheelValue > m_mouseState.ScrollWheelValue) ? 1 : -1;
                 m_mouseScrollOffset += decalVal * GameTuning.ViewWidth;
