@@ -189,6 +189,7 @@ public sealed partial class GamePoolLoader : MemoryPool
 		// For each actor kind, a main spawner pool is built at 66 + i and a linked pool at 71 + i.
 		// The ranges are 66 to 70 and 71 to 75.
 		for (var i = 0; i < 5; i++) {
+			isChained = false;
 			InitObjectPoolStructSpace (66 + i, spawnerPoolSize, () => {
 				chainHead = new SpawnerActor (contentManager, this.clusters, this.hero, isChained, (SpawnerActor.ActorKind)i);
 				chainHead.Layer = 9;
