@@ -54,9 +54,9 @@ internal sealed class ColumnLayout : RoomPlacer
 
         if (base.TryPlace(pos))
         {
-            // Applies whole 4-row blocks while j < Height - 4; for Height 10 that is j = 0 and 4,
+            // Applies whole 4-row blocks while j <= Height - 4; for Height 10 that is j = 0 and 4,
             // covering 8 rows.
-            for (int j = 0; j < footprint.Height - entityHeight; j += entityHeight)
+            for (int j = 0; j <= footprint.Height - entityHeight; j += entityHeight)
             {
                 ApplyTiles(new Point(pos.X, pos.Y + j), footprint.Width, entityHeight, m_tiles);
             }
