@@ -119,7 +119,7 @@ public class ObjectManager : IUpdatable
     {
         var tsl = m_Level.GetObjectPool();
         var dyn = (HazardCollider)tsl.GetLockObject((int)clust);
-        var dyn_phx = (VelocityPositionUpdater)dyn.PositionUpdater;
+        var dyn_phx = dyn.PositionUpdater as VelocityPositionUpdater;
         if (dyn_phx != null)
             dyn_phx.SetVelocity(speed);
         dyn.SetOffset(sourcePos);
