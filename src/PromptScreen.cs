@@ -71,19 +71,19 @@ public sealed class PromptScreen : GameScreen
 		// released, so a held pad button does not choose until it is let go.
 		if (keyboardState.IsKeyDown(KeyMappings.PrimaryKeys[11]) && previousKeyboardState.IsKeyUp(KeyMappings.PrimaryKeys[11]) || (gamePadState.IsButtonUp(Buttons.DPadUp) && previousGamePadState.IsButtonDown(Buttons.DPadUp)))
 		{
-			// Several directions can fire in one call, and each calls SelectAttack and ExitScreen
-			// again.
+			// Only the first direction that fires in one call is chosen, so SelectAttack and
+			// ExitScreen run once.
 			SelectAttack((AttackCategory)0);
 		}
-		if (keyboardState.IsKeyDown(KeyMappings.PrimaryKeys[12]) && previousKeyboardState.IsKeyUp(KeyMappings.PrimaryKeys[12]) || (gamePadState.IsButtonUp(Buttons.DPadRight) && previousGamePadState.IsButtonDown(Buttons.DPadRight)))
+		else if (keyboardState.IsKeyDown(KeyMappings.PrimaryKeys[12]) && previousKeyboardState.IsKeyUp(KeyMappings.PrimaryKeys[12]) || (gamePadState.IsButtonUp(Buttons.DPadRight) && previousGamePadState.IsButtonDown(Buttons.DPadRight)))
 		{
 			SelectAttack((AttackCategory)1);
 		}
-		if (keyboardState.IsKeyDown(KeyMappings.PrimaryKeys[13]) && previousKeyboardState.IsKeyUp(KeyMappings.PrimaryKeys[13]) || (gamePadState.IsButtonUp(Buttons.DPadDown) && previousGamePadState.IsButtonDown(Buttons.DPadDown)))
+		else if (keyboardState.IsKeyDown(KeyMappings.PrimaryKeys[13]) && previousKeyboardState.IsKeyUp(KeyMappings.PrimaryKeys[13]) || (gamePadState.IsButtonUp(Buttons.DPadDown) && previousGamePadState.IsButtonDown(Buttons.DPadDown)))
 		{
 			SelectAttack((AttackCategory)2);
 		}
-		if (keyboardState.IsKeyDown(KeyMappings.PrimaryKeys[14]) && previousKeyboardState.IsKeyUp(KeyMappings.PrimaryKeys[14]) || (gamePadState.IsButtonUp(Buttons.DPadLeft) && previousGamePadState.IsButtonDown(Buttons.DPadLeft)))
+		else if (keyboardState.IsKeyDown(KeyMappings.PrimaryKeys[14]) && previousKeyboardState.IsKeyUp(KeyMappings.PrimaryKeys[14]) || (gamePadState.IsButtonUp(Buttons.DPadLeft) && previousGamePadState.IsButtonDown(Buttons.DPadLeft)))
 		{
 			SelectAttack((AttackCategory)3);
 		}

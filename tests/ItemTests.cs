@@ -87,7 +87,8 @@ public class ItemTests : IDisposable
             Select(stats, hero.GetInventory().GetTotalCount() - 2);
             stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[5]));
             PromptScreen prompt = TestGame.Top<PromptScreen>();
-            prompt.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[12]));
+            // Of two direction keys pressed together, only the first chooses.
+            prompt.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[12], KeyMappings.PrimaryKeys[13]));
 
             Assert.Same(tool, hero.GetTool((AttackCategory)1));
             Assert.Equal((AttackCategory)1, tool.GetCategory());
