@@ -77,12 +77,12 @@ public sealed class SpriteSheetBuilder : TextureBuilder
         // fills.
         BuildEntries(spiderResource);
 
-        // Slot 0 is sized by fallTexture (60x60), but the Render* methods draw with
-        // walkingTextureDimensions (60x66).
+        // Slot 0 is sized by walkingTextureDimensions (60x66), matching what the Render* methods
+        // draw with.
         walkingTextures[0] = new RenderTarget2D(
                 graphicsDevice: base.GraphicsDevice,
-                width: fallTexture.X,
-                height: fallTexture.Y);
+                width: walkingTextureDimensions.X,
+                height: walkingTextureDimensions.Y);
 
         walkingTextures[1] = new RenderTarget2D(
                 graphicsDevice: base.GraphicsDevice,
