@@ -163,10 +163,10 @@ public sealed class TileMap : IBinaryWritable
                 big = RegionKind.Pending;
             }
 
-            // The 350-cell margin keeps every neighbour at w ± 1 and h ± 1 inside the flat array.
-            for ( int h = 350; h < height - 350; h++ )
+            // The 1-cell margin keeps every neighbour at w ± 1 and h ± 1 inside the flat array.
+            for ( int h = 1; h < height - 1; h++ )
             {
-                for ( int w = 350; w < width - 350; w++ )
+                for ( int w = 1; w < width - 1; w++ )
                 {
                     if ( ( DungeonLevelManager.GetTileValue( w, h ) <= 4 ) &&
                         ( cells[ h * width + w ].Block == small ) )
