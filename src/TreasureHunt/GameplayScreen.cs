@@ -855,7 +855,7 @@ namespace TreasureHunt
                             {
                                 if (input.IsNewButtonPress(Buttons.A, ControllingPlayer.Value, out playerIndex)
                                    == false && input.IsNewKeyPress(KeyMappings.PrimaryKeys[4], ControllingPlayer.Value, out playerIndex)
-                                       == false && input.IsNewMouseButtonPress(GameTuning.ButtonMiddle) == false)
+                                       == false && input.IsNewMouseButtonPress(GameTuning.ButtonRight) == false)
                                 {
                                     continue;
                                 }
