@@ -574,6 +574,8 @@ public sealed partial class WalkerAi : GravityJetPositionUpdater
                 SpiderWallFallHandler();
                 return true;
             }
+        } else {
+            nonPositionUpdatesCounter = 0;
         }
         return false;
     }
