@@ -8,7 +8,7 @@ public sealed class CellCollection
     /// </summary>
     private List<CellInfo> panels = new List<CellInfo>();
 
-    public void alm(CellInfo panel)
+    public void AddPanel(CellInfo panel)
     {
         panels.Add(panel);
     }
@@ -16,7 +16,7 @@ public sealed class CellCollection
     /// <summary>
     /// Adds every panel that is not shown yet and whose bounds, in chunk units, meet the window.
     /// </summary>
-    public void alm(ref Rectangle window, ref List<CellInfo> shown)
+    public void CollectUnshownPanels(ref Rectangle window, ref List<CellInfo> shown)
     {
         foreach (CellInfo panel in panels)
         {

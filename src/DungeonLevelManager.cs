@@ -288,8 +288,8 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 	{
 		List<Point> removedRegions = new List<Point>();
 		List<CellInfo> removedCells = new List<CellInfo>();
-		m_GridLayout.alz(ref m_DisplayWindow, ref removedRegions);
-		GameDataStorage.BinaryState.header.alm(ref m_DisplayWindow, ref removedCells);
+		m_GridLayout.CollectUnloadedChunks(ref m_DisplayWindow, ref removedRegions);
+		GameDataStorage.BinaryState.header.CollectUnshownPanels(ref m_DisplayWindow, ref removedCells);
 
 		if (removedRegions.Count == 0 && removedCells.Count == 0)
 			return base.HandleBankCreation(out newBankList);
@@ -325,11 +325,11 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		var zoomValue = displayWindow.ZoomValues[displayWindow.ZoomIndex];
 		var topLeft = displayWindow.GetLeftUpPointInMainFrame();
 		var oldDisplayWindow = m_DisplayWindow;
-		m_DisplayWindow = m_GridLayout.amc(topLeft, zoomValue);
+		m_DisplayWindow = m_GridLayout.GetChunkWindow(topLeft, zoomValue);
 
 		if (oldDisplayWindow != m_DisplayWindow)
 		{
-			m_ViewRect = m_GridLayout.amg(topLeft, zoomValue);
+			m_ViewRect = m_GridLayout.GetViewRectangle(topLeft, zoomValue);
 			return true;
 		}
 		return false;
@@ -808,7 +808,7 @@ public sealed partial class DungeonLevelManager : PlatformBase.LevelBankManager
 		// Bounds cover the orbit in chunk units, one extra chunk on each side.
 		platform.Bounds = new Rectangle(center.X - extent.X, center.Y - extent.Y, 2 * extent.X, 2 * extent.Y);
 		platform.Payload = PlatformBase.ESectorType.foodAnimation;
-		GameDataStorage.BinaryState.header.alm(platform);
+		GameDataStorage.BinaryState.header.AddPanel(platform);
 		if (!skipRings)
 		{
 			// Two rings are cleared along the orbit, one at the distance and one two tiles further

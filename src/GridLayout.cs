@@ -111,7 +111,7 @@ public sealed class GridLayout
     /// <summary>
     /// The chunks the view touches, in chunk units, from its top-left world position.
     /// </summary>
-    public Rectangle amc(Point topLeft, float zoom)
+    public Rectangle GetChunkWindow(Point topLeft, float zoom)
     {
         Point first = ToGridCell(topLeft);
         int span = GetZoomRange(zoom) + 1;
@@ -121,7 +121,7 @@ public sealed class GridLayout
     /// <summary>
     /// The view in world pixels, rounded up to whole chunks.
     /// </summary>
-    public Rectangle amg(Point topLeft, float zoom)
+    public Rectangle GetViewRectangle(Point topLeft, float zoom)
     {
         int span = GetZoomRange(zoom);
         return new Rectangle(topLeft.X, topLeft.Y, span * PaddedWidth, span * PaddedHeight);
@@ -130,7 +130,7 @@ public sealed class GridLayout
     /// <summary>
     /// Adds every chunk of the window that lies on the board and is not loaded yet.
     /// </summary>
-    public void alz(ref Rectangle window, ref List<Point> chunks)
+    public void CollectUnloadedChunks(ref Rectangle window, ref List<Point> chunks)
     {
         for (int x = System.Math.Max(window.Left, 0); x < System.Math.Min(window.Right, GridRowCount); x++)
         {

@@ -219,7 +219,7 @@ public class DungeonGenerationTests
             Assert.Equal(saved, MapBytes(GameDataStorage.BinaryState));
             Rectangle everywhere = new Rectangle(0, 0, GridLayout.GridRowCount, GridLayout.CellsPerGrid);
             System.Collections.Generic.List<CellInfo> platforms = new System.Collections.Generic.List<CellInfo>();
-            GameDataStorage.BinaryState.header.alm(ref everywhere, ref platforms);
+            GameDataStorage.BinaryState.header.CollectUnshownPanels(ref everywhere, ref platforms);
             Assert.Single(platforms);
             Assert.IsType<CircularMotionData>(platforms[0]);
         }
