@@ -102,7 +102,7 @@ internal sealed partial class MainMenuScreen2 : MenuScreen
 		SetMenu(new SaveSlotMenu(base.ScreenManager.GraphicsDevice, base.ScreenManager.Game.Content, base.ScreenManager, menuFont, playerIndex, 1f, 1f, menuSize, menuItemCount));
 		GetMenu().ScrollTracker.UpKey = KeyMappings.PrimaryKeys[0];
 		GetMenu().ScrollTracker.DownKey = KeyMappings.PrimaryKeys[1];
-		bmf();
+		AttachMenuHandlers();
 		// Opening the context menu here sets it for the slot that starts out selected.
 		OpenContextMenu((object)null, (EventArgs)null);
 	}
@@ -119,7 +119,7 @@ internal sealed partial class MainMenuScreen2 : MenuScreen
 
 	private void UnloadMenu()
 	{
-		bmh();
+		DetachMenuHandlers();
 	}
 
 	public override void HandleInput(InputState input)
