@@ -184,7 +184,7 @@ namespace PlatformBase
             if (action == null)
                 return;
             SpriteFont font = TextSpriteFont ?? ScreenManager.Font;
-            int size = (int)font.LineSpacing;
+            int size = font.LineSpacing;
             if (button != null)
             {
                 spriteBatch.Draw(button, new Rectangle((int)drawPoint.X, (int)drawPoint.Y, size, size), Color.White);
