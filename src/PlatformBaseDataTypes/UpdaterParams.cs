@@ -34,7 +34,7 @@ namespace PlatformBaseDataTypes
     }
 
     /// <summary>
-    /// A straight motion: start position, speed (pixels per frame), the two limits, and whether
+    /// A straight motion: start position, speed (pixels per second), the two limits, and whether
     /// it goes back and forth.
     /// </summary>
     public class LinearPositionUpdaterParams
