@@ -27,7 +27,7 @@ namespace PlatformBase
     public class GravityPositionUpdater : IPositionUpdater
     {
         /// <summary>
-        /// How many frames of acceleration it takes to reach full walking speed, per unit.
+        /// The factor that every gravity mover's acceleration is multiplied by.
         /// </summary>
         public static float NervesRatio = 1f;
 
