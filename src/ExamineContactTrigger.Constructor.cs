@@ -2,8 +2,8 @@ using PlatformBase;
 
 public sealed partial class ExamineContactTrigger
 {
-    public ExamineContactTrigger(TreasureChestActor chest, Gardener dungeon)
-        : base(new IContactABRunItem[] { grabMenuItem }, typeof(TreasureChestActor), chest, dungeon)
+    public ExamineContactTrigger(TreasureChestActor chest, Gardener hero)
+        : base(new IContactABRunItem[] { grabMenuItem }, typeof(TreasureChestActor), chest, hero)
     {
     }
 }

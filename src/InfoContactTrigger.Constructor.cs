@@ -2,8 +2,8 @@ using PlatformBase;
 
 public sealed partial class InfoContactTrigger
 {
-    public InfoContactTrigger(GuardActor guard, Gardener dungeon)
-        : base(new IContactABRunItem[] { infoMenuItem }, typeof(GuardActor), guard, dungeon)
+    public InfoContactTrigger(GuardActor guard, Gardener hero)
+        : base(new IContactABRunItem[] { infoMenuItem }, typeof(GuardActor), guard, hero)
     {
     }
 }
