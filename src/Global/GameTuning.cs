@@ -326,9 +326,9 @@ public class GameTuning
             table[53][zone] = 30;
             table[54][zone] = 20;
             table[55][zone] = 10;
-            for (int row = 56; row <= 89; row++)
+            for (int row = (int)ItemFlag.AttackRangeStart; row <= (int)ItemFlag.AttackRangeEnd; row++)
                 table[row][zone] = 2;
-            for (int row = 90; row <= 108; row++)
+            for (int row = (int)ItemFlag.ShopRangeStart; row <= (int)ItemFlag.ShopRangeEnd; row++)
                 table[row][zone] = 5;
         }
         return table;
