@@ -6,8 +6,9 @@ namespace Base
     /// <summary>
     /// A SpriteBatch that can also draw in the game's virtual screen (VirtualWidth x
     /// VirtualHeight), scaled to the back buffer: the Scaled methods take virtual coordinates.
-    /// A texture or text not set (HeroStatusScreen's result art outside its three statuses) draws
-    /// nothing.
+    /// A texture not set, given to ScaledDraw with a destination rectangle, or a text not set,
+    /// given to the full ScaledDrawString (HeroStatusScreen's result art outside its three
+    /// statuses), draws nothing.
     /// </summary>
     public class SmartSpriteBatch : SpriteBatch
     {
