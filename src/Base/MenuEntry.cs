@@ -69,8 +69,7 @@ namespace Base
         public override void Draw(MenuScreen screen, bool isSelected, GameTime gameTime)
         {
             Color color = Fade(isSelected ? Color.Yellow : Color.White, screen);
-            double time = gameTime.TotalGameTime.TotalSeconds;
-            float scale = 1 + (float)Math.Sin(time * 6) * 0.05f * selectionFade;
+            float scale = 1 + (float)Math.Sin(gameTime.TotalGameTime.TotalSeconds * 6) * 0.05f * selectionFade;
             Vector2 origin = new Vector2(0, font.LineSpacing / 2);
             screen.ScreenManager.SpriteBatch.ScaledDrawString(font, Text, Position, color, 0, origin, scale, SpriteEffects.None, 0);
         }
