@@ -32,8 +32,8 @@ internal sealed class RandomStrip : RoomPlacer
             return false;
 
         // Slices are two tiles wide. The last partial slice is left unfilled, so a width of 11
-        // fills columns 0 to 7.
-        for (int i = 0; i < footprint.Width - step; i += step)
+        // fills columns 0 to 9.
+        for (int i = 0; i <= footprint.Width - step; i += step)
         {
             // Every third slice (at i = 0, 6, 12…) uses the marker pattern.
             if (i % 6 == 0)
