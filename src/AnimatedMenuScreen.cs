@@ -128,13 +128,13 @@ internal sealed class AnimatedMenuScreen : MenuScreen
         // One batch draws in call order, so later draws cover earlier ones.
         spriteBatch.Begin();
 
-        // Draws the animated logo
-        spriteBatch.ScaledDraw(this.logo, new Rectangle((int)menuAnimationSpeed.GetCurrentValue(),
-            72, logo.Width, logo.Height), color);
-
         //menu background
         spriteBatch.ScaledDraw(this.menuBackground, new Rectangle(0, 0, menuBackground.Width, menuBackground.Height),
             color);
+
+        // Draws the animated logo
+        spriteBatch.ScaledDraw(this.logo, new Rectangle((int)menuAnimationSpeed.GetCurrentValue(),
+            72, logo.Width, logo.Height), color);
 
         #region Introduction
         // The introduction is drawn at its native size, anchored at its top-left corner at (600,
