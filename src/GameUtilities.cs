@@ -854,11 +854,10 @@ public static class GameUtilities
     {
         IPlayerStats Item = (IPlayerStats)Var_SelectedEntry;
         ItemContainer Inventory = ((Gardener)H).GetInventory();
-        // The item leaves the inventory before the add is tried, so if the tile inventory refuses
-        // it the item is gone.
-        Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Item).GetMode());
+        // The item leaves the inventory only after the tile inventory accepted it.
         if (((Gardener)H).GetTileInventory().TryAddCard(new AttackController(Item)))
         {
+            Inventory.RemoveCardByGlobalIndex(((IMenuProvider)Item).GetMode());
             MusicPlayer.Audio.PlaySoundEffect(68);
             return;
         }

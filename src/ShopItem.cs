@@ -255,10 +255,10 @@ public struct ShopItem : IMenuProvider, ILookupProvider, IBinaryWritable, IDescr
 		ShopItem tree = (ShopItem)descr;
 		Gardener h = (Gardener)hero;
 		ItemContainer inventory = h.GetInventory();
-		// The item is removed before the add is tried, so if the add fails it is not put back.
-		inventory.RemoveCharmByGlobalIndex(tree.GetMode());
+		// The item is removed only after the add succeeded, so a refused item stays.
 		if (h.GetTileInventory().TryAddCharm(tree))
 		{
+			inventory.RemoveCharmByGlobalIndex(tree.GetMode());
 			MusicPlayer.Audio.PlaySoundEffect(68);
 		}
 		else

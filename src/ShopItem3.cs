@@ -410,11 +410,10 @@ public struct ShopItem3 : IMenuProvider, ILookupProvider, IBinaryWritable, IDesc
     {
         ShopItem3 shopItem = (ShopItem3)item;
         ItemContainer inventory = ((Gardener)hero).GetInventory();
-        // The item leaves the inventory before the tile inventory is tried, so it is gone even if
-        // that add fails.
-        inventory.RemoveWeaponByGlobalIndex(shopItem.GetMode());
+        // The item leaves the inventory only after the tile inventory accepted it.
         if (((Gardener)hero).GetTileInventory().TryAddWeapon(shopItem))
         {
+            inventory.RemoveWeaponByGlobalIndex(shopItem.GetMode());
             MusicPlayer.Audio.PlaySoundEffect(68);
             return;
         }

@@ -343,16 +343,15 @@ public struct ShopItem2 : IMenuProvider, ILookupProvider, IBinaryWritable,
     }
 
     /// <summary>
-    /// The bag entry is removed before the add to the tile inventory is attempted, and the outcome
-    /// only picks the sound.
+    /// The bag entry is removed only after the tile inventory accepted the item.
     /// </summary>
     private static void OnEquip( PlayerIndex? p, IDescriptible o, HeroBase hero )
     {
         ShopItem2 item = ( ShopItem2 )o;
         ItemContainer inventory = ( ( Gardener )hero ).GetInventory();
-        inventory.RemoveArmorByGlobalIndex( item.GetMode() );
         if ( ( ( Gardener )hero ).GetTileInventory().TryAddArmor( item ) )
         {
+            inventory.RemoveArmorByGlobalIndex( item.GetMode() );
             MusicPlayer.Audio.PlaySoundEffect( 68 );
             return;
         }

@@ -171,6 +171,34 @@ public class ItemTests : IDisposable
     }
 
     [Fact]
+    public void AnItemThatTheFullTileInventoryRefusesStaysInTheInventory()
+    {
+        TestGame.Run(game =>
+        {
+            Gardener hero = NewGame(game);
+            ItemContainer inventory = hero.GetInventory();
+            int first = inventory.GetCounts()[(int)SlotType.Card];
+            Assert.True(inventory.TryAddCard(ShopCard()));
+            Assert.True(inventory.TryAddWeapon(new ShopItem3(ShopItem3.CreateAppearance(1))));
+            Assert.True(inventory.TryAddCharmOfKind(GemType.Onyx, 1));
+            Assert.True(inventory.TryAddArmorOfKind(MineralType.Iron, 1));
+            int owned = inventory.GetTotalCount();
+            hero.GetTileInventory().SetCapacity(hero.GetTileInventory().GetUsedCount());
+
+            // The card is stored, the weapon, the charm and the armor placed, each with the second
+            // key; the tile inventory refuses them all.
+            StatsScreen stats = OpenStats(game, hero, MenuContext.Inventory);
+            Select(stats, first);
+            for (int i = 0; i < 4; i++)
+            {
+                stats.HandleInput(TestGame.Press(KeyMappings.PrimaryKeys[8]));
+                Assert.Equal(owned, inventory.GetTotalCount());
+                stats.HandleInput(TestGame.Press(Keys.Down));
+            }
+        });
+    }
+
+    [Fact]
     public void TheResetEntryAsksAndOnlyAnAcceptedConfirmationEmptiesTheEnergy()
     {
         TestGame.Run(game =>
