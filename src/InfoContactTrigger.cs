@@ -16,11 +16,12 @@ public sealed partial class InfoContactTrigger : HeroContactTrigger
 
     private static void OnInfo(System.Nullable<Microsoft.Xna.Framework.PlayerIndex> playerIndex, Base.IDescriptible descriptibleParameter, PlatformBase.HeroBase heroBaseParameter) 
     {
-        // Help is shown first. Then the session is saved, and the returned value is used as the
-        // amount in the guard's text.
+        // Help is shown first. Then the session is saved, and the hero's coins are the amount in
+        // the guard's text.
         HelpPagesScreen.ShowPostShopHelp(ServiceLocator.GetDynamicMenuManager().ScreenManager, playerIndex, (Gardener) heroBaseParameter);
 
-        string playerPrice = GameDataStorage.SaveSessionAndGetPath(((Gardener) heroBaseParameter).GetCurrentScene());
+        GameDataStorage.SaveSessionAndGetPath(((Gardener) heroBaseParameter).GetCurrentScene());
+        string playerPrice = ((Gardener) heroBaseParameter).GetCoins().ToString();
         // This sets the shared static text. GuardActor puts it back to DefaultDescription on the
         // first frame after contact ends.
         GuardActor.CurrentDescription = (string) "Your dough: " + playerPrice + (string) " DT";

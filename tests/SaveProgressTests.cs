@@ -61,6 +61,7 @@ public class SaveProgressTests
 
             string saved = Assert.Single(Slots(name));
             Assert.Equal(GameDataStorage.StorageInfo.name, saved);
+            Assert.Equal("Your dough: 321 DT", GuardActor.CurrentDescription);
 
             // The slot list reads the name back, and its play loads the slot.
             string prefix = string.Empty, key = string.Empty;
