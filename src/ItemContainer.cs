@@ -663,7 +663,7 @@ public sealed class ItemContainer : Base.IBinaryWritable
 		writer.Write(this.GetReservedCount());
 
 		// Items are written in the order Trait, Effect, Card, ReserveCard, Weapon, Charm, Armor,
-		// Module, and BinaryRead must read them back in that same order.
+		// Module, Relic, and BinaryRead must read them back in that same order.
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Trait]; ++i)
 			this.traits[i].BinaryWrite(writer);
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Effect]; ++i)
@@ -680,6 +680,8 @@ public sealed class ItemContainer : Base.IBinaryWritable
 			this.armors[i].BinaryWrite(writer);
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Module]; ++i)
 			this.modules[i].BinaryWrite(writer);
+		for (int i = 0; i < this.slotIndices[(int)SlotType.Relic]; ++i)
+			writer.Write(this.relics[i].SlotIndex());
 	}
 
 	public void BinaryRead(System.IO.BinaryReader reader)
@@ -735,6 +737,10 @@ public sealed class ItemContainer : Base.IBinaryWritable
 		this.modules = new ResetGameEntry[this.size];
 		for (int i = 0; i < this.slotIndices[(int)SlotType.Module]; ++i)
 			this.modules[i].BinaryRead(reader);
+
+		this.relics = new LockSlot[this.size];
+		for (int i = 0; i < this.slotIndices[(int)SlotType.Relic]; ++i)
+			this.relics[i] = new LockSlot(reader.ReadInt32());
 	}
 	#endregion
 	#region Getters&Setters

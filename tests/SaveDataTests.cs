@@ -31,6 +31,7 @@ public class SaveDataTests
         Serializer serializer = new Serializer();
         ItemContainer written = new ItemContainer(10);
         written.TryAddNewTrait(3);
+        written.TryAddNewRelic(7);
         serializer.BinarySerialize(written, "SlotTest", "Item.bin");
         Assert.Contains("SlotTest", serializer.GetRootDirectoryNames("*"));
 
@@ -39,7 +40,8 @@ public class SaveDataTests
         serializer.TestDeleteDir("SlotTest");
 
         Assert.Equal(written.GetUsedCount(), read.GetUsedCount());
-        Assert.Equal(1, read.GetUsedCount());
+        Assert.Equal(2, read.GetUsedCount());
+        Assert.Equal(7, read.GetRelics()[0].SlotIndex());
         Assert.DoesNotContain("SlotTest", serializer.GetRootDirectoryNames("*"));
     }
 }
